@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.ComponentModel;
 
 using GuardxCsLib.settings;
-using common = core.Common;
 
 namespace GuardxCsLib
 {

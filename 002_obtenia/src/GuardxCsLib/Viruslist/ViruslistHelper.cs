@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using common = global::core.Common;
 
 namespace GuardxCsLib.Viruslist
 {

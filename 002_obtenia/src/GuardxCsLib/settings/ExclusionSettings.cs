@@ -1,4 +1,3 @@
-using common = core.Common;
 using System.Collections.Generic;
 
 namespace GuardxCsLib.settings

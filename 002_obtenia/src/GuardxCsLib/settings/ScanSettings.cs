@@ -1,4 +1,3 @@
-using common = core.Common;
 
 namespace GuardxCsLib.settings
 {

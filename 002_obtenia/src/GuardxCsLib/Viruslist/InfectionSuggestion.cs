@@ -1,0 +1,4 @@
+namespace GuardxCsLib.Viruslist
+{
+    public enum InfectionSuggestion { None, Delete, Backup, Restore, SendToLab }
+}

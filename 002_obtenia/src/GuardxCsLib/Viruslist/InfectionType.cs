@@ -1,0 +1,4 @@
+namespace GuardxCsLib.Viruslist
+{
+    public enum InfectionType { Unknown, Virus, PUA }
+}

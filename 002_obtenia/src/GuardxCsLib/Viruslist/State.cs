@@ -1,0 +1,4 @@
+namespace GuardxCsLib.Viruslist
+{
+    public enum State { UnknownState, Exists, Deleted, BackedUp, Ignored, Missing }
+}

@@ -1,0 +1,4 @@
+namespace mguardxlib
+{
+    public enum CMStdReturnValue { CM_OK, CM_ERR, CM_DISCONNECT }
+}
