@@ -200,7 +200,7 @@ namespace velletec
             profile.ScheduleData = ScanprofileHelper.GetScheduleFromProtoScanProfile(scanProfile);
             // This overwrites the value set from the ScheduledScan flag two lines up, so the
             // derived schedule occurrence decides whether scheduled scanning counts as enabled.
-            profile.ScheduledScanEnabled = profile.ScheduleData.ScheduleOccurrence != ScanScheduleOccurrence.Never;
+            profile.ScheduledScanEnabled = profile.ScheduleData.ScheduleOccurrence != Schedule.Occurrence.Never;
             profile.ScanState = ScanprofileHelper.ProtoStateToState(scanProfile.State);
 
             profile.Type = ScanprofileHelper.ProtoTypeToType(scanProfile.Detail.Type);

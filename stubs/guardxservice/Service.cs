@@ -31,6 +31,8 @@ namespace guardxservice
         private readonly string dataDir;
         private readonly string logDir;
         private readonly SettingsStore settings;
+        private readonly Quarantine quarantine;
+        private readonly Scanner scanner;
         private readonly Dictionary<long, List<int>> events = new Dictionary<long, List<int>>();
         private ulong lastNc;
         private bool updating;
@@ -42,6 +44,8 @@ namespace guardxservice
             logDir = Path.Combine(dataDir, "logs");
             Directory.CreateDirectory(logDir);
             settings = new SettingsStore(Path.Combine(dataDir, "settings.bin"));
+            quarantine = new Quarantine(Path.Combine(dataDir, "quarantine"));
+            scanner = new Scanner(sync, Path.Combine(dataDir, "profiles.bin"), quarantine, this);
         }
 
         /// <summary>
@@ -92,6 +96,23 @@ namespace guardxservice
             else if (core.Command != null)
             {
                 response.Core.Command = HandleCommand(core.Command);
+            }
+            else if (core.Infection != null)
+            {
+                response.Core.Infection = new action.InfectionAction { ActionType = core.Infection.ActionType, Infections = { quarantine.Infections } };
+            }
+            else if (core.Quarantine != null)
+            {
+                response.ErrorMessage = quarantine.Perform(core.Quarantine, line => WriteLog("CleanSystem", common.LogLevel.Info, line)) ?? string.Empty;
+                Raise(2);
+            }
+            else if (core.ScanProfile != null)
+            {
+                response.Core.ScanProfile = scanner.HandleProfiles(core.ScanProfile);
+            }
+            else if (core.ScanProgress != null)
+            {
+                response.Core.ScanProgress = scanner.HandleProgress(core.ScanProgress, FileExclusions());
             }
             return response;
         }
@@ -167,7 +188,7 @@ namespace guardxservice
                     break;
                 case CommandType.GetSystemState:
                     answer.WatchState = (uint)WatchState();
-                    answer.SystemScanState = (uint)Globals.StatSysscan.STAT_SYSSCAN_NONE;
+                    answer.SystemScanState = (uint)scanner.SystemScanState();
                     break;
                 case CommandType.GetLicense:
                     answer.BestLicense = new command.BestLicense { License = new command.LicenseInfo { EndDate = new Timestamp() } };
@@ -195,7 +216,10 @@ namespace guardxservice
                     };
                     break;
                 case CommandType.SaveSupportfile:
-                    answer.Success = Zip(Directory.GetFiles(logDir), request.Text);
+                    answer.Success = Zip(Directory.GetFiles(logDir).Select(f => new KeyValuePair<string, string>(f, Path.GetFileName(f))), request.Text);
+                    break;
+                case CommandType.SaveInfections:
+                    answer.Success = Zip(quarantine.Backups(request.InfectionIds), request.Text);
                     break;
                 case CommandType.GetProcesses:
                     answer.Names.AddRange(Process.GetProcesses().Select(p => p.ProcessName).Distinct());
@@ -255,7 +279,10 @@ namespace guardxservice
             return File.Exists(file) ? DateTime.Parse(File.ReadAllText(file), null, System.Globalization.DateTimeStyles.RoundtripKind) : (DateTime?)null;
         }
 
-        private void Raise(int eventId)
+        /// <summary>
+        /// Queues an event for every window; the caller holds the lock.
+        /// </summary>
+        public void Raise(int eventId)
         {
             foreach (List<int> queue in events.Values)
             {
@@ -280,16 +307,19 @@ namespace guardxservice
             return taken;
         }
 
-        private bool Zip(IEnumerable<string> files, string target)
+        /// <summary>
+        /// Writes the files (path, name in the zip) into a new zip at target.
+        /// </summary>
+        private bool Zip(IEnumerable<KeyValuePair<string, string>> files, string target)
         {
             try
             {
                 File.Delete(target);
                 using (ZipArchive zip = ZipFile.Open(target, ZipArchiveMode.Create))
                 {
-                    foreach (string file in files)
+                    foreach (KeyValuePair<string, string> file in files)
                     {
-                        zip.CreateEntryFromFile(file, Path.GetFileName(file));
+                        zip.CreateEntryFromFile(file.Key, file.Value);
                     }
                 }
                 return true;
@@ -301,7 +331,7 @@ namespace guardxservice
             }
         }
 
-        private void Log(common.LogLevel level, string text)
+        public void Log(common.LogLevel level, string text)
         {
             WriteLog("service", level, text);
         }
@@ -309,6 +339,37 @@ namespace guardxservice
         private void WriteLog(string name, common.LogLevel level, string text)
         {
             File.AppendAllText(Path.Combine(logDir, name + ".log"), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " [" + level + "] " + text + Environment.NewLine);
+        }
+
+        public core.Settings Setting(core.Settings wanted)
+        {
+            return settings.Find(wanted);
+        }
+
+        public IList<string> FileExclusions()
+        {
+            return settings.Find(new core.Settings { FileExclusion = new core.settings.FileExclusions() }).FileExclusion.Files;
+        }
+
+        /// <summary>
+        /// The scan log of a profile, if the log settings ask for one: appended to, or replaced
+        /// when ScanLogOverride is set.
+        /// </summary>
+        public void WriteScanLog(string profileId, string text)
+        {
+            LogSettings log = new LogSettings(null);
+            if (settings.Find(log.SetScanLog(false)).Log.ScanLog)
+            {
+                string file = Path.Combine(logDir, profileId + ".log");
+                if (settings.Find(log.SetScanLogOverride(false)).Log.ScanLogOverride)
+                {
+                    File.WriteAllText(file, text);
+                }
+                else
+                {
+                    File.AppendAllText(file, text);
+                }
+            }
         }
 
         private static string Config(string key)

@@ -62,6 +62,14 @@ namespace GuardxCsLib
             }
         }
 
+        /// <summary>
+        /// The language of the texts, for dates and names of days.
+        /// </summary>
+        internal static CultureInfo Culture
+        {
+            get { return current; }
+        }
+
         private static string KeyPath
         {
             get { return @"Software\" + brand; }

@@ -195,7 +195,7 @@ namespace GuardxCsLib
             }
         }
 
-        private static DateTime ToServiceDateTime(Timestamp timestamp)
+        internal static DateTime ToServiceDateTime(Timestamp timestamp)
         {
             return timestamp == null ? Globals.MinServiceDateTime : timestamp.ToDateTime().ToLocalTime();
         }

@@ -1,0 +1,4 @@
+namespace GuardxCsLib.scans.scanprofile
+{
+    public enum State { NotRunning, Running, Paused, Finished, Aborted }
+}
