@@ -62,7 +62,7 @@ namespace velletec
             adminPassword.IncreaseNc();
         }
 
-        public Settings SetPassword(string newPassword)
+        public core.Settings SetPassword(string newPassword)
         {
             return adminPassword.SetAdminPassword(newPassword);
         }

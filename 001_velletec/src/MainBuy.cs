@@ -83,7 +83,7 @@ namespace velletec
             lCyberSecurityInfoLinkText.Text = Lang.Get("InfoLink");
         }
 
-        public void loadScreen()
+        public override void loadScreen()
         {
             // Callers may run off the UI thread. The call is queued to the UI thread without
             // waiting, and the return keeps the body from running on the calling thread.

@@ -529,6 +529,14 @@ namespace velletec
             }
         }
 
+        /// <summary>
+        /// Asks where to save the support file (Contact page); saveSupportFile_FileOk has it written.
+        /// </summary>
+        public void ShowSaveSupportFile()
+        {
+            saveSupportFile.ShowDialog(this);
+        }
+
         #region focus handling
 
         /// <summary>
@@ -870,7 +878,7 @@ namespace velletec
         /// form is owned by that dialog, which is hidden until the new form closes, so the dialogs
         /// nest. For a modeless form the result is always OK.
         /// </summary>
-        public DialogResult ShowDisableWindow(Form openForm, bool isShowDialog)
+        public DialogResult ShowDisableWindow(Form openForm, bool isShowDialog = true)
         {
             DialogResult result = DialogResult.OK;
             if (pDisabledPanel.Visible)

@@ -156,7 +156,7 @@ namespace velletec
         /// <summary>
         /// pre-activation of the view - update status, controls and availability
         /// </summary>
-        public void loadScreen()
+        public override void loadScreen()
         {
             // If the licence is neither MSAV nor DORLERIA, every group except general settings is
             // disabled.

@@ -62,7 +62,7 @@ namespace velletec
 
             // The sample can only be saved while the quarantined file still exists or has a
             // backup; in every other state the button stays disabled.
-            if (item.EntryState == Viruslist.State.Exists || item.EntryState == Viruslist.State.BackedUp)
+            if (item.EntryState == GuardxCsLib.Viruslist.State.Exists || item.EntryState == GuardxCsLib.Viruslist.State.BackedUp)
                 bSaveBadFile.Enabled = true;
             else
                 bSaveBadFile.Enabled = false;
