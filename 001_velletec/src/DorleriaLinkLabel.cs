@@ -5,11 +5,10 @@ using System.Windows.Forms;
 namespace velletec
 {
     /// <summary>
-    /// Link in the product's link colour; with DrawArrow a small arrow stands before the text.
+    /// Link in the product's link colour; with DrawArrow a small arrow follows the text.
     /// </summary>
     public class DorleriaLinkLabel : LinkLabel
     {
-        private const int ARROW_SPACE = 14;
         private bool _DrawArrow;
 
         public DorleriaLinkLabel()
@@ -28,7 +27,6 @@ namespace velletec
             set
             {
                 _DrawArrow = value;
-                Padding = new Padding(value ? ARROW_SPACE : 0, Padding.Top, Padding.Right, Padding.Bottom);
                 Invalidate();
             }
         }
@@ -38,10 +36,13 @@ namespace velletec
             base.OnPaint(e);
             if (_DrawArrow)
             {
+                // LinkLabel leaves the clip on its link text.
+                e.Graphics.ResetClip();
+                int x = Padding.Left + TextRenderer.MeasureText(e.Graphics, Text, Font).Width + 2;
                 int y = Height / 2;
                 using (Pen arrow = new Pen(Enabled ? LinkColor : DisabledLinkColor, 2))
                 {
-                    e.Graphics.DrawLines(arrow, new[] { new Point(3, y - 4), new Point(7, y), new Point(3, y + 4) });
+                    e.Graphics.DrawLines(arrow, new[] { new Point(x, y - 4), new Point(x + 4, y), new Point(x, y + 4) });
                 }
             }
         }
