@@ -338,6 +338,12 @@ namespace guardxservice
 
         private void WriteLog(string name, common.LogLevel level, string text)
         {
+            WriteLog(logDir, name, level, text);
+        }
+
+        public static void WriteLog(string logDir, string name, common.LogLevel level, string text)
+        {
+            Directory.CreateDirectory(logDir);
             File.AppendAllText(Path.Combine(logDir, name + ".log"), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " [" + level + "] " + text + Environment.NewLine);
         }
 

@@ -90,7 +90,13 @@ namespace obtenia
 
             // no error and otp check succeeded
 
-            Program.SetLicenseByPipe(_soapclient.GetLicenseKey());
+            // The activation has succeeded only once the service has installed the key.
+            if (Program.SetLicenseByPipe(_soapclient.GetLicenseKey()) != 0)
+            {
+                lError.Text = Lang.Get("SoapclientInvalidLicense");
+                lError.Visible = true;
+                return false;
+            }
             return true;
         }
 
