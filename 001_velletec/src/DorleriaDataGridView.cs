@@ -19,6 +19,8 @@ namespace velletec
 
         private readonly List<DataGridViewColumn> keptColumns = new List<DataGridViewColumn>();
 
+        private bool clearingRows;
+
         public DorleriaDataGridView()
         {
             DoubleBuffered = true;
@@ -129,6 +131,27 @@ namespace velletec
             }
         }
 
+        protected override DataGridViewRowCollection CreateRowsInstance()
+        {
+            return new RowCollection(this);
+        }
+
+        /// <summary>
+        /// Mono deselects rows it is about to drop while they are still in the grid and raises
+        /// SelectionChanged for it: in Rows.Clear (also run when a bound list resets) and when the
+        /// bound list has already lost their items. Handlers then meet rows without DataBoundItem,
+        /// and rows they select again stay in Mono's selected rows once removed, so the next
+        /// ClearSelection throws. .NET raises the event only after such rows are gone.
+        /// </summary>
+        protected override void OnSelectionChanged(EventArgs e)
+        {
+            System.Collections.IList list = DataSource as System.Collections.IList;
+            if (!clearingRows && (list == null || Rows.Count - (NewRowIndex >= 0 ? 1 : 0) <= list.Count))
+            {
+                base.OnSelectionChanged(e);
+            }
+        }
+
         protected override void OnDataBindingComplete(DataGridViewBindingCompleteEventArgs e)
         {
             KeepBoundColumns();
@@ -231,6 +254,27 @@ namespace velletec
                     break;
             }
             return flags;
+        }
+
+        private class RowCollection : DataGridViewRowCollection
+        {
+            public RowCollection(DorleriaDataGridView grid) : base(grid)
+            {
+            }
+
+            public override void Clear()
+            {
+                DorleriaDataGridView grid = (DorleriaDataGridView)DataGridView;
+                grid.clearingRows = true;
+                try
+                {
+                    base.Clear();
+                }
+                finally
+                {
+                    grid.clearingRows = false;
+                }
+            }
         }
     }
 }

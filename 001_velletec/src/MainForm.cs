@@ -433,6 +433,11 @@ namespace velletec
             {
                 nbQuarantine.Checked = true;
             }
+            else if (argv[0].ToUpper() == "SHOWLICENSEANDQUIT")
+            {
+                // OK leads to the Buy page when the window is shown; anything else quits.
+                Program.ShowLicenseDialog(true);
+            }
             else
             {
                 nbGuard.Checked = true;
