@@ -921,7 +921,7 @@ namespace velletec
                 scandetails = new MainScanDetails(profileId, profileTitle, protoHelper, Program.mainForm);
                 // open the new window
                 Program.ScanDetailsWindow = scandetails;
-                Program.mainForm.ShowDisableWindow(Program.ScanDetailsWindow);
+                Program.mainForm.ShowDisableWindow(Program.ScanDetailsWindow, false);
                 Program.mainForm.HideDisableWindow();
             }
             else
@@ -934,7 +934,7 @@ namespace velletec
                 }
                 else
                 {
-                    Program.mainForm.ShowDisableWindow(Program.ScanDetailsWindow);
+                    Program.mainForm.ShowDisableWindow(Program.ScanDetailsWindow, false);
                     Program.mainForm.HideDisableWindow();
                 }
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using GuardxCsLib;
 using GuardxCsLib.settings;
@@ -113,6 +114,12 @@ namespace velletec.Tests
             {
                 Assert.True(velletec.WaitUntil(() => Program.ScanDetailsWindow != null));
                 Assert.True(velletec.WaitUntil(() => RunningVelletec.Field<GuardxCsLib.scans.scanprofile.State>(Program.ScanDetailsWindow, "scanState") == GuardxCsLib.scans.scanprofile.State.Finished));
+
+                // Closing the main window while the details window is open is refused with a warning.
+                velletec.Later(() => Program.mainForm.Close());
+                Assert.True(velletec.WaitUntil(() => Application.OpenForms.OfType<Messagebox>().Any()));
+                velletec.Later(() => Application.OpenForms.OfType<Messagebox>().First().Close());
+                Assert.True(velletec.WaitUntil(() => !Application.OpenForms.OfType<Messagebox>().Any() && Program.mainForm.Visible));
                 velletec.Later(() => Program.ScanDetailsWindow.Close());
             }
             Directory.Delete(folder, true);
