@@ -33,6 +33,7 @@ namespace velletec.Tests
             {
                 Assert.True(velletec.WaitUntil(() => RunningVelletec.Field<Control>(Program.mainForm, page).Parent != null));
                 Assert.EndsWith(Lang.Get("InvalidLicenseTitle"), velletec.Ui(() => Program.mainForm.Text));
+                Assert.True(velletec.Ui(() => RunningVelletec.Field<DorleriaNaviButton>(Program.mainForm, "nbGuard").Warning));
             }
         }
 
@@ -120,7 +121,6 @@ namespace velletec.Tests
                 Assert.True(velletec.WaitUntil(() => Application.OpenForms.OfType<Messagebox>().Any()));
                 velletec.Later(() => Application.OpenForms.OfType<Messagebox>().First().Close());
                 Assert.True(velletec.WaitUntil(() => !Application.OpenForms.OfType<Messagebox>().Any() && Program.mainForm.Visible));
-                velletec.Later(() => Program.ScanDetailsWindow.Close());
             }
             Directory.Delete(folder, true);
         }

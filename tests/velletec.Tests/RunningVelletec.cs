@@ -19,6 +19,7 @@ namespace velletec.Tests
         public RunningVelletec(params string[] args)
         {
             Program.mainForm = null;
+            Program.closeWithoutAsking = false;
             ui = new Thread(() => Run(args));
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
