@@ -25,7 +25,7 @@ namespace velletec
         private System.ComponentModel.IContainer components;
         private PictureBox pbIcon;
         private Label lMessage;
-        private DorleriaTextButton bOK;
+        protected DorleriaTextButton bOK;
 
         protected override void WndProc(ref Message m)
         {
