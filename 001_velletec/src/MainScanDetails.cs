@@ -153,6 +153,7 @@ namespace velletec
             this.protoScanProfiles = new ProtoScanProfiles(protoHelper);
             this.profileId = profileId;
             this.profileName = profileName;
+            _instances[profileId] = this;
 
             InitializeComponent();
 
@@ -501,6 +502,7 @@ namespace velletec
 
         private void MainScanDetails_FormClosed(object sender, FormClosedEventArgs e)
         {
+            _instances.Remove(profileId);
             Program.ScanDetailsWindow = null;
             Program.mainForm.HideDisableWindow();
         }
