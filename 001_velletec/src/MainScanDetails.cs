@@ -485,6 +485,7 @@ namespace velletec
                             e.Cancel = true;
                             return;
                         }
+                        MainForm.mainform.mainScan.StopScan(profileId);
                     }
                     else
                     {
@@ -545,6 +546,11 @@ namespace velletec
         private void bClose_Click(object sender, EventArgs e)
         {
             this.Close();
+            // After threats were found the button reads "Weiter" and leads on to the quarantine.
+            if (ScanCompleted)
+            {
+                Program.mainForm.ShowQuarantine();
+            }
         }
 
         /// <summary>

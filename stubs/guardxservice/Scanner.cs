@@ -78,6 +78,13 @@ namespace guardxservice
                         listed.State = scans.TryGetValue(profile.Id, out scan) ? scan.Progress.State : ScanState.NotRunning;
                         answer.Profiles.Add(listed);
                     }
+                    // A path scan is listed as the temporary profile while it runs or is paused.
+                    Scan temporary;
+                    if (scans.TryGetValue(TEMPORARY_PROFILE_ID, out temporary) && (temporary.Progress.State == ScanState.Running || temporary.Progress.State == ScanState.Paused))
+                    {
+                        answer.Profiles.Add(new core.ScanProfile { Id = TEMPORARY_PROFILE_ID, State = temporary.Progress.State, ScheduledScan = common.OptionalBool.OptFalse,
+                            Detail = new core.ScanProfile.Types.Detail { Type = ProfileType.Temporary, Position = (uint)profiles.Count + 1 } });
+                    }
                     core.ScanProfile full = profiles.FirstOrDefault(p => p.Detail.Type == ProfileType.Full);
                     answer.LastSystemScan = full?.Detail.LastScan;
                     answer.NextSystemScan = full?.Detail.NextScan;
