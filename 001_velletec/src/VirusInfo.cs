@@ -59,6 +59,7 @@ namespace velletec
             ResumeLayout(false);
             PerformLayout();
             GetTexts();
+            badlistid = item.ID.ToString();
 
             // The sample can only be saved while the quarantined file still exists or has a
             // backup; in every other state the button stays disabled.
@@ -77,7 +78,7 @@ namespace velletec
             lPath.Text = ShortenString(Lang.Get("MainViruslistInfoUrsprungspfad") + " " + item.Path, lPath.Width);
             // If ShortenString had to insert an ellipsis, the full path is no longer contained in
             // the label text, so it is offered as a tooltip.
-            if (!lPath.Text.Contains(item.Path))
+            if (item.Path != null && !lPath.Text.Contains(item.Path))
             {
                 ToolTip t = new ToolTip();
                 t.SetToolTip(lPath, item.Path);
@@ -146,8 +147,6 @@ namespace velletec
 
         private void saveBadFile_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // If badlistid does not parse as a number, the list stays empty and SaveInfections is
-            // still called with it.
             List<uint> list = new List<uint>();
             try
             {
