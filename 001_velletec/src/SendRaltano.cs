@@ -137,13 +137,14 @@ namespace velletec
                 SetErrorMessage(false, "");
 
                 // Only the mail path hands the address to the quarantine; the anonymous path
-                // leaves it untouched.
+                // clears it.
                 mainQuarantine.email = tbEmail.Text;
                 DialogResult = System.Windows.Forms.DialogResult.Yes;
                 Close();
             }
             else
             {
+                mainQuarantine.email = "";
                 DialogResult = System.Windows.Forms.DialogResult.Yes;
                 Close();
             }
