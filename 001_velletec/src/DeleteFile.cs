@@ -143,7 +143,7 @@ namespace velletec
       // CDeleteScan
       // 
       this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-      this.CancelButton = bSaveAndDelete;
+      this.KeyDown += (s, e) => { if (e.KeyCode == Keys.Escape) this.Close(); };
       this.ClientSize = new System.Drawing.Size(470, 241);
       this.Controls.Add(this.pbWarning);
       this.Controls.Add(this.bSaveAndDelete);
