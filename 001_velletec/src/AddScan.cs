@@ -169,6 +169,7 @@ namespace velletec
                 if (scanProfile.Type == ScanProfileType.Removable)
                 {
                     this.cbScanRemovable.Visible = true;
+                    this.cbScanRemovable.Checked = protoHelper.ReadAllSettings().AutoStartUsbScan;
                     this.cbScanRemovable.Location = new Point(30, 330 + 50);
                     this.bCancel.Location = new Point(309, 370 + 50);
                     this.bSave.Location = new Point(441, 370 + 50);
@@ -443,6 +444,12 @@ namespace velletec
             else
             {
                 scanProfile.ScheduledScan = common.OptionalBool.OptFalse;
+            }
+
+            // Only the removable-media profile shows the USB auto-scan box, a setting of its own.
+            if (this.scanProfile.Type == ScanProfileType.Removable)
+            {
+                Program.protoHelper.SetSettings(new GuardxCsLib.settings.ScanSettings(Program.protoHelper).SetAutoStartUsbScan(this.cbScanRemovable.Checked));
             }
 
             // Paths
