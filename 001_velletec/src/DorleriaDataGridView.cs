@@ -21,6 +21,8 @@ namespace velletec
 
         private bool clearingRows;
 
+        private bool formatting;
+
         public DorleriaDataGridView()
         {
             DoubleBuffered = true;
@@ -124,10 +126,25 @@ namespace velletec
             {
                 e.Value = imageColumn.Image;
             }
+            formatting = true;
             base.OnCellFormatting(e);
+            formatting = false;
             if (imageColumn != null && e.Value == null)
             {
                 e.Value = NoImage;
+            }
+        }
+
+        /// <summary>
+        /// Mono repaints the grid whenever it is laid out, and painting formats the cells again.
+        /// So a layout a CellFormatting handler asks for (CMainViruslist does) is skipped, or the
+        /// grid would repaint without end and starve the rest of the window.
+        /// </summary>
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            if (!formatting)
+            {
+                base.OnLayout(e);
             }
         }
 
