@@ -92,7 +92,7 @@ namespace velletec
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
-            this.CancelButton = this.bOK;
+            this.CancelButton = this.bCancel;
             this.ClientSize = new System.Drawing.Size(470, 260);
             this.Controls.Add(this.lInfo);
             this.Controls.Add(this.bOK);

@@ -101,7 +101,8 @@ namespace velletec
 
         internal void readConfigFile()
         {
-            filesize = Program.allSettings.FileSize.ToString();
+            // A stored size of 0 reads as empty: the default or, without the flag, no limit.
+            filesize = Program.allSettings.FileSize == 0 ? "" : Program.allSettings.FileSize.ToString();
             bool usedefault = Program.allSettings.UseDefaultFileSize;
 
 
@@ -550,12 +551,9 @@ namespace velletec
         {
             if (disposing)
             {
-                // The settings page is disposed here too, so this control owns it. Fields are
-                // nulled so that a second call does not dispose them again.
+                // Fields are nulled so that a second call does not dispose them again.
                 if (showProcesses != null) { showProcesses.Dispose(); }
                 showProcesses = null;
-                if (settings != null) { settings.Dispose(); }
-                settings = null;
                 if (browser != null) { browser.Dispose(); }
                 browser = null;
             }

@@ -10,14 +10,6 @@ namespace velletec
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
-            if (disposing) 
-            {
-                if (settings != null)
-                {
-                    settings.Dispose();
-                }
-                settings = null;
-            }
             if (disposing && (components != null))
             {
                 components.Dispose();

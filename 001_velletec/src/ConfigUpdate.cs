@@ -482,6 +482,7 @@ namespace velletec
       this.tbServer.Name = "tbServer";
       this.tbServer.WaterMarkText = "Server";
       this.tbServer.TextEntered += new System.EventHandler(this.ValidateEnteredServer);
+      this.tbServer.TextEntered += new System.EventHandler(this.configChanged);
       // 
       // port
       // 
@@ -492,6 +493,7 @@ namespace velletec
       this.tbPort.WaterMarkText = "Port";
       this.tbPort.Size = new System.Drawing.Size(200, DORLERIAStyle.buttonHeight);
       this.tbPort.TextEntered += new System.EventHandler(this.ValidateEnteredPort);
+      this.tbPort.TextEntered += new System.EventHandler(this.configChanged);
 
       // 
       // userName
@@ -502,6 +504,7 @@ namespace velletec
       this.tbUser.Name = "tbUser";
       this.tbUser.WaterMarkText = "Username";
       this.tbUser.Size = new System.Drawing.Size(200, DORLERIAStyle.buttonHeight);
+      this.tbUser.TextEntered += new System.EventHandler(this.configChanged);
       // 
       // password
       // 
@@ -512,6 +515,7 @@ namespace velletec
       this.tbPassword.WaterMarkText = "Password";
       this.tbPassword.Size = new System.Drawing.Size(200, DORLERIAStyle.buttonHeight);
       this.tbPassword.PasswordChar = '*';
+      this.tbPassword.TextEntered += new System.EventHandler(this.configChanged);
       // 
       // CConfigUpdate
       // 

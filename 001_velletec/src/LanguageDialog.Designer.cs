@@ -55,10 +55,11 @@ namespace velletec
             // 
             this.bOk.Cursor = System.Windows.Forms.Cursors.Hand;
             this.bOk.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.bOk.Location = new System.Drawing.Point(175, 180);
+            this.bOk.Location = new System.Drawing.Point(150, 180);
             this.bOk.Visible = true;
             this.bOk.Name = "bOk";
-            this.bOk.Size = new System.Drawing.Size(200, 42);
+            this.bOk.Size = new System.Drawing.Size(100, 42);
+            this.bOk.Autosize = false;
             this.bOk.Type = DorleriaTextButton.Button_Type.PRIMARY_NoArrow;
             this.bOk.TabIndex = 31;
             this.bOk.Text = "OK";
@@ -82,7 +83,7 @@ namespace velletec
             // 
             // Language
             // 
-            AcceptButton = bCancel;
+            AcceptButton = bOk;
             CancelButton = bCancel;
             this.ClientSize = new System.Drawing.Size(400, 250);
             this.Controls.Add(this.lInfo);

@@ -300,13 +300,13 @@ namespace velletec
 
         /// <summary>
         /// The lock makes sure only one SettingsWait instance exists. Later calls reuse that
-        /// instance and show it again through the main form.
+        /// instance, unless its Back button has closed it, and show it again through the main form.
         /// </summary>
         private void ShowWaitWindow()
         {
             lock (waitWindowSyncLock)
             {
-                if (waitWindow == null)
+                if (waitWindow == null || waitWindow.IsDisposed)
                 {
                     waitWindow = new SettingsWait();
                 }
