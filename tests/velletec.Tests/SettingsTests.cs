@@ -1,0 +1,397 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using GuardxCsLib;
+using GuardxCsLib.settings;
+using Xunit;
+
+namespace velletec.Tests
+{
+    /// <summary>
+    /// Works velletec's dialogs as a user does: clicks, keys and typing go to their own controls on
+    /// the UI thread, later, because a modal dialog blocks the call that opens it.
+    /// </summary>
+    internal static class Drive
+    {
+        public static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                if (field != null)
+                {
+                    return (T)field.GetValue(owner);
+                }
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        public static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
+                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
+        }
+
+        public static void Click(RunningVelletec velletec, Control control)
+        {
+            velletec.Later(() => Call(control, "OnClick", EventArgs.Empty));
+        }
+
+        public static void Key(RunningVelletec velletec, Form form, Keys key)
+        {
+            velletec.Later(() => Call(form, "ProcessDialogKey", key));
+        }
+
+        /// <summary>
+        /// Types into a DorleriaTextBox's own box, so the change counts as the user's.
+        /// </summary>
+        public static void Type(RunningVelletec velletec, DorleriaTextBox box, string text)
+        {
+            velletec.Ui(() => Field<TextBox>(box, "tbInput").Text = text);
+        }
+
+        public static void Enter(RunningVelletec velletec, DorleriaTextBox box, string text)
+        {
+            Type(velletec, box, text);
+            velletec.Later(() => Call(Field<TextBox>(box, "tbInput"), "OnKeyDown", new KeyEventArgs(Keys.Enter)));
+        }
+
+        public static T Shown<T>(RunningVelletec velletec) where T : Form
+        {
+            T form = null;
+            Assert.True(velletec.WaitUntil(() => (form = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible)) != null), typeof(T).Name + " is not shown");
+            return form;
+        }
+
+        public static void Closed(RunningVelletec velletec, Form form)
+        {
+            Assert.True(velletec.WaitUntil(() => !form.Visible), form.GetType().Name + " is still open");
+        }
+
+        /// <summary>
+        /// Closes the message box that must be open and returns its message.
+        /// </summary>
+        public static string Answer(RunningVelletec velletec, string button = "bOK")
+        {
+            Messagebox box = Shown<Messagebox>(velletec);
+            string message = velletec.Ui(() => Field<Label>(box, "lMessage").Text);
+            Click(velletec, Field<Control>(box, button));
+            Closed(velletec, box);
+            return message;
+        }
+    }
+
+    /// <summary>
+    /// The Settings page and its dialogs in the MSAV product (no licence), against the service stand-in.
+    /// </summary>
+    public class SettingsTests : IClassFixture<ServiceFixture>
+    {
+        private const string PASSWORD = "geheim";
+        private readonly ServiceFixture service;
+        private readonly ProtoHelper helper;
+
+        public SettingsTests(ServiceFixture service)
+        {
+            this.service = service;
+            helper = service.NewHelper();
+        }
+
+        private static Settings OpenSettings(RunningVelletec velletec, string tab = null)
+        {
+            Drive.Click(velletec, Drive.Field<Control>(Drive.Field<MainSettings>(Program.mainForm, "mainSettings"), "lChangeSettings"));
+            Settings settings = Drive.Shown<Settings>(velletec);
+            if (tab != null)
+            {
+                velletec.Ui(() => Drive.Field<TabControl>(settings, "tabControl").SelectedTab = Drive.Field<TabPage>(settings, tab));
+            }
+            return settings;
+        }
+
+        private static void Save(RunningVelletec velletec, Settings settings)
+        {
+            Drive.Click(velletec, Drive.Field<Control>(settings, "bSave"));
+            Drive.Closed(velletec, settings);
+        }
+
+        private static void Cancel(RunningVelletec velletec, Settings settings)
+        {
+            Drive.Click(velletec, Drive.Field<Control>(settings, "bCancel"));
+            Drive.Closed(velletec, settings);
+        }
+
+        private static T Page<T>(Settings settings, string name, string control)
+        {
+            return Drive.Field<T>(Drive.Field<object>(settings, name), control);
+        }
+
+        /// <summary>
+        /// Removes the admin password with a token of its own, as another client of the service would.
+        /// </summary>
+        private static void RemovePassword()
+        {
+            ProtoHelper plain = new ProtoHelper(new PipeCommands(16386), () => string.Empty, () => false, () => { });
+            if (plain.ReadAllSettings().AdminPassword.Length > 0)
+            {
+                antivirus.AdminPassword admin = new antivirus.AdminPassword(plain);
+                Assert.True(admin.Authorize(PASSWORD));
+                new ProtoHelper(new PipeCommands(16386), admin.GetAuthToken, () => false, admin.IncreaseNc).SetSettings(admin.SetAdminPassword(string.Empty));
+            }
+        }
+
+        [Theory]
+        [InlineData(false, null, 0, false)]
+        [InlineData(true, "128", 0, true)]
+        [InlineData(true, "200", 200, false)]
+        public void FileSizeIsStoredAndShownAgain(bool limit, string typed, int size, bool useDefault)
+        {
+            ScanSettings scan = new ScanSettings(helper);
+            helper.SetSettings(new action.SettingsAction { Settings = { scan.SetFileSize(50), scan.SetUseDefaultFileSize(false) } });
+            using (RunningVelletec velletec = new RunningVelletec())
+            {
+                Settings settings = OpenSettings(velletec);
+                CheckBox box = Page<CheckBox>(settings, "configExclusions", "cbFileSize");
+                TextBox text = Page<TextBox>(settings, "configExclusions", "tbFileSize");
+                if (!limit)
+                {
+                    Drive.Click(velletec, box);
+                }
+                else
+                {
+                    velletec.Ui(() => { text.Text = typed; return Drive.Call(text, "OnKeyUp", new KeyEventArgs(Keys.D0)); });
+                }
+                Save(velletec, settings);
+                SettingsList stored = helper.ReadAllSettings();
+                Assert.Equal(new object[] { size, useDefault }, new object[] { stored.FileSize, stored.UseDefaultFileSize });
+
+                settings = OpenSettings(velletec);
+                box = Page<CheckBox>(settings, "configExclusions", "cbFileSize");
+                text = Page<TextBox>(settings, "configExclusions", "tbFileSize");
+                Assert.Equal(new object[] { limit, typed ?? "" }, velletec.Ui(() => new object[] { box.Checked, text.Text }));
+                Cancel(velletec, settings);
+            }
+        }
+
+        [Fact]
+        public void ProxyFieldsAreStoredAndEachEditCounts()
+        {
+            helper.SetSettings(new ProxyHelper(helper).SaveProxy(new ProxyHelper.ProxyData { useDefaultProxy = true }));
+            using (RunningVelletec velletec = new RunningVelletec())
+            {
+                Settings settings = OpenSettings(velletec, "tpUpdate");
+                Drive.Click(velletec, Page<Control>(settings, "configUpdate", "cbUseProxy"));
+                Drive.Click(velletec, Page<Control>(settings, "configUpdate", "rbUserProxy"));
+                string[] fields = { "tbServer", "tbPort", "tbUser", "tbPassword" };
+                string[] values = { "proxy.example", "3128", "anna", "secret" };
+                for (int i = 0; i < fields.Length; i++)
+                {
+                    Drive.Type(velletec, Page<DorleriaTextBox>(settings, "configUpdate", fields[i]), values[i]);
+                }
+                Save(velletec, settings);
+                SettingsList stored = helper.ReadAllSettings();
+                Assert.Equal(new object[] { true, false, "proxy.example", 3128, "anna", "secret" },
+                    new object[] { stored.UseProxy, stored.UseDefaultProxy, stored.ProxyServer, stored.ProxyPort, stored.ProxyUser, stored.ProxyPassword });
+
+                // Editing one field alone is a change to save.
+                settings = OpenSettings(velletec, "tpUpdate");
+                Assert.Equal(values, velletec.Ui(() => fields.Select(f => Page<DorleriaTextBox>(settings, "configUpdate", f).Text).ToArray()));
+                Drive.Type(velletec, Page<DorleriaTextBox>(settings, "configUpdate", "tbPort"), "8080");
+                Save(velletec, settings);
+                Assert.Equal(8080, helper.ReadAllSettings().ProxyPort);
+            }
+        }
+
+        /// <summary>
+        /// A proxy on this machine: it answers every request with the given status line, or is not there.
+        /// </summary>
+        [Theory]
+        [InlineData("200 OK", "SettingsUpdateProxyValid")]
+        [InlineData("407 Proxy Authentication Required", "SettingsUpdateProxyInvalid")]
+        [InlineData(null, "SettingsUpdateProxyInvalid")]
+        public void CheckProxyAsksThroughTheProxy(string status, string answer)
+        {
+            TcpListener proxy = new TcpListener(IPAddress.Loopback, 0);
+            proxy.Start();
+            int port = ((IPEndPoint)proxy.LocalEndpoint).Port;
+            if (status == null)
+            {
+                proxy.Stop();
+            }
+            else
+            {
+                new Thread(() =>
+                {
+                    try
+                    {
+                        while (true)
+                        {
+                            using (TcpClient client = proxy.AcceptTcpClient())
+                            {
+                                NetworkStream stream = client.GetStream();
+                                stream.Read(new byte[4096], 0, 4096);
+                                byte[] reply = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Length: 0\r\nConnection: close\r\n\r\n");
+                                stream.Write(reply, 0, reply.Length);
+                            }
+                        }
+                    }
+                    catch (SocketException)
+                    {
+                    }
+                }) { IsBackground = true }.Start();
+            }
+            helper.SetSettings(new ProxyHelper(helper).SaveProxy(new ProxyHelper.ProxyData { useProxy = true, server = "127.0.0.1", port = (ushort)port }));
+            using (RunningVelletec velletec = new RunningVelletec())
+            {
+                Settings settings = OpenSettings(velletec, "tpUpdate");
+                Drive.Click(velletec, Page<Control>(settings, "configUpdate", "bCheckProxy"));
+                Assert.Equal(Lang.Get(answer), Drive.Answer(velletec));
+                Cancel(velletec, settings);
+            }
+            proxy.Stop();
+        }
+
+        [Fact]
+        public void LiveScanOnStartupIsLockedWithoutALicenceAndSignatureQaIsStored()
+        {
+            ScanSettings scan = new ScanSettings(helper);
+            helper.SetSettings(new action.SettingsAction { Settings = { scan.SetLiveScanOnStartup(true), scan.SetSigQaEnabled(true) } });
+            using (RunningVelletec velletec = new RunningVelletec())
+            {
+                Settings settings = OpenSettings(velletec, "tpExtras");
+                CheckBox startup = Page<CheckBox>(settings, "configExtras", "cbLivescanOnStartup");
+                Assert.Equal(new[] { false, false }, velletec.Ui(() => new[] { startup.Enabled, startup.Checked }));
+                Drive.Click(velletec, Page<Control>(settings, "configExtras", "cbsigQa"));
+                Save(velletec, settings);
+                Assert.Equal(new[] { false, false }, new[] { helper.ReadAllSettings().LiveScanOnStartup, helper.ReadAllSettings().SigQaEnabled });
+
+                // The test fakes the licence to reach what lies behind the check.
+                Program.HasLicense = true;
+                settings = OpenSettings(velletec, "tpExtras");
+                startup = Page<CheckBox>(settings, "configExtras", "cbLivescanOnStartup");
+                Assert.True(velletec.Ui(() => startup.Enabled));
+                Drive.Click(velletec, startup);
+                Save(velletec, settings);
+                Program.HasLicense = false;
+                Assert.True(helper.ReadAllSettings().LiveScanOnStartup);
+            }
+        }
+
+        private static void Authorize(RunningVelletec velletec, string password)
+        {
+            AuthorizationDialog prompt = Drive.Shown<AuthorizationDialog>(velletec);
+            Drive.Type(velletec, Drive.Field<DorleriaTextBox>(prompt, "tbPassword"), password);
+            Drive.Click(velletec, Drive.Field<Control>(prompt, "bOK"));
+            Thread.Sleep(500);
+        }
+
+        [Fact]
+        public void AdminPasswordGuardsChangesUntilRemoved()
+        {
+            RemovePassword();
+            using (RunningVelletec velletec = new RunningVelletec())
+            {
+                Settings settings = OpenSettings(velletec, "tpExtras");
+                Drive.Click(velletec, Page<Control>(settings, "configExtras", "cbPasswordProtection"));
+                Drive.Type(velletec, Page<DorleriaTextBox>(settings, "configExtras", "tbNewPassword"), PASSWORD);
+                Drive.Type(velletec, Page<DorleriaTextBox>(settings, "configExtras", "tbPasswordConfirm"), PASSWORD);
+                Save(velletec, settings);
+                Assert.Equal(antivirus.AdminPassword.Hash(PASSWORD), helper.ReadAllSettings().AdminPassword);
+
+                // A protected change asks for the password; a wrong one is asked again.
+                bool livescan = helper.ReadAllSettings().LogLiveScan;
+                settings = OpenSettings(velletec, "tpLog");
+                Drive.Click(velletec, Page<Control>(settings, "configLog", "cbLogLivescan"));
+                Drive.Click(velletec, Drive.Field<Control>(settings, "bSave"));
+                Authorize(velletec, "falsch");
+                Authorize(velletec, PASSWORD);
+                Drive.Closed(velletec, settings);
+                Assert.NotEqual(livescan, helper.ReadAllSettings().LogLiveScan);
+
+                settings = OpenSettings(velletec, "tpExtras");
+                Assert.True(velletec.Ui(() => Page<CheckBox>(settings, "configExtras", "cbPasswordProtection").Checked));
+                Drive.Click(velletec, Page<Control>(settings, "configExtras", "cbPasswordProtection"));
+                Drive.Click(velletec, Drive.Field<Control>(settings, "bSave"));
+                Authorize(velletec, PASSWORD);
+                Drive.Closed(velletec, settings);
+                Assert.Equal("", helper.ReadAllSettings().AdminPassword);
+            }
+        }
+
+        [Fact]
+        public void ResetToDefaultsAsksThenResetsTheService()
+        {
+            RemovePassword();
+            helper.SetSettings(new ScanSettings(helper).SetSigQaEnabled(false));
+            using (RunningVelletec velletec = new RunningVelletec())
+            {
+                Settings settings = OpenSettings(velletec, "tpExtras");
+                Drive.Click(velletec, Page<Control>(settings, "configExtras", "bDefaultConfig"));
+                Drive.Answer(velletec, "bNo");
+                Assert.False(helper.ReadAllSettings().SigQaEnabled);
+                Drive.Click(velletec, Page<Control>(settings, "configExtras", "bDefaultConfig"));
+                Drive.Answer(velletec);
+                Drive.Closed(velletec, settings);
+                Assert.True(helper.ReadAllSettings().SigQaEnabled);
+            }
+        }
+
+        [Fact]
+        public void LanguageDialogSwitchesEveryWindowsTexts()
+        {
+            using (RunningVelletec velletec = new RunningVelletec())
+            {
+                MainSettings page = Drive.Field<MainSettings>(Program.mainForm, "mainSettings");
+                DorleriaNaviButton settingsButton = Drive.Field<DorleriaNaviButton>(Program.mainForm, "nbSettings");
+                string german = velletec.Ui(() => settingsButton.TitelText);
+                foreach (string language in new[] { "en", "de" })
+                {
+                    Drive.Click(velletec, Drive.Field<Control>(page, "lChangeLanguage"));
+                    LanguageDialog dialog = Drive.Shown<LanguageDialog>(velletec);
+                    velletec.Ui(() => Drive.Field<ComboBox>(dialog, "cbLanguage").SelectedValue = language);
+                    // Enter is OK.
+                    Drive.Key(velletec, dialog, Keys.Enter);
+                    Drive.Closed(velletec, dialog);
+                    Assert.True(Lang.IsCurrentLanguage(System.Globalization.CultureInfo.GetCultureInfo(language)));
+                    Assert.Equal(language == "de", german == velletec.Ui(() => settingsButton.TitelText));
+                    Assert.Equal(Lang.Get("MainSettingsChangeSettings"), velletec.Ui(() => Drive.Field<Control>(page, "lChangeSettings").Text));
+                }
+            }
+        }
+
+        [Fact]
+        public void LogViewerShowsTheServicesLogs()
+        {
+            DateTime last, next;
+            bool failed;
+            helper.StartUpdate();
+            for (int i = 0; i < 50 && !File.Exists(Path.Combine(service.DataDir, "logs", "update.log")); i++)
+            {
+                Thread.Sleep(100);
+            }
+            helper.GetUpdateTimes(out last, out next, out failed);
+            using (RunningVelletec velletec = new RunningVelletec())
+            {
+                Drive.Click(velletec, Drive.Field<Control>(Drive.Field<MainSettings>(Program.mainForm, "mainSettings"), "lLogDialog"));
+                ShowLog viewer = Drive.Shown<ShowLog>(velletec);
+                ComboBox logs = Drive.Field<ComboBox>(viewer, "cbLogType");
+                List<string> names = velletec.Ui(() => Enumerable.Range(0, logs.Items.Count).Select(i => (string)((System.Data.DataRowView)logs.Items[i])["LogFile"]).ToList());
+                Assert.Equal(new[] { "", "update", "CleanSystem" }, names.Take(3));
+                Assert.True(names.Count > 3);
+                foreach (string name in names.Skip(1))
+                {
+                    string file = Path.Combine(service.DataDir, "logs", name + ".log");
+                    string shown = velletec.Ui(() => { logs.SelectedValue = name; return Drive.Field<RichTextBox>(viewer, "rtbLogs").Text; });
+                    Assert.Equal(File.Exists(file) ? File.ReadAllText(file).Trim() : Lang.Get("ShowLogEsKeinBerichtVorhanden"), shown.Trim());
+                }
+                Assert.True(File.Exists(Path.Combine(service.DataDir, "logs", "update.log")));
+                Drive.Click(velletec, Drive.Field<Control>(viewer, "bCancel"));
+                Drive.Closed(velletec, viewer);
+            }
+        }
+    }
+}
