@@ -177,6 +177,8 @@ namespace velletec
             System.Windows.Forms.DialogResult dlgRes = System.Windows.Forms.DialogResult.None;
 			if (configchanged)
 			{
+				// Asked once: under Mono the Cancel button's DialogResult and its Close() each raise FormClosing.
+				configchanged = false;
 				DorleriaYesNoDialog dlg = new DorleriaYesNoDialog(Lang.Get("SettingsEinstellungen"), Lang.Get("Hinweis"), Lang.Get("SettingsAenderungenUebernehmen"));
 				dlgRes = Program.mainForm.ShowDisableWindow(dlg, true);
                 Program.mainForm.HideDisableWindow();

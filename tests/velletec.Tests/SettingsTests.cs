@@ -178,6 +178,88 @@ namespace velletec.Tests
         }
 
         [Fact]
+        public void ExclusionsAreTypedOrPickedStoredAndShownAgain()
+        {
+            string typed = Directory.CreateDirectory(Path.Combine(service.DataDir, "exclusions", "typed")).FullName.Replace('/', '\\');
+            string picked = Directory.CreateDirectory(Path.Combine(service.DataDir, "exclusions", "picked")).FullName;
+            using (RunningVelletec velletec = new RunningVelletec())
+            {
+                Settings settings = OpenSettings(velletec);
+                DorleriaTextBox files = Page<DorleriaTextBox>(settings, "configExclusions", "tbExclusionFiles");
+                Drive.Enter(velletec, files, "a<b");
+                Assert.StartsWith(Lang.Get("SettingsExklusionenDateinameKeineSonderzeichen"), Drive.Answer(velletec));
+                Drive.Enter(velletec, files, typed + "\\missing");
+                Assert.Equal(Lang.Get("PathNotFound"), Drive.Answer(velletec));
+                Drive.Enter(velletec, files, typed);
+
+                Drive.Click(velletec, Page<Control>(settings, "configExclusions", "bBrowseFiles"));
+                DorleriaBrowser browser = Drive.Shown<DorleriaBrowser>(velletec);
+                TreeView tree = Drive.Field<TreeView>(browser, "DorleriaTreeView");
+                velletec.Ui(() =>
+                {
+                    TreeNode node = tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "/");
+                    foreach (string name in picked.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+                    {
+                        node.Expand();
+                        node = node.Nodes.Cast<TreeNode>().First(n => n.Text == name);
+                    }
+                    tree.SelectedNode = node;
+                    return Drive.Call(tree, "OnKeyDown", new KeyEventArgs(Keys.Space));
+                });
+                Drive.Click(velletec, Drive.Field<Control>(browser, "bAdd"));
+                Drive.Closed(velletec, browser);
+                Assert.True(velletec.WaitUntil(() => Page<ListBox>(settings, "configExclusions", "lbVirusSFile").Items.Count == 2));
+
+                Drive.Click(velletec, Page<Control>(settings, "configExclusions", "rbVirusSProzess"));
+                Drive.Click(velletec, Page<Control>(settings, "configExclusions", "bBrowseProcesses"));
+                ShowProcesses processes = Drive.Shown<ShowProcesses>(velletec);
+                ListBox running = Drive.Field<ListBox>(processes, "lbAnzeige");
+                Assert.True(velletec.WaitUntil(() => running.Items.Count > 0));
+                string process = velletec.Ui(() => { running.SelectedIndex = 0; return (string)running.SelectedItem; });
+                Drive.Click(velletec, Drive.Field<Control>(processes, "bAdd"));
+                Drive.Closed(velletec, processes);
+                Assert.True(velletec.WaitUntil(() => Page<ListBox>(settings, "configExclusions", "lbVirusSProzess").Items.Count == 1));
+                Drive.Enter(velletec, Page<DorleriaTextBox>(settings, "configExclusions", "tbExclusionProcesses"), "notepad.exe");
+                Save(velletec, settings);
+
+                string[] stored = { typed + "\\*", picked.Replace('/', '\\') + "\\*" };
+                Assert.Equal(stored.OrderBy(p => p), helper.ReadAllSettings().FileExclusions.OrderBy(p => p));
+                Assert.Equal(new[] { process, "notepad.exe" }.OrderBy(p => p), helper.ReadAllSettings().ProcessExclusions.OrderBy(p => p));
+                settings = OpenSettings(velletec);
+                Assert.Equal(stored.OrderBy(p => p), velletec.Ui(() => Page<ListBox>(settings, "configExclusions", "lbVirusSFile").Items.Cast<string>().OrderBy(p => p).ToList()));
+                Cancel(velletec, settings);
+            }
+        }
+
+        [Fact]
+        public void LogBoxesAreSavedOnlyWhenCancelIsAnsweredYes()
+        {
+            RemovePassword();
+            LogSettings log = new LogSettings(helper);
+            helper.SetSettings(new action.SettingsAction { Settings = { log.SetLogLiveScan(false), log.SetScanLog(false), log.SetScanLogAll(false), log.SetScanLogOverride(false) } });
+            string[] boxes = { "cbLogfile", "cbLogLivescan", "cbLogAll", "cbLogType" };
+            Func<bool[]> stored = () => { SettingsList s = helper.ReadAllSettings(); return new[] { s.ScanLog, s.LogLiveScan, s.ScanLogAll, s.ScanLogOverride }; };
+            using (RunningVelletec velletec = new RunningVelletec())
+            {
+                foreach (string answer in new[] { "bNo", "bOK" })
+                {
+                    Settings settings = OpenSettings(velletec, "tpLog");
+                    foreach (string box in boxes)
+                    {
+                        Drive.Click(velletec, Page<Control>(settings, "configLog", box));
+                    }
+                    Drive.Click(velletec, Drive.Field<Control>(settings, "bCancel"));
+                    Assert.Equal(Lang.Get("SettingsAenderungenUebernehmen"), Drive.Answer(velletec, answer));
+                    Drive.Closed(velletec, settings);
+                    Assert.Equal(Enumerable.Repeat(answer == "bOK", 4), stored());
+                }
+                Settings shown = OpenSettings(velletec, "tpLog");
+                Assert.Equal(Enumerable.Repeat(true, 4), velletec.Ui(() => boxes.Select(b => Page<CheckBox>(shown, "configLog", b).Checked).ToArray()));
+                Cancel(velletec, shown);
+            }
+        }
+
+        [Fact]
         public void ProxyFieldsAreStoredAndEachEditCounts()
         {
             helper.SetSettings(new ProxyHelper(helper).SaveProxy(new ProxyHelper.ProxyData { useDefaultProxy = true }));
