@@ -21,7 +21,12 @@ namespace GuardxCsLib
         public static FontFamily LoadFontFamily(byte[] fontData, out PrivateFontCollection pfc)
         {
             string file = Path.Combine(Path.GetTempPath(), "font-" + fontData.Length + ".ttf");
-            File.WriteAllBytes(file, fontData);
+            // Written once: velletec and the obtenia it starts share the file, and rewriting it
+            // under a program that has it mapped crashes that program's text drawing.
+            if (!File.Exists(file) || new FileInfo(file).Length != fontData.Length)
+            {
+                File.WriteAllBytes(file, fontData);
+            }
             pfc = new PrivateFontCollection();
             pfc.AddFontFile(file);
             FontFamily family = pfc.Families[0];
