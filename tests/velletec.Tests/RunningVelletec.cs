@@ -22,6 +22,9 @@ namespace velletec.Tests
             Program.closeWithoutAsking = false;
             ui = new Thread(() => Run(args));
             ui.SetApartmentState(ApartmentState.STA);
+            // Mono's message loop at times sleeps on after the main window has gone; it must not
+            // keep the test run alive.
+            ui.IsBackground = true;
             ui.Start();
             for (int i = 0; i < 200 && (Program.mainForm == null || !Program.mainForm.IsHandleCreated || !Ui(() => Program.mainForm.Visible)); i++)
             {

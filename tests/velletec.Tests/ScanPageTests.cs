@@ -15,7 +15,7 @@ namespace velletec.Tests
     /// <summary>
     /// Drives the program's own controls and handlers from a test, on its UI thread.
     /// </summary>
-    static class Drive
+    static partial class Drive
     {
         public const string EICAR = @"X5O!P%@AP[4\PZX54(P^)7CC)7}$EICAR-STANDARD-ANTIVIRUS-TEST-FILE!$H+H*";
         public static readonly MouseEventArgs Left = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
@@ -466,7 +466,7 @@ namespace velletec.Tests
 
         public static IEnumerable<object[]> Schedules()
         {
-            DateTime time = new DateTime(2026, 1, 1, 9, 5, 0);
+            Lang.Initialize("dorleria");
             string weekday = ScanprofileHelper.GetWeekdaysName(DayOfWeek.Friday);
             yield return new object[] { false, Schedule.Occurrence.Daily, "" };
             yield return new object[] { true, Schedule.Occurrence.Daily, Lang.Get("MainScanTaeglich").Replace("%s", "09:05 ") };

@@ -17,7 +17,7 @@ namespace velletec.Tests
     /// Works velletec's dialogs as a user does: clicks, keys and typing go to their own controls on
     /// the UI thread, later, because a modal dialog blocks the call that opens it.
     /// </summary>
-    internal static class Drive
+    internal static partial class Drive
     {
         public static T Field<T>(object owner, string name)
         {
@@ -30,12 +30,6 @@ namespace velletec.Tests
                 }
             }
             throw new MissingFieldException(owner.GetType().Name, name);
-        }
-
-        public static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
-                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
         }
 
         public static void Click(RunningVelletec velletec, Control control)
