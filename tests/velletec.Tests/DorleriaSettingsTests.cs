@@ -96,8 +96,8 @@ namespace velletec.Tests
 
         private static MainSettings ShowSettingsPage(RunningVelletec velletec)
         {
-            velletec.Later(() => Drive.Field<DorleriaNaviButton>(Program.mainForm, "nbSettings").Checked = true);
-            MainSettings page = Drive.Field<MainSettings>(Program.mainForm, "mainSettings");
+            velletec.Later(() => RunningVelletec.Field<DorleriaNaviButton>(Program.mainForm, "nbSettings").Checked = true);
+            MainSettings page = RunningVelletec.Field<MainSettings>(Program.mainForm, "mainSettings");
             Assert.True(velletec.WaitUntil(() => page.Parent != null));
             return page;
         }
@@ -120,10 +120,10 @@ namespace velletec.Tests
                 Program.license = FakeLicense(product, (License.LicenseType)Enum.Parse(typeof(License.LicenseType), status));
                 velletec.Ui(() => { page.loadScreen(); return 0; });
                 string[] shown = product == "MSAV" ? new[] { "tlpLanguage", "tlpLogs" } : new[] { "tlpEMail", "tlpStatistics", "tlpWebfilter" };
-                Assert.Equal(groups.Select(g => shown.Contains(g)), velletec.Ui(() => groups.Select(g => Drive.Field<Control>(page, g).Visible).ToList()));
-                Assert.Equal(shown.Select(g => enabled.Contains(g)), velletec.Ui(() => shown.Select(g => Drive.Field<Control>(page, g).Enabled).ToList()));
+                Assert.Equal(groups.Select(g => shown.Contains(g)), velletec.Ui(() => groups.Select(g => RunningVelletec.Field<Control>(page, g).Visible).ToList()));
+                Assert.Equal(shown.Select(g => enabled.Contains(g)), velletec.Ui(() => shown.Select(g => RunningVelletec.Field<Control>(page, g).Enabled).ToList()));
                 string line = statusLine == "Demoversion" ? statusLine : statusLine == null ? null : Lang.Get(statusLine);
-                Assert.Equal(line, velletec.Ui(() => Drive.Field<Control>(page, "pStatus").Visible ? Drive.Field<Control>(page, "lStatus").Text : null));
+                Assert.Equal(line, velletec.Ui(() => RunningVelletec.Field<Control>(page, "pStatus").Visible ? RunningVelletec.Field<Control>(page, "lStatus").Text : null));
                 Program.license = new License(Program.protoHelper);
                 Program.session = null;
             }
@@ -145,7 +145,7 @@ namespace velletec.Tests
                     Assert.True(velletec.WaitUntil(() => Program.session != null && Program.session.errorCode == "NOT_AUTH"));
                     ShowSettingsPage(velletec);
                     UserPass signIn = Drive.Shown<UserPass>(velletec);
-                    Label error = Drive.Field<Label>(signIn, "lError");
+                    Label error = RunningVelletec.Field<Label>(signIn, "lError");
                     string[] user = { "", "kunde", "kunde" };
                     string[] password = { "", "", "passwort" };
                     string[] refusal = { "LoginEmptyUsername", "LoginEmptyPassword", "MainSettingsWrongUserdata" };
@@ -153,11 +153,11 @@ namespace velletec.Tests
                     {
                         Drive.Type(velletec, signIn.tbUser, user[i]);
                         Drive.Type(velletec, signIn.tbPassword, password[i]);
-                        Drive.Click(velletec, Drive.Field<Control>(signIn, "bOk"));
+                        Drive.Click(velletec, RunningVelletec.Field<Control>(signIn, "bOk"));
                         Assert.True(velletec.WaitUntil(() => error.Visible && error.Text == Lang.Get(refusal[i])), refusal[i]);
                     }
                     Assert.True(velletec.Ui(() => signIn.Visible));
-                    Drive.Click(velletec, Drive.Field<Control>(signIn, "bCancel"));
+                    Drive.Click(velletec, RunningVelletec.Field<Control>(signIn, "bCancel"));
                     Drive.Closed(velletec, signIn);
                 }
                 server.Kill();
@@ -178,7 +178,7 @@ namespace velletec.Tests
                     Program.session = null;
                     velletec.Ui(() => { page.loadScreen(); return 0; });
                     SettingsWait wait = Drive.Shown<SettingsWait>(velletec);
-                    Drive.Click(velletec, Drive.Field<Control>(wait, "bCancel"));
+                    Drive.Click(velletec, RunningVelletec.Field<Control>(wait, "bCancel"));
                     Drive.Closed(velletec, wait);
                 }
                 Program.license = new License(Program.protoHelper);
@@ -211,7 +211,7 @@ namespace velletec.Tests
             MainSettings page = ShowSettingsPage(velletec);
             Program.session = Session("OK", 1);
             Program.sessionByUserPass = true;
-            Drive.Click(velletec, Drive.Field<Control>(page, link));
+            Drive.Click(velletec, RunningVelletec.Field<Control>(page, link));
             return Drive.Shown<T>(velletec);
         }
 
@@ -234,7 +234,7 @@ namespace velletec.Tests
                 WebfilterPassword dialog = OpenWebfilterDialog<WebfilterPassword>(velletec, "lWebfilterPassword");
                 Drive.Type(velletec, dialog.tbPassword, password);
                 Drive.Type(velletec, dialog.tbPassword2, repeated);
-                Drive.Click(velletec, Drive.Field<Control>(dialog, "bSave"));
+                Drive.Click(velletec, RunningVelletec.Field<Control>(dialog, "bSave"));
                 if (refusal == null)
                 {
                     Drive.Closed(velletec, dialog);
@@ -242,10 +242,10 @@ namespace velletec.Tests
                 }
                 else
                 {
-                    Label error = Drive.Field<Label>(dialog, "lError");
+                    Label error = RunningVelletec.Field<Label>(dialog, "lError");
                     Assert.True(velletec.WaitUntil(() => error.Visible && error.Text == Lang.Get(refusal)));
                     Assert.DoesNotContain(web.Modules, m => m.StartsWith("set_"));
-                    Drive.Click(velletec, Drive.Field<Control>(dialog, "bCancel"));
+                    Drive.Click(velletec, RunningVelletec.Field<Control>(dialog, "bCancel"));
                     Drive.Closed(velletec, dialog);
                 }
                 EndSession();
@@ -268,13 +268,13 @@ namespace velletec.Tests
                 MainSettings page = ShowSettingsPage(velletec);
                 Program.session = Session("OK", 1);
                 Program.sessionByUserPass = true;
-                velletec.Ui(() => Drive.Call(Drive.Field<Control>(page, link), "OnClick", EventArgs.Empty));
+                velletec.Ui(() => Drive.Call(RunningVelletec.Field<Control>(page, link), "OnClick", EventArgs.Empty));
                 Assert.Equal(new object[] { Lang.Get(title), true, false }, velletec.Ui(() => new object[]
                 {
-                    Drive.Field<Control>(page, "lTitle").Text, Drive.Field<Control>(page, "bcHistory").Visible, Drive.Field<Control>(page, "pContent").Visible,
+                    RunningVelletec.Field<Control>(page, "lTitle").Text, RunningVelletec.Field<Control>(page, "bcHistory").Visible, RunningVelletec.Field<Control>(page, "pContent").Visible,
                 }));
-                velletec.Ui(() => Drive.Call(Drive.Field<Control>(page, "lSettings"), "OnClick", EventArgs.Empty));
-                Assert.True(velletec.Ui(() => Drive.Field<Control>(page, "pContent").Visible));
+                velletec.Ui(() => Drive.Call(RunningVelletec.Field<Control>(page, "lSettings"), "OnClick", EventArgs.Empty));
+                Assert.True(velletec.Ui(() => RunningVelletec.Field<Control>(page, "pContent").Visible));
                 EndSession();
             }
         }

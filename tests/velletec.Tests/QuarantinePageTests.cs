@@ -152,7 +152,7 @@ namespace velletec.Tests
                     Drive.Answer(velletec, yes);
                     if (button == "bPurgeSystem" && yes)
                     {
-                        Drive.Click(velletec, Drive.Opened<ShowLog>(velletec), "bCancel");
+                        Drive.Click(velletec, Drive.Shown<ShowLog>(velletec), "bCancel");
                     }
                     Thread.Sleep(300);
                     Assert.Equal(yes, acted());
@@ -176,7 +176,7 @@ namespace velletec.Tests
                 Select(velletec, entry.Value);
                 Click(velletec, "bFileFree");
                 Drive.Answer(velletec, true);
-                Drive.Click(velletec, Drive.Opened<SendRaltano>(velletec), "bCancel");
+                Drive.Click(velletec, Drive.Shown<SendRaltano>(velletec), "bCancel");
                 Assert.Equal(State.Ignored, StateOf(entry.Value));
                 Shown(velletec, entry.Value);
 
@@ -203,7 +203,7 @@ namespace velletec.Tests
                     Shown(velletec, id);
                     Select(velletec, id);
                     Click(velletec, "bDeleteVirus");
-                    DeleteFile dialog = Drive.Opened<DeleteFile>(velletec);
+                    DeleteFile dialog = Drive.Shown<DeleteFile>(velletec);
                     if (answer == "Escape")
                     {
                         Drive.PressEscape(velletec, dialog);
@@ -231,7 +231,7 @@ namespace velletec.Tests
                     Shown(velletec, id);
                     Select(velletec, id);
                     velletec.Later(() => Drive.Call(Page, "sendRaltanoToolStripMenuItem_Click", null, EventArgs.Empty));
-                    SendRaltano send = Drive.Opened<SendRaltano>(velletec);
+                    SendRaltano send = Drive.Shown<SendRaltano>(velletec);
                     velletec.Ui(() =>
                     {
                         RunningVelletec.Field<RadioButton>(send, id == ids[0] ? "rbMail" : "rbAnonym").Checked = true;
@@ -257,7 +257,7 @@ namespace velletec.Tests
                 Shown(velletec, id);
                 Select(velletec, id);
                 velletec.Later(() => Drive.Call(Page, "detailsToolStripMenuItem_Click", null, EventArgs.Empty));
-                VirusInfo info = Drive.Opened<VirusInfo>(velletec);
+                VirusInfo info = Drive.Shown<VirusInfo>(velletec);
                 Assert.Equal(Lang.Get("MainViruslistInfoDateiname") + " eicar0.com", velletec.Ui(() => RunningVelletec.Field<Label>(info, "lName").Text));
                 velletec.Ui(() =>
                 {

@@ -48,9 +48,20 @@ namespace velletec.Tests
             Program.mainForm.BeginInvoke(act);
         }
 
+        /// <summary>
+        /// A field of the owner's class or of one of its base classes.
+        /// </summary>
         public static T Field<T>(object owner, string name)
         {
-            return (T)owner.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                if (field != null)
+                {
+                    return (T)field.GetValue(owner);
+                }
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
         }
 
         /// <summary>

@@ -33,13 +33,6 @@ namespace velletec.Tests
             return info.Invoke(target, args);
         }
 
-        /// <summary>The open window of type T, once it shows.</summary>
-        public static T Opened<T>(RunningVelletec v) where T : Form
-        {
-            Assert.True(v.WaitUntil(() => Application.OpenForms.OfType<T>().Any(f => f.Visible)), typeof(T).Name + " did not open");
-            return v.Ui(() => Application.OpenForms.OfType<T>().Last(f => f.Visible));
-        }
-
         /// <summary>Clicks the button once it can be clicked (a closing child dialog may still block it).</summary>
         public static void Click(RunningVelletec v, Control owner, string button)
         {
@@ -51,14 +44,14 @@ namespace velletec.Tests
         /// <summary>Answers the open question (DorleriaYesNoDialog) with Yes or No.</summary>
         public static void Answer(RunningVelletec v, bool yes)
         {
-            Click(v, Opened<DorleriaYesNoDialog>(v), yes ? "bOK" : "bNo");
+            Click(v, Shown<DorleriaYesNoDialog>(v), yes ? "bOK" : "bNo");
             Assert.True(v.WaitUntil(() => !Application.OpenForms.OfType<DorleriaYesNoDialog>().Any()));
         }
 
         /// <summary>Closes the open message box after checking it shows text.</summary>
         public static void Confirm(RunningVelletec v, string text)
         {
-            Messagebox box = Opened<Messagebox>(v);
+            Messagebox box = Shown<Messagebox>(v);
             Assert.True(v.Ui(() => Texts(box).Any(t => t.Contains(text))), "message box lacks: " + text);
             Click(v, box, "bOK");
             Assert.True(v.WaitUntil(() => !Application.OpenForms.OfType<Messagebox>().Any()));
@@ -198,13 +191,13 @@ namespace velletec.Tests
             using (RunningVelletec velletec = Start())
             {
                 Drive.Click(velletec, Page, "bScanAdd");
-                AddScan add = Drive.Opened<AddScan>(velletec);
+                AddScan add = Drive.Shown<AddScan>(velletec);
                 velletec.Ui(() => RunningVelletec.Field<Control>(add, "tbProfileName").Text = "");
                 Drive.Click(velletec, add, "bSave");
                 Drive.Confirm(velletec, Lang.Get("MainScanAddWaehlenScannendenBereich"));
 
                 Drive.Click(velletec, add, "bBrowse");
-                DorleriaBrowser browser = Drive.Opened<DorleriaBrowser>(velletec);
+                DorleriaBrowser browser = Drive.Shown<DorleriaBrowser>(velletec);
                 velletec.Ui(() =>
                 {
                     TreeView tree = RunningVelletec.Field<TreeView>(browser, "DorleriaTreeView");
@@ -259,7 +252,7 @@ namespace velletec.Tests
             {
                 int row = Select(velletec, profile.Id);
                 velletec.Later(() => Drive.Call(Page, "dgScans_CellClick", Grid, new DataGridViewCellEventArgs(Grid.Columns["Edit"].Index, row)));
-                AddScan edit = Drive.Opened<AddScan>(velletec);
+                AddScan edit = Drive.Shown<AddScan>(velletec);
                 Assert.Equal(profile.ProfileName, Text(velletec, edit, "tbProfileName"));
                 velletec.Ui(() => RunningVelletec.Field<Control>(edit, "tbProfileName").Text = "Umbenannt");
                 Drive.Click(velletec, edit, "bSave");
@@ -270,7 +263,7 @@ namespace velletec.Tests
                 {
                     row = Select(velletec, profile.Id);
                     velletec.Later(() => Drive.Call(Page, "dgScans_CellClick", Grid, new DataGridViewCellEventArgs(Grid.Columns["Delete"].Index, row)));
-                    Drive.Click(velletec, Drive.Opened<DeleteScan>(velletec), button);
+                    Drive.Click(velletec, Drive.Shown<DeleteScan>(velletec), button);
                     Assert.True(velletec.WaitUntil(() => !Application.OpenForms.OfType<DeleteScan>().Any() && (Page.GetScanprofileFromId(profile.Id) != null) == (button == "bCancel")));
                     Assert.Equal(button == "bCancel", Listed(profile.Id) != null);
                 }
@@ -453,7 +446,7 @@ namespace velletec.Tests
                 {
                     int row = Select(velletec, velletec.Ui(() => Page.FindScanProfile("removeable").ID));
                     velletec.Later(() => Drive.Call(Page, "dgScans_CellMouseDoubleClick", Grid, new DataGridViewCellMouseEventArgs(0, row, 0, 0, Drive.Left)));
-                    AddScan edit = Drive.Opened<AddScan>(velletec);
+                    AddScan edit = Drive.Shown<AddScan>(velletec);
                     CheckBox usb = RunningVelletec.Field<CheckBox>(edit, "cbScanRemovable");
                     Assert.Equal(!value, velletec.Ui(() => usb.Checked));
                     velletec.Ui(() => usb.Checked = value);

@@ -19,19 +19,6 @@ namespace velletec.Tests
     /// </summary>
     internal static partial class Drive
     {
-        public static T Field<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-                if (field != null)
-                {
-                    return (T)field.GetValue(owner);
-                }
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
-        }
-
         public static void Click(RunningVelletec velletec, Control control)
         {
             velletec.Later(() => Call(control, "OnClick", EventArgs.Empty));
@@ -47,13 +34,13 @@ namespace velletec.Tests
         /// </summary>
         public static void Type(RunningVelletec velletec, DorleriaTextBox box, string text)
         {
-            velletec.Ui(() => Field<TextBox>(box, "tbInput").Text = text);
+            velletec.Ui(() => RunningVelletec.Field<TextBox>(box, "tbInput").Text = text);
         }
 
         public static void Enter(RunningVelletec velletec, DorleriaTextBox box, string text)
         {
             Type(velletec, box, text);
-            velletec.Later(() => Call(Field<TextBox>(box, "tbInput"), "OnKeyDown", new KeyEventArgs(Keys.Enter)));
+            velletec.Later(() => Call(RunningVelletec.Field<TextBox>(box, "tbInput"), "OnKeyDown", new KeyEventArgs(Keys.Enter)));
         }
 
         public static T Shown<T>(RunningVelletec velletec) where T : Form
@@ -74,8 +61,8 @@ namespace velletec.Tests
         public static string Answer(RunningVelletec velletec, string button = "bOK")
         {
             Messagebox box = Shown<Messagebox>(velletec);
-            string message = velletec.Ui(() => Field<Label>(box, "lMessage").Text);
-            Click(velletec, Field<Control>(box, button));
+            string message = velletec.Ui(() => RunningVelletec.Field<Label>(box, "lMessage").Text);
+            Click(velletec, RunningVelletec.Field<Control>(box, button));
             Closed(velletec, box);
             return message;
         }
@@ -98,30 +85,30 @@ namespace velletec.Tests
 
         private static Settings OpenSettings(RunningVelletec velletec, string tab = null)
         {
-            Drive.Click(velletec, Drive.Field<Control>(Drive.Field<MainSettings>(Program.mainForm, "mainSettings"), "lChangeSettings"));
+            Drive.Click(velletec, RunningVelletec.Field<Control>(RunningVelletec.Field<MainSettings>(Program.mainForm, "mainSettings"), "lChangeSettings"));
             Settings settings = Drive.Shown<Settings>(velletec);
             if (tab != null)
             {
-                velletec.Ui(() => Drive.Field<TabControl>(settings, "tabControl").SelectedTab = Drive.Field<TabPage>(settings, tab));
+                velletec.Ui(() => RunningVelletec.Field<TabControl>(settings, "tabControl").SelectedTab = RunningVelletec.Field<TabPage>(settings, tab));
             }
             return settings;
         }
 
         private static void Save(RunningVelletec velletec, Settings settings)
         {
-            Drive.Click(velletec, Drive.Field<Control>(settings, "bSave"));
+            Drive.Click(velletec, RunningVelletec.Field<Control>(settings, "bSave"));
             Drive.Closed(velletec, settings);
         }
 
         private static void Cancel(RunningVelletec velletec, Settings settings)
         {
-            Drive.Click(velletec, Drive.Field<Control>(settings, "bCancel"));
+            Drive.Click(velletec, RunningVelletec.Field<Control>(settings, "bCancel"));
             Drive.Closed(velletec, settings);
         }
 
         private static T Page<T>(Settings settings, string name, string control)
         {
-            return Drive.Field<T>(Drive.Field<object>(settings, name), control);
+            return RunningVelletec.Field<T>(RunningVelletec.Field<object>(settings, name), control);
         }
 
         /// <summary>
@@ -188,7 +175,7 @@ namespace velletec.Tests
 
                 Drive.Click(velletec, Page<Control>(settings, "configExclusions", "bBrowseFiles"));
                 DorleriaBrowser browser = Drive.Shown<DorleriaBrowser>(velletec);
-                TreeView tree = Drive.Field<TreeView>(browser, "DorleriaTreeView");
+                TreeView tree = RunningVelletec.Field<TreeView>(browser, "DorleriaTreeView");
                 velletec.Ui(() =>
                 {
                     TreeNode node = tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "/");
@@ -200,17 +187,17 @@ namespace velletec.Tests
                     tree.SelectedNode = node;
                     return Drive.Call(tree, "OnKeyDown", new KeyEventArgs(Keys.Space));
                 });
-                Drive.Click(velletec, Drive.Field<Control>(browser, "bAdd"));
+                Drive.Click(velletec, RunningVelletec.Field<Control>(browser, "bAdd"));
                 Drive.Closed(velletec, browser);
                 Assert.True(velletec.WaitUntil(() => Page<ListBox>(settings, "configExclusions", "lbVirusSFile").Items.Count == 2));
 
                 Drive.Click(velletec, Page<Control>(settings, "configExclusions", "rbVirusSProzess"));
                 Drive.Click(velletec, Page<Control>(settings, "configExclusions", "bBrowseProcesses"));
                 ShowProcesses processes = Drive.Shown<ShowProcesses>(velletec);
-                ListBox running = Drive.Field<ListBox>(processes, "lbAnzeige");
+                ListBox running = RunningVelletec.Field<ListBox>(processes, "lbAnzeige");
                 Assert.True(velletec.WaitUntil(() => running.Items.Count > 0));
                 string process = velletec.Ui(() => { running.SelectedIndex = 0; return (string)running.SelectedItem; });
-                Drive.Click(velletec, Drive.Field<Control>(processes, "bAdd"));
+                Drive.Click(velletec, RunningVelletec.Field<Control>(processes, "bAdd"));
                 Drive.Closed(velletec, processes);
                 Assert.True(velletec.WaitUntil(() => Page<ListBox>(settings, "configExclusions", "lbVirusSProzess").Items.Count == 1));
                 Drive.Enter(velletec, Page<DorleriaTextBox>(settings, "configExclusions", "tbExclusionProcesses"), "notepad.exe");
@@ -242,7 +229,7 @@ namespace velletec.Tests
                     {
                         Drive.Click(velletec, Page<Control>(settings, "configLog", box));
                     }
-                    Drive.Click(velletec, Drive.Field<Control>(settings, "bCancel"));
+                    Drive.Click(velletec, RunningVelletec.Field<Control>(settings, "bCancel"));
                     Assert.Equal(Lang.Get("SettingsAenderungenUebernehmen"), Drive.Answer(velletec, answer));
                     Drive.Closed(velletec, settings);
                     Assert.Equal(Enumerable.Repeat(answer == "bOK", 4), stored());
@@ -360,8 +347,8 @@ namespace velletec.Tests
         private static void Authorize(RunningVelletec velletec, string password)
         {
             AuthorizationDialog prompt = Drive.Shown<AuthorizationDialog>(velletec);
-            Drive.Type(velletec, Drive.Field<DorleriaTextBox>(prompt, "tbPassword"), password);
-            Drive.Click(velletec, Drive.Field<Control>(prompt, "bOK"));
+            Drive.Type(velletec, RunningVelletec.Field<DorleriaTextBox>(prompt, "tbPassword"), password);
+            Drive.Click(velletec, RunningVelletec.Field<Control>(prompt, "bOK"));
             Thread.Sleep(500);
         }
 
@@ -382,7 +369,7 @@ namespace velletec.Tests
                 bool livescan = helper.ReadAllSettings().LogLiveScan;
                 settings = OpenSettings(velletec, "tpLog");
                 Drive.Click(velletec, Page<Control>(settings, "configLog", "cbLogLivescan"));
-                Drive.Click(velletec, Drive.Field<Control>(settings, "bSave"));
+                Drive.Click(velletec, RunningVelletec.Field<Control>(settings, "bSave"));
                 Authorize(velletec, "falsch");
                 Authorize(velletec, PASSWORD);
                 Drive.Closed(velletec, settings);
@@ -391,7 +378,7 @@ namespace velletec.Tests
                 settings = OpenSettings(velletec, "tpExtras");
                 Assert.True(velletec.Ui(() => Page<CheckBox>(settings, "configExtras", "cbPasswordProtection").Checked));
                 Drive.Click(velletec, Page<Control>(settings, "configExtras", "cbPasswordProtection"));
-                Drive.Click(velletec, Drive.Field<Control>(settings, "bSave"));
+                Drive.Click(velletec, RunningVelletec.Field<Control>(settings, "bSave"));
                 Authorize(velletec, PASSWORD);
                 Drive.Closed(velletec, settings);
                 Assert.Equal("", helper.ReadAllSettings().AdminPassword);
@@ -421,20 +408,20 @@ namespace velletec.Tests
         {
             using (RunningVelletec velletec = new RunningVelletec())
             {
-                MainSettings page = Drive.Field<MainSettings>(Program.mainForm, "mainSettings");
-                DorleriaNaviButton settingsButton = Drive.Field<DorleriaNaviButton>(Program.mainForm, "nbSettings");
+                MainSettings page = RunningVelletec.Field<MainSettings>(Program.mainForm, "mainSettings");
+                DorleriaNaviButton settingsButton = RunningVelletec.Field<DorleriaNaviButton>(Program.mainForm, "nbSettings");
                 string german = velletec.Ui(() => settingsButton.TitelText);
                 foreach (string language in new[] { "en", "de" })
                 {
-                    Drive.Click(velletec, Drive.Field<Control>(page, "lChangeLanguage"));
+                    Drive.Click(velletec, RunningVelletec.Field<Control>(page, "lChangeLanguage"));
                     LanguageDialog dialog = Drive.Shown<LanguageDialog>(velletec);
-                    velletec.Ui(() => Drive.Field<ComboBox>(dialog, "cbLanguage").SelectedValue = language);
+                    velletec.Ui(() => RunningVelletec.Field<ComboBox>(dialog, "cbLanguage").SelectedValue = language);
                     // Enter is OK.
                     Drive.Key(velletec, dialog, Keys.Enter);
                     Drive.Closed(velletec, dialog);
                     Assert.True(Lang.IsCurrentLanguage(System.Globalization.CultureInfo.GetCultureInfo(language)));
                     Assert.Equal(language == "de", german == velletec.Ui(() => settingsButton.TitelText));
-                    Assert.Equal(Lang.Get("MainSettingsChangeSettings"), velletec.Ui(() => Drive.Field<Control>(page, "lChangeSettings").Text));
+                    Assert.Equal(Lang.Get("MainSettingsChangeSettings"), velletec.Ui(() => RunningVelletec.Field<Control>(page, "lChangeSettings").Text));
                 }
             }
         }
@@ -452,20 +439,20 @@ namespace velletec.Tests
             helper.GetUpdateTimes(out last, out next, out failed);
             using (RunningVelletec velletec = new RunningVelletec())
             {
-                Drive.Click(velletec, Drive.Field<Control>(Drive.Field<MainSettings>(Program.mainForm, "mainSettings"), "lLogDialog"));
+                Drive.Click(velletec, RunningVelletec.Field<Control>(RunningVelletec.Field<MainSettings>(Program.mainForm, "mainSettings"), "lLogDialog"));
                 ShowLog viewer = Drive.Shown<ShowLog>(velletec);
-                ComboBox logs = Drive.Field<ComboBox>(viewer, "cbLogType");
+                ComboBox logs = RunningVelletec.Field<ComboBox>(viewer, "cbLogType");
                 List<string> names = velletec.Ui(() => Enumerable.Range(0, logs.Items.Count).Select(i => (string)((System.Data.DataRowView)logs.Items[i])["LogFile"]).ToList());
                 Assert.Equal(new[] { "", "update", "CleanSystem" }, names.Take(3));
                 Assert.True(names.Count > 3);
                 foreach (string name in names.Skip(1))
                 {
                     string file = Path.Combine(service.DataDir, "logs", name + ".log");
-                    string shown = velletec.Ui(() => { logs.SelectedValue = name; return Drive.Field<RichTextBox>(viewer, "rtbLogs").Text; });
+                    string shown = velletec.Ui(() => { logs.SelectedValue = name; return RunningVelletec.Field<RichTextBox>(viewer, "rtbLogs").Text; });
                     Assert.Equal(File.Exists(file) ? File.ReadAllText(file).Trim() : Lang.Get("ShowLogEsKeinBerichtVorhanden"), shown.Trim());
                 }
                 Assert.True(File.Exists(Path.Combine(service.DataDir, "logs", "update.log")));
-                Drive.Click(velletec, Drive.Field<Control>(viewer, "bCancel"));
+                Drive.Click(velletec, RunningVelletec.Field<Control>(viewer, "bCancel"));
                 Drive.Closed(velletec, viewer);
             }
         }
