@@ -209,10 +209,20 @@ namespace velletec.Tests
         private static T OpenWebfilterDialog<T>(RunningVelletec velletec, string link) where T : Form
         {
             MainSettings page = ShowSettingsPage(velletec);
-            Program.session = Session("OK", 1);
-            Program.sessionByUserPass = true;
+            SignIn(velletec);
             Drive.Click(velletec, RunningVelletec.Field<Control>(page, link));
             return Drive.Shown<T>(velletec);
+        }
+
+        /// <summary>
+        /// The fake signed-in session, set once velletec's own session request from its start has
+        /// ended, so that its refusal does not replace it.
+        /// </summary>
+        private static void SignIn(RunningVelletec velletec)
+        {
+            Assert.True(velletec.WaitUntil(() => !Program.sessionThread.IsAlive));
+            Program.session = Session("OK", 1);
+            Program.sessionByUserPass = true;
         }
 
         private static void EndSession()
@@ -252,6 +262,54 @@ namespace velletec.Tests
             }
         }
 
+        [Theory]
+        [InlineData("p_enable_parentalcontrol 1", "WebfilterTurnOff")]
+        [InlineData("p_enable_parentalcontrol 0", "WebfilterTurnOn")]
+        public void WebfilterOnOffOffersTheOtherStateAndSendsTheToggle(string reply, string button)
+        {
+            using (FakeWebSettings web = new FakeWebSettings { Status = reply })
+            using (RunningVelletec velletec = new RunningVelletec())
+            {
+                WebfilterOnOff dialog = OpenWebfilterDialog<WebfilterOnOff>(velletec, "lWebfilterOnOff");
+                Control onOff = RunningVelletec.Field<Control>(dialog, "bOnOff");
+                Assert.Equal(Lang.Get(button), velletec.Ui(() => onOff.Text));
+                Drive.Click(velletec, onOff);
+                Drive.Closed(velletec, dialog);
+                Assert.Equal(new[] { "get_data", "set_parental_onoff" }, web.Modules);
+                EndSession();
+            }
+        }
+
+        [Theory]
+        [InlineData("21:15", "set_parental_manage_time&time_start=1275&time_end=450")]
+        [InlineData("25:00", null)]
+        public void WebfilterTimeShowsTheStoredWindowAndSendsAValidOneInMinutes(string start, string sent)
+        {
+            using (FakeWebSettings web = new FakeWebSettings { Status = "p_or_minstart 1200\np_or_minend 450" })
+            using (RunningVelletec velletec = new RunningVelletec())
+            {
+                WebfilterTimeMangement dialog = OpenWebfilterDialog<WebfilterTimeMangement>(velletec, "lWebfilterTimeMangement");
+                DorleriaTextBox from = RunningVelletec.Field<DorleriaTextBox>(dialog, "dtpTimeFrom");
+                Assert.Equal(new[] { "20:00", "07:30" }, velletec.Ui(() => new[] { from.Text, RunningVelletec.Field<Control>(dialog, "dtpTimeTo").Text }));
+                Drive.Type(velletec, from, start);
+                Drive.Click(velletec, RunningVelletec.Field<Control>(dialog, "bSave"));
+                if (sent != null)
+                {
+                    Drive.Closed(velletec, dialog);
+                    Assert.Equal(sent, web.Modules.Last());
+                }
+                else
+                {
+                    Label error = RunningVelletec.Field<Label>(dialog, "lError");
+                    Assert.True(velletec.WaitUntil(() => error.Visible && error.Text == Lang.Get("WebfilterTimingInvalidTime")));
+                    Assert.Equal(new[] { "get_data" }, web.Modules);
+                    Drive.Click(velletec, RunningVelletec.Field<Control>(dialog, "bCancel"));
+                    Drive.Closed(velletec, dialog);
+                }
+                EndSession();
+            }
+        }
+
         /// <summary>
         /// The web pages open in Mono's WebBrowser, whose Navigate does nothing here; the page still
         /// switches to them and the breadcrumb leads back.
@@ -266,8 +324,7 @@ namespace velletec.Tests
             using (RunningVelletec velletec = new RunningVelletec())
             {
                 MainSettings page = ShowSettingsPage(velletec);
-                Program.session = Session("OK", 1);
-                Program.sessionByUserPass = true;
+                SignIn(velletec);
                 velletec.Ui(() => Drive.Call(RunningVelletec.Field<Control>(page, link), "OnClick", EventArgs.Empty));
                 Assert.Equal(new object[] { Lang.Get(title), true, false }, velletec.Ui(() => new object[]
                 {

@@ -270,6 +270,43 @@ namespace velletec.Tests
         }
 
         /// <summary>
+        /// The marks on server and port follow each edit; Save refuses empty or marked fields and keeps
+        /// the dialog open.
+        /// </summary>
+        [Fact]
+        public void ProxyServerAndPortAreMarkedAndRefusedUntilValid()
+        {
+            helper.SetSettings(new ProxyHelper(helper).SaveProxy(new ProxyHelper.ProxyData { useDefaultProxy = true }));
+            using (RunningVelletec velletec = new RunningVelletec())
+            {
+                Settings settings = OpenSettings(velletec, "tpUpdate");
+                Drive.Click(velletec, Page<Control>(settings, "configUpdate", "cbUseProxy"));
+                Drive.Click(velletec, Page<Control>(settings, "configUpdate", "rbUserProxy"));
+                DorleriaTextBox server = Page<DorleriaTextBox>(settings, "configUpdate", "tbServer");
+                DorleriaTextBox port = Page<DorleriaTextBox>(settings, "configUpdate", "tbPort");
+                Func<string[]> marks = () => velletec.Ui(() => new[]
+                {
+                    Page<ErrorProvider>(settings, "configUpdate", "proxyServerErrorProvider").GetError(server),
+                    Page<ErrorProvider>(settings, "configUpdate", "proxyPortErrorProvider").GetError(port),
+                });
+                string invalid = Lang.Get("ASInvalidContent");
+                Drive.Type(velletec, server, "proxy.example");
+                Drive.Click(velletec, RunningVelletec.Field<Control>(settings, "bSave"));
+                Assert.Equal(Lang.Get("SettingsUpdateUseProxyProvideServer"), Drive.Answer(velletec));
+                Drive.Type(velletec, server, "proxy example");
+                Drive.Type(velletec, port, "70000");
+                Assert.Equal(new[] { invalid, invalid }, marks());
+                Drive.Click(velletec, RunningVelletec.Field<Control>(settings, "bSave"));
+                Assert.Equal(Lang.Get("SettingsUpdateProxyInvalid"), Drive.Answer(velletec));
+                Drive.Type(velletec, server, "proxy.example");
+                Drive.Type(velletec, port, "3128");
+                Assert.Equal(new[] { "", "" }, marks());
+                Save(velletec, settings);
+                Assert.Equal(3128, helper.ReadAllSettings().ProxyPort);
+            }
+        }
+
+        /// <summary>
         /// A proxy on this machine: it answers every request with the given status line, or is not there.
         /// </summary>
         [Theory]
