@@ -225,6 +225,17 @@ namespace velletec.Tests
             Program.sessionByUserPass = true;
         }
 
+        /// <summary>
+        /// Waits for the dialog's refusal under its fields, then cancels it.
+        /// </summary>
+        private static void Refused(RunningVelletec velletec, Form dialog, string refusal)
+        {
+            Label error = RunningVelletec.Field<Label>(dialog, "lError");
+            Assert.True(velletec.WaitUntil(() => error.Visible && error.Text == Lang.Get(refusal)));
+            Drive.Click(velletec, RunningVelletec.Field<Control>(dialog, "bCancel"));
+            Drive.Closed(velletec, dialog);
+        }
+
         private static void EndSession()
         {
             Program.session = null;
@@ -252,11 +263,8 @@ namespace velletec.Tests
                 }
                 else
                 {
-                    Label error = RunningVelletec.Field<Label>(dialog, "lError");
-                    Assert.True(velletec.WaitUntil(() => error.Visible && error.Text == Lang.Get(refusal)));
+                    Refused(velletec, dialog, refusal);
                     Assert.DoesNotContain(web.Modules, m => m.StartsWith("set_"));
-                    Drive.Click(velletec, RunningVelletec.Field<Control>(dialog, "bCancel"));
-                    Drive.Closed(velletec, dialog);
                 }
                 EndSession();
             }
@@ -300,11 +308,8 @@ namespace velletec.Tests
                 }
                 else
                 {
-                    Label error = RunningVelletec.Field<Label>(dialog, "lError");
-                    Assert.True(velletec.WaitUntil(() => error.Visible && error.Text == Lang.Get("WebfilterTimingInvalidTime")));
+                    Refused(velletec, dialog, "WebfilterTimingInvalidTime");
                     Assert.Equal(new[] { "get_data" }, web.Modules);
-                    Drive.Click(velletec, RunningVelletec.Field<Control>(dialog, "bCancel"));
-                    Drive.Closed(velletec, dialog);
                 }
                 EndSession();
             }

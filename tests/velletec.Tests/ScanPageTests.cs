@@ -74,6 +74,28 @@ namespace velletec.Tests
             });
         }
 
+        /// <summary>
+        /// Marks the folder in the open DorleriaBrowser's tree, as a click on its box does, and adds it.
+        /// </summary>
+        public static void Pick(RunningVelletec v, string path)
+        {
+            DorleriaBrowser browser = Shown<DorleriaBrowser>(v);
+            v.Ui(() =>
+            {
+                TreeView tree = RunningVelletec.Field<TreeView>(browser, "DorleriaTreeView");
+                TreeNode node = tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "/");
+                foreach (string part in path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    node.Expand();
+                    node = node.Nodes.Cast<TreeNode>().First(n => n.Text == part);
+                }
+                tree.SelectedNode = node;
+                return Call(tree, "OnKeyDown", new KeyEventArgs(Keys.Space));
+            });
+            Click(v, browser, "bAdd");
+            Closed(v, browser);
+        }
+
         public static string NewFolder(string name)
         {
             string folder = Path.Combine(Path.GetTempPath(), name + "-" + Guid.NewGuid().ToString("N"));
@@ -197,20 +219,7 @@ namespace velletec.Tests
                 Drive.Confirm(velletec, Lang.Get("MainScanAddWaehlenScannendenBereich"));
 
                 Drive.Click(velletec, add, "bBrowse");
-                DorleriaBrowser browser = Drive.Shown<DorleriaBrowser>(velletec);
-                velletec.Ui(() =>
-                {
-                    TreeView tree = RunningVelletec.Field<TreeView>(browser, "DorleriaTreeView");
-                    TreeNode node = tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "/");
-                    foreach (string part in folder.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
-                    {
-                        node.Expand();
-                        node = node.Nodes.Cast<TreeNode>().First(n => n.Text == part);
-                    }
-                    tree.SelectedNode = node;
-                    return Drive.Call(tree, "OnKeyDown", new KeyEventArgs(Keys.Space));
-                });
-                Drive.Click(velletec, browser, "bAdd");
+                Drive.Pick(velletec, folder);
                 Assert.True(velletec.WaitUntil(() => RunningVelletec.Field<ListBox>(add, "lbPaths").Items.Count == 1));
                 Drive.Click(velletec, add, "bSave");
                 Drive.Confirm(velletec, Lang.Get("MainScanAddKeinScanName"));

@@ -174,21 +174,7 @@ namespace velletec.Tests
                 Drive.Enter(velletec, files, typed);
 
                 Drive.Click(velletec, Page<Control>(settings, "configExclusions", "bBrowseFiles"));
-                DorleriaBrowser browser = Drive.Shown<DorleriaBrowser>(velletec);
-                TreeView tree = RunningVelletec.Field<TreeView>(browser, "DorleriaTreeView");
-                velletec.Ui(() =>
-                {
-                    TreeNode node = tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "/");
-                    foreach (string name in picked.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
-                    {
-                        node.Expand();
-                        node = node.Nodes.Cast<TreeNode>().First(n => n.Text == name);
-                    }
-                    tree.SelectedNode = node;
-                    return Drive.Call(tree, "OnKeyDown", new KeyEventArgs(Keys.Space));
-                });
-                Drive.Click(velletec, RunningVelletec.Field<Control>(browser, "bAdd"));
-                Drive.Closed(velletec, browser);
+                Drive.Pick(velletec, picked);
                 Assert.True(velletec.WaitUntil(() => Page<ListBox>(settings, "configExclusions", "lbVirusSFile").Items.Count == 2));
 
                 Drive.Click(velletec, Page<Control>(settings, "configExclusions", "rbVirusSProzess"));
@@ -240,15 +226,24 @@ namespace velletec.Tests
             }
         }
 
+        /// <summary>
+        /// The Update tab with a proxy of the user's own switched on.
+        /// </summary>
+        private static Settings OpenOwnProxy(RunningVelletec velletec)
+        {
+            Settings settings = OpenSettings(velletec, "tpUpdate");
+            Drive.Click(velletec, Page<Control>(settings, "configUpdate", "cbUseProxy"));
+            Drive.Click(velletec, Page<Control>(settings, "configUpdate", "rbUserProxy"));
+            return settings;
+        }
+
         [Fact]
         public void ProxyFieldsAreStoredAndEachEditCounts()
         {
             helper.SetSettings(new ProxyHelper(helper).SaveProxy(new ProxyHelper.ProxyData { useDefaultProxy = true }));
             using (RunningVelletec velletec = new RunningVelletec())
             {
-                Settings settings = OpenSettings(velletec, "tpUpdate");
-                Drive.Click(velletec, Page<Control>(settings, "configUpdate", "cbUseProxy"));
-                Drive.Click(velletec, Page<Control>(settings, "configUpdate", "rbUserProxy"));
+                Settings settings = OpenOwnProxy(velletec);
                 string[] fields = { "tbServer", "tbPort", "tbUser", "tbPassword" };
                 string[] values = { "proxy.example", "3128", "anna", "secret" };
                 for (int i = 0; i < fields.Length; i++)
@@ -279,9 +274,7 @@ namespace velletec.Tests
             helper.SetSettings(new ProxyHelper(helper).SaveProxy(new ProxyHelper.ProxyData { useDefaultProxy = true }));
             using (RunningVelletec velletec = new RunningVelletec())
             {
-                Settings settings = OpenSettings(velletec, "tpUpdate");
-                Drive.Click(velletec, Page<Control>(settings, "configUpdate", "cbUseProxy"));
-                Drive.Click(velletec, Page<Control>(settings, "configUpdate", "rbUserProxy"));
+                Settings settings = OpenOwnProxy(velletec);
                 DorleriaTextBox server = Page<DorleriaTextBox>(settings, "configUpdate", "tbServer");
                 DorleriaTextBox port = Page<DorleriaTextBox>(settings, "configUpdate", "tbPort");
                 Func<string[]> marks = () => velletec.Ui(() => new[]
