@@ -1,7 +1,8 @@
-// Stand-in for the Dorleria licence server, which this machine cannot reach. It listens on the
-// address of the SOPACLIENT_URL_DORLERIA setting and answers every SOAP call of the licence service
-// with a refusal: errorCode NOT_AUTH, or the answer "NOT_AUTH" where the call returns a string. It
-// never grants anything.
+// Stand-in for the Dorleria and MSAV licence servers, which this machine cannot reach. It listens
+// on the addresses of the SOPACLIENT_URL_DORLERIA and SOPACLIENT_URL_MSAV settings and answers every
+// SOAP call with a refusal. Dorleria calls get errorCode NOT_AUTH, or the answer "NOT_AUTH" where
+// the call returns a string; MSAV calls get code NOT_AUTH with an errorMessage in their bare
+// response element. It never grants anything: no OK, no licence key and no TAN.
 //   mono licenseserver.exe
 using System;
 using System.Configuration;
@@ -20,16 +21,18 @@ namespace licenseserver
         static void Main()
         {
             Uri service = new Uri(ConfigurationManager.AppSettings["SOPACLIENT_URL_DORLERIA"]);
+            Uri msavService = new Uri(ConfigurationManager.AppSettings["SOPACLIENT_URL_MSAV"]);
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add(service.GetLeftPart(UriPartial.Authority) + "/");
+            listener.Prefixes.Add(msavService.GetLeftPart(UriPartial.Authority) + "/");
             listener.Start();
-            Console.WriteLine("licenseserver: refusing every call at " + service);
+            Console.WriteLine("licenseserver: refusing every call at " + service + " and " + msavService);
             while (true)
             {
                 HttpListenerContext context = listener.GetContext();
                 try
                 {
-                    Answer(context, service.AbsolutePath);
+                    Answer(context, service.AbsolutePath, msavService.AbsolutePath);
                 }
                 catch (Exception ex)
                 {
@@ -43,9 +46,11 @@ namespace licenseserver
             }
         }
 
-        private static void Answer(HttpListenerContext context, string servicePath)
+        private static void Answer(HttpListenerContext context, string servicePath, string msavServicePath)
         {
-            if (context.Request.HttpMethod != "POST" || context.Request.Url.AbsolutePath.TrimEnd('/') != servicePath.TrimEnd('/'))
+            string path = context.Request.Url.AbsolutePath.TrimEnd('/');
+            bool msav = path == msavServicePath.TrimEnd('/');
+            if (context.Request.HttpMethod != "POST" || !(msav || path == servicePath.TrimEnd('/')))
             {
                 context.Response.StatusCode = 404;
                 return;
@@ -56,15 +61,24 @@ namespace licenseserver
             string method = call.Name.LocalName;
             Console.WriteLine("licenseserver: " + method + " refused");
 
-            // setStatusReport answers with a string; every other call with a user or session.
-            object refusal = method == "setStatusReport"
-                ? (object)"NOT_AUTH"
-                : new object[] { new XElement(ns + "errorCode", "NOT_AUTH"), new XElement(ns + "errorMessage", "Not authorized.") };
+            XElement response;
+            if (msav)
+            {
+                // Document/literal bare: the request element "xRequest" is answered by "xResponse".
+                response = new XElement(ns + (method.Substring(0, method.Length - "Request".Length) + "Response"),
+                    new XElement(ns + "code", "NOT_AUTH"), new XElement(ns + "errorMessage", "Not authorized."));
+            }
+            else
+            {
+                // setStatusReport answers with a string; every other call with a user or session.
+                object refusal = method == "setStatusReport"
+                    ? (object)"NOT_AUTH"
+                    : new object[] { new XElement(ns + "errorCode", "NOT_AUTH"), new XElement(ns + "errorMessage", "Not authorized.") };
+                response = new XElement(ns + (method + "Response"), new XElement(ns + "return", refusal));
+            }
             XDocument answer = new XDocument(
                 new XElement(SOAP + "Envelope", new XAttribute(XNamespace.Xmlns + "soap", SOAP),
-                    new XElement(SOAP + "Body",
-                        new XElement(ns + (method + "Response"),
-                            new XElement(ns + "return", refusal)))));
+                    new XElement(SOAP + "Body", response)));
 
             byte[] body = Encoding.UTF8.GetBytes(answer.ToString(SaveOptions.DisableFormatting));
             context.Response.ContentType = "text/xml; charset=utf-8";

@@ -27,8 +27,17 @@ namespace obtenia.Tests
         {
             SoapclientInterface soapclient = new SoapclientInterface(Program.MutableMessageBox);
             Assert.Equal(-22, soapclient.IdentifyUser(SoapclientInterface.ProductType.DORLERIA));
+            Assert.Equal(-22, soapclient.IdentifyUser(SoapclientInterface.ProductType.MSAV));
             // Neither product is found, so the selector shows ActivationFailed.
             Assert.Equal(-22, Program.CheckConnection());
+        }
+
+        [Fact]
+        public void TanRequestIsRefused()
+        {
+            SoapclientInterface soapclient = new SoapclientInterface(Program.MutableMessageBox);
+            Assert.Equal(-23, soapclient.RequestTAN("+436641234567"));
+            Assert.Contains("[obtenia] Requesting TAN: Code NOT_AUTH", standIns.ServiceLog());
         }
 
         [Fact]

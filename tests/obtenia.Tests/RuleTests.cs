@@ -35,7 +35,7 @@ namespace obtenia.Tests
                 ((Button)form.Controls.Find("bSend", false)[0]).PerformClick();
                 error = lError.Text;
             });
-            // A valid number asks for a TAN, which the unreachable MSAV service does not send.
+            // A valid number asks for a TAN, which the MSAV licence-server stand-in refuses.
             Assert.NotEqual(before, error);
             Assert.Equal(valid, error != Lang.Get("A1TanInvalidPhoneNumber"));
         }

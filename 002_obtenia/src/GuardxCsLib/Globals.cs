@@ -10,6 +10,7 @@ namespace GuardxCsLib
     public static class Globals
     {
         public static readonly string SOPACLIENT_URL_DORLERIA = ConfigurationManager.AppSettings["SOPACLIENT_URL_DORLERIA"];
+        public static readonly string SOPACLIENT_URL_MSAV = ConfigurationManager.AppSettings["SOPACLIENT_URL_MSAV"];
         public static readonly string DorleriaWebSettingsLink = ConfigurationManager.AppSettings["DorleriaWebSettingsLink"];
         // Passed to WebBrowser.Navigate as its additional headers, so it is a whole header line.
         public const string DorleriaUserAgent = "User-Agent: DORLERIA-Client\r\n";

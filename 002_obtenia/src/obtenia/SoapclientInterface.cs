@@ -40,7 +40,7 @@ namespace obtenia
             _soapClientDorleria.Url = Globals.SOPACLIENT_URL_DORLERIA;
 
             _soapClientMSAV = new ClientWebserviceService();
-            _soapClientMSAV.Url = "https://asmp.provider.example/msav/services/MSAV_Client_Webservice2";
+            _soapClientMSAV.Url = Globals.SOPACLIENT_URL_MSAV;
         }
 
         /// <summary>
