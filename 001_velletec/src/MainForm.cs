@@ -536,10 +536,12 @@ namespace velletec
 
         /// <summary>
         /// Asks where to save the support file (Contact page); saveSupportFile_FileOk has it written.
+        /// The overlay of a refusal shown from FileOk goes once the save dialog has closed.
         /// </summary>
         public void ShowSaveSupportFile()
         {
             saveSupportFile.ShowDialog(this);
+            HideDisableWindow();
         }
 
         #region focus handling

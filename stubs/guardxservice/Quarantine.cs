@@ -127,7 +127,7 @@ namespace guardxservice
                     }
                     break;
                 case QuarantineActionType.SendToLab:
-                    List<core.Infection> sendable = chosen.Where(i => i.State == InfectionState.Exists || i.State == InfectionState.BackedUp).ToList();
+                    List<core.Infection> sendable = chosen.Where(i => i.State == InfectionState.Exists || i.State == InfectionState.BackedUp || i.State == InfectionState.Ignored).ToList();
                     if (sendable.All(i => sent.Contains(i.InfectionId)))
                     {
                         return ALL_SENT;

@@ -83,6 +83,22 @@ namespace velletec.Tests
         }
 
         [Fact]
+        public void AFailedSupportFileSaveIsReportedAndUncoversTheWindowAgain()
+        {
+            using (RunningVelletec velletec = new RunningVelletec())
+            {
+                // Mono's save dialog is a managed form, driven through its own fields.
+                SaveFileDialog save = RunningVelletec.Field<SaveFileDialog>(Program.mainForm, "saveSupportFile");
+                velletec.Later(() => Drive.Call(RunningVelletec.Field<MainContact>(Program.mainForm, "mainContact"), "bSupportFile_Click", null, EventArgs.Empty));
+                Assert.True(velletec.WaitUntil(() => RunningVelletec.Field<Form>(save, "form").Visible));
+                velletec.Ui(() => RunningVelletec.Field<ComboBox>(save, "fileNameComboBox").Text = "/proc/support.zip");
+                velletec.Later(() => RunningVelletec.Field<Button>(save, "openSaveButton").PerformClick());
+                Drive.Confirm(velletec, Lang.Get("SoapclientSupportInfoSaveFailed"));
+                Assert.True(velletec.WaitUntil(() => !RunningVelletec.Field<Control>(Program.mainForm, "pDisabledPanel").Visible));
+            }
+        }
+
+        [Fact]
         public void ProtectionBoxesWriteOnlyWithALicenceAndFollowServiceEvents()
         {
             ProtoHelper helper = service.NewHelper();

@@ -106,6 +106,19 @@ namespace velletec.Tests
             Drive.Click(v, Page, button);
         }
 
+        /// <summary>Sends from the open lab dialog, anonymously or with an address, and confirms the answer.</summary>
+        private static void Send(RunningVelletec v, bool anonymous, string answer)
+        {
+            SendRaltano send = Drive.Shown<SendRaltano>(v);
+            v.Ui(() =>
+            {
+                RunningVelletec.Field<RadioButton>(send, anonymous ? "rbAnonym" : "rbMail").Checked = true;
+                return RunningVelletec.Field<Control>(send, "tbEmail").Text = "kunde@example.org";
+            });
+            Drive.Click(v, send, "bSend");
+            Drive.Confirm(v, Lang.Get(answer));
+        }
+
         /// <summary>Waits for the page to show the state the service now has.</summary>
         private void Shown(RunningVelletec v, uint id)
         {
@@ -161,7 +174,7 @@ namespace velletec.Tests
         }
 
         [Fact]
-        public void RestoreUnblockAndUnignoreActOnTheSelectedRow()
+        public void RestoreReleaseWithItsLabSendAndUnignoreActOnTheSelectedRow()
         {
             KeyValuePair<string, uint> entry = Quarantined(2).First();
             using (RunningVelletec velletec = Start())
@@ -176,7 +189,9 @@ namespace velletec.Tests
                 Select(velletec, entry.Value);
                 Click(velletec, "bFileFree");
                 Drive.Answer(velletec, true);
-                Drive.Click(velletec, Drive.Shown<SendRaltano>(velletec), "bCancel");
+                // The release offers the lab the file, which is back in its folder.
+                Send(velletec, true, "MainViruslistNachrichtGesendet");
+                Assert.Contains(entry.Key.Replace('/', '\\') + ", anonymous", helper.GetLogfile("CleanSystem"));
                 Assert.Equal(State.Ignored, StateOf(entry.Value));
                 Shown(velletec, entry.Value);
 
@@ -186,6 +201,12 @@ namespace velletec.Tests
                 Drive.Answer(velletec, true);
                 Assert.True(velletec.WaitUntil(() => !File.Exists(entry.Key)));
                 Assert.Equal(State.BackedUp, StateOf(entry.Value));
+
+                // A second send of the entry is refused.
+                Shown(velletec, entry.Value);
+                Select(velletec, entry.Value);
+                velletec.Later(() => Drive.Call(Page, "sendRaltanoToolStripMenuItem_Click", null, EventArgs.Empty));
+                Send(velletec, true, "MainViruslistAllItemsSent");
             }
         }
 
@@ -231,14 +252,7 @@ namespace velletec.Tests
                     Shown(velletec, id);
                     Select(velletec, id);
                     velletec.Later(() => Drive.Call(Page, "sendRaltanoToolStripMenuItem_Click", null, EventArgs.Empty));
-                    SendRaltano send = Drive.Shown<SendRaltano>(velletec);
-                    velletec.Ui(() =>
-                    {
-                        RunningVelletec.Field<RadioButton>(send, id == ids[0] ? "rbMail" : "rbAnonym").Checked = true;
-                        return RunningVelletec.Field<Control>(send, "tbEmail").Text = "kunde@example.org";
-                    });
-                    Drive.Click(velletec, send, "bSend");
-                    Drive.Confirm(velletec, Lang.Get(i < 2 ? "MainViruslistNachrichtGesendet" : "MainViruslistAllItemsSent"));
+                    Send(velletec, id != ids[0], i < 2 ? "MainViruslistNachrichtGesendet" : "MainViruslistAllItemsSent");
                 }
                 string log = helper.GetLogfile("CleanSystem");
                 string origin = folder.Replace('/', '\\') + "\\";
