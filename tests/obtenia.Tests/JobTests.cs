@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using GuardxCsLib;
@@ -41,12 +42,76 @@ namespace obtenia.Tests
         }
 
         [Fact]
+        public void ClosingTheInternetActivationsFailureEndsTheActivation()
+        {
+            DialogResult result = Ui.Show(() => new ConnectionSelector(new PipeCommands(32773)), form =>
+            {
+                // ActivationFailed opens modally from the click; its close button is clicked once it shows.
+                Timer closer = new Timer { Interval = 100 };
+                closer.Tick += delegate
+                {
+                    ActivationFailed failed = Application.OpenForms.OfType<ActivationFailed>().FirstOrDefault(f => f.Visible);
+                    if (failed != null)
+                    {
+                        closer.Stop();
+                        Click(failed.Controls.Find("pbClose", false)[0]);
+                    }
+                };
+                closer.Start();
+                ((Button)form.Controls.Find("bInternet", false)[0]).PerformClick();
+                // A selector left open while hidden would wait here for good.
+                if (form.DialogResult == DialogResult.None)
+                {
+                    form.Close();
+                }
+            });
+            Assert.Equal(DialogResult.Abort, result);
+        }
+
+        private static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// obtenia as it starts without switches: the selector's help link opens the browser, which
+        /// this machine lacks, and that failure must not end the run as a success.
+        /// </summary>
+        [Fact]
+        public void AFailureEndsTheRunWithMinus1()
+        {
+            int exitCode = 0;
+            System.Threading.Thread main = new System.Threading.Thread(() =>
+                exitCode = (int)typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] }));
+            main.SetApartmentState(System.Threading.ApartmentState.STA);
+            main.Start();
+            ConnectionSelector selector = null;
+            for (int i = 0; i < 100 && (selector = Application.OpenForms.OfType<ConnectionSelector>().FirstOrDefault(f => f.Visible)) == null; i++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+            Assert.NotNull(selector);
+            // Clicked from a timer, as the window's own events run.
+            selector.BeginInvoke(new Action(() =>
+            {
+                Timer click = new Timer { Interval = 10 };
+                click.Tick += delegate
+                {
+                    click.Stop();
+                    Click(selector.Controls.Find("lAdditionalInfo", true)[0]);
+                };
+                click.Start();
+            }));
+            Assert.True(main.Join(10000));
+            Assert.Equal(-1, exitCode);
+        }
+
+        [Fact]
         public void CloseButtonAbortsTheSelector()
         {
             DialogResult result = Ui.Show(() => new ConnectionSelector(new PipeCommands(32773)), form =>
             {
-                Control close = form.Controls.Find("pbClose", false)[0];
-                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(close, new object[] { EventArgs.Empty });
+                Click(form.Controls.Find("pbClose", false)[0]);
             });
             Assert.Equal(DialogResult.Abort, result);
         }

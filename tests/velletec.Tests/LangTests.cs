@@ -69,6 +69,14 @@ namespace velletec.Tests
         }
 
         [Fact]
+        public void TheTimeToTheNextUpdateNamesTheDaysAndTheHoursBeyondThem()
+        {
+            Lang.Initialize("dorleria");
+            Assert.Equal("2 " + Lang.Get("Tagen") + " 2 " + Lang.Get("Stunde_2"),
+                TimeConversion.GetTimeToNextActionMultiLang((ulong)DateTime.Now.AddHours(50.5).ToFileTime(), true));
+        }
+
+        [Fact]
         public void AKeyThatNoFileHoldsComesBackAsItIs()
         {
             Lang.Initialize("dorleria");

@@ -186,14 +186,15 @@ namespace GuardxCsLib
                 TimeSpan ts = future.Subtract(Now);
                 var seconds = Convert.ToInt64(ts.TotalSeconds);
                 int days = (int)Math.Floor(ts.TotalDays);
-                // hours is the total hours, not the remainder. For 50 h this adds "50 hours" after
-                // "2 days", and it is never below 24 in the day branch.
+                // hours starts as the total hours; the day branch keeps only the hours beyond
+                // the whole days, so 50 h gives "2 days 2 hours".
                 int hours = (int)Math.Floor(ts.TotalHours);
                 int minutes = (int)Math.Floor(ts.TotalMinutes);
                 // The comparisons are strict, so exactly 24 h falls into the hour branch and
                 // exactly 60 s into the minute-zero branch.
                 if (seconds > 24 * 60 * 60)
                 {
+                    hours -= days * 24;
                     String Result;
                     if (seconds < 48 * 60 * 60)
                     {
@@ -248,7 +249,7 @@ namespace GuardxCsLib
                 {
                     if (seconds < 2 * 60)
                     {
-                        return Lang.Get("Minute_Vor_1");
+                        return Lang.Get("Minute");
                     }
                     else if (seconds < 3 * 60)
                     {

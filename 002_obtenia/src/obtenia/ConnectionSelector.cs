@@ -85,6 +85,7 @@ namespace obtenia
                 this.Visible = false;
                 ConnectionFailed connectionDialog = new ConnectionFailed();
                 connectionDialog.ShowDialog();
+                connectionDialog.Dispose();
 
                 if (connectionDialog.DialogResult == DialogResult.Retry)
                 {
@@ -99,8 +100,8 @@ namespace obtenia
 
         /// <summary>
         /// Status -22 opens ActivationFailed. Retry re-checks the connection and calls Connect
-        /// again. Cancel shows the selector again, and every other result returns -22 with the
-        /// selector still hidden.
+        /// again. Cancel shows the selector again, and Abort closes it with Abort; both return
+        /// -22.
         /// </summary>
         public int Connect(int licenseType)
         {
@@ -114,13 +115,21 @@ namespace obtenia
                 this.Visible = false;
                 ActivationFailed activationDialog = new ActivationFailed();
                 dialogResult = activationDialog.ShowDialog();
+                activationDialog.Dispose();
                 if (dialogResult == DialogResult.Retry)
                 {
+                    // Shown again first: a retry that ends other than with 0 or -22 leaves it so.
+                    this.Visible = true;
                     return Connect(CheckConnection());
                 }
                 else if (dialogResult == DialogResult.Cancel)
                 {
                     this.Visible = true;
+                }
+                else if (dialogResult == DialogResult.Abort)
+                {
+                    // Its close button ends the whole activation, as the selector's own does.
+                    DialogResult = DialogResult.Abort;
                 }
                 return -22;
             }

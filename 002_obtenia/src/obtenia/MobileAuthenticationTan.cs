@@ -56,8 +56,10 @@ namespace obtenia
         private void bSend_Click(object sender, EventArgs e)
         {
             // This dialog is closed first, and only then is ActivationSucceeded shown modally.
+            // OK tells MobileAuthentication that the activation is done.
             if (SendTan())
             {
+                DialogResult = DialogResult.OK;
                 Close(); // just close this DialogBox
                 ActivationSucceeded succeeded = new ActivationSucceeded();
                 succeeded.ShowDialog();

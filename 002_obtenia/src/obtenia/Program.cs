@@ -69,8 +69,8 @@ namespace obtenia
                 // Removing the default proxy sends every web request directly.
                 WebRequest.DefaultWebProxy = null;
 
-                // With ThrowException, UI-thread exceptions reach the catch in Main and are
-                // written to the event log.
+                // With ThrowException, UI-thread exceptions reach the catch in Main, are written
+                // to the event log and end the run with -1.
                 Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
@@ -139,7 +139,7 @@ namespace obtenia
                     string logName = "Application";
 
                     // Creating an event source needs administrative rights. Any failure here is
-                    // swallowed, so the exit code stays 0.
+                    // swallowed; the exit code is -1 either way.
                     if (!EventLog.SourceExists(sourceName))
                     {
                         EventLog.CreateEventSource(sourceName, logName);
@@ -153,9 +153,11 @@ namespace obtenia
                 {
 
                 }
+                // The caller must not take a failed run for success.
+                return -1;
             }
 
-            // Every path that falls through, including after a logged exception, reports 0.
+            // Every other path that falls through reports 0.
             return 0;
         }
 
