@@ -296,6 +296,8 @@ namespace velletec
         {
             DialogResult MessageResult = DialogResult.None;
 
+            // The browser of an earlier click is released first.
+            if (browser != null) browser.Dispose();
             browser = new DorleriaBrowser();
             // Show and hide are paired so the main window is restored even when the browser is
             // cancelled.
@@ -526,8 +528,8 @@ namespace velletec
 
                 case Schedule.Occurrence.Monthly:
                     // The inverse of FillForm's minus 1, so index 0 becomes day 1 and index 30
-                    // becomes day 31.
-                    output.DayOfMonth = cbMothDays.SelectedIndex + 1;
+                    // becomes day 31. No day picked (-1) gives day 1, as no weekday gives Monday.
+                    output.DayOfMonth = Math.Max(cbMothDays.SelectedIndex, 0) + 1;
                     break;
             }
 

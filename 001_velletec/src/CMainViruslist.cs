@@ -504,14 +504,13 @@ namespace velletec
 
         private void dgQuarantine_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            // The early return for a missing item leaves the layout suspended without a matching
-            // ResumeLayout.
             dgQuarantine.SuspendLayout();
             DataGridViewCell cell = dgQuarantine.Rows[e.RowIndex].Cells[e.ColumnIndex];
             QuarantineItem item = (QuarantineItem)dgQuarantine.Rows[e.RowIndex].DataBoundItem;
 
             if (item == null)
             {
+                dgQuarantine.ResumeLayout(false);
                 return;
             }
 

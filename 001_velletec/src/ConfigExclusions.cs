@@ -156,8 +156,8 @@ namespace velletec
                 {
                     try
                     {
-                        // Non-numeric or out-of-range text throws here. The empty catch then
-                        // queues no size change, but the exclusion lists below are still sent.
+                        // Non-numeric or out-of-range text throws here. The catch then shows an
+                        // error and stops the save, as the other pages do for invalid input.
                         int help = Convert.ToInt32(tbFileSize.Text);
                         int def = Convert.ToInt32(_defaultFilesize);
                         // Values below 1 are rewritten in the box, so the TryParse below reads
@@ -182,6 +182,10 @@ namespace velletec
                     }
                     catch
                     {
+                        Messagebox messagebox = new Messagebox(Lang.Get("SettingsEinstellungen"), Lang.Get("WINTEXT_TOOLTIP_ERROR"), Lang.Get("ASInvalidContent"), Messagebox.MessageType.Error);
+                        Program.mainForm.ShowDisableWindow(messagebox, true);
+                        Program.mainForm.HideDisableWindow();
+                        throw new ProtoException();
                     }
                 }
             }
@@ -281,6 +285,8 @@ namespace velletec
             }
 
             // Start Folderselection / Read result
+            // The browser of an earlier click is released first.
+            if (browser != null) { browser.Dispose(); }
             browser = new DorleriaBrowser();
             // Returns the dialog's result. The disabling overlay is removed whatever that result
             // is.
@@ -350,6 +356,7 @@ namespace velletec
         {
             DialogResult dr = DialogResult.None;
 
+            if (showProcesses != null) { showProcesses.Dispose(); }
             showProcesses = new ShowProcesses();
 
             // Picked processes are added without any existence test, unlike files and folders.
@@ -523,12 +530,13 @@ namespace velletec
 
         private void border_Paint(object sender, PaintEventArgs e)
         {
-            Rectangle r = e.ClipRectangle;
+            Rectangle r = ((Control)sender).ClientRectangle;
             // DrawRectangle puts the right and bottom edges at x + width and y + height, one pixel
             // outside the area, so the size is reduced by one.
             r.Width--;
             r.Height--;
-            e.Graphics.DrawRectangle(new System.Drawing.Pen(DORLERIAStyle.BorderColor, 1f), r);
+            using (System.Drawing.Pen pen = new System.Drawing.Pen(DORLERIAStyle.BorderColor, 1f))
+                e.Graphics.DrawRectangle(pen, r);
         }
 
         private bool searchForSpecialCharacter(string txt, string[] chars)

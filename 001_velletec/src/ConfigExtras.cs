@@ -146,9 +146,9 @@ namespace velletec
 
         private void cbPasswordProtection_CheckedChange(object sender, EventArgs e)
         {
-            // The panel opens only when checking the box while no password is stored; with
-            // protection already active it is disabled.
-            this.EnableOrDisablePasswordFields(this.cbPasswordProtection.Checked && !Program.IsProtectionActive());
+            // The panel opens whenever the box is checked, as on load, so a box checked again
+            // after unchecking takes the new password that the save then asks for.
+            this.EnableOrDisablePasswordFields(this.cbPasswordProtection.Checked);
             // Set on both checking and unchecking, so unchecking leads to DisableProtection on the
             // next save.
             this._passwordBoxHasBeenModified = true;

@@ -198,23 +198,27 @@ namespace velletec
     }
 
     /// <summary>
-    /// Runs the check on a worker thread with a 30 s limit. The UI thread blocks in Join for up to
-    /// that long, which is why the wait cursor is set first. A timeout counts as invalid and is
-    /// logged.
+    /// The fields are read and marked on the UI thread; only the check through the proxy runs on a
+    /// worker thread with a 30 s limit. The UI thread blocks in Join for up to that long, which is
+    /// why the wait cursor is set first. A timeout counts as invalid and is logged.
     /// </summary>
     private void bCheckProxy_Click(object sender, System.EventArgs e)
     {
       bool isValid = false;
       if(!cbUseProxy.Checked)
         return;
-      Thread test = new Thread(() => { isValid = ValidateProxy(); });
+      var settings = new ProxyHelper.ProxyData();
+      Thread test = new Thread(() => { isValid = proxyHelper.ValidateProxy(settings); });
       System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
-      test.Start();
-      if (!test.Join(TimeSpan.FromSeconds(30)))
+      if (ValidateProxy(settings))
       {
-        test.Abort();
-        Program.protoHelper.WriteToServiceLog(common.LogLevel.Alert, "Timeout while checking proxy");
-        isValid = false;
+        test.Start();
+        if (!test.Join(TimeSpan.FromSeconds(30)))
+        {
+          test.Abort();
+          Program.protoHelper.WriteToServiceLog(common.LogLevel.Alert, "Timeout while checking proxy");
+          isValid = false;
+        }
       }
       System.Windows.Forms.Cursor.Current = Cursors.Default;
       string text;
@@ -235,12 +239,11 @@ namespace velletec
       Program.mainForm.HideDisableWindow();
     }
     /// <summary>
-    /// Runs the same local server and port checks as writeConfigFile before calling the helper. Bad
-    /// input returns false without the helper being called, and it also updates the error icons.
+    /// Fills settings from the fields and runs the same local server and port checks as
+    /// writeConfigFile, so bad input never reaches the helper. It also updates the error icons.
     /// </summary>
-    private bool ValidateProxy()
+    private bool ValidateProxy(ProxyHelper.ProxyData settings)
     {
-      var settings = new ProxyHelper.ProxyData();
       settings.useProxy = cbUseProxy.Checked;
       settings.useDefaultProxy = rbDefaultProxy.Checked;
       if (rbUserProxy.Checked == true)
@@ -258,9 +261,7 @@ namespace velletec
           return false;
         }
       }
-      
-      var proxyHelper = new ProxyHelper(Program.protoHelper);
-      return proxyHelper.ValidateProxy(settings);
+      return true;
     }
 
     private bool ValidateServer(String server)
@@ -352,14 +353,15 @@ namespace velletec
 
     /// <summary>
     /// DrawRectangle covers one pixel beyond width and height, so both are reduced to keep the
-    /// border visible. Example: a 530x200 clip draws a 529x199 outline.
+    /// border visible. Example: a 530x200 panel draws a 529x199 outline.
     /// </summary>
     private void border_Paint(object sender, PaintEventArgs e)
     {
-      Rectangle rectangle = e.ClipRectangle;
+      Rectangle rectangle = ((Control)sender).ClientRectangle;
       rectangle.Width--;
       rectangle.Height--;
-      e.Graphics.DrawRectangle(new Pen(DORLERIAStyle.BorderColor, 1f), rectangle);
+      using (Pen pen = new Pen(DORLERIAStyle.BorderColor, 1f))
+        e.Graphics.DrawRectangle(pen, rectangle);
     }
 
     #region Komponenten-Designer

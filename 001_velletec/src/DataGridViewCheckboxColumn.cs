@@ -138,7 +138,7 @@ namespace velletec
             Int32 newX = cellBounds.X + cellBounds.Width - _checkBoxWidth - cellStyle.Padding.Right;
 
             // Checkbox y Position
-            Int32 newY = cellBounds.Y + (cellBounds.Height - _checkBoxWidth) / 2;
+            Int32 newY = cellBounds.Y + (cellBounds.Height - _checkBoxHeight) / 2;
 
             // Kastenhintergrund
             using (Brush backColorBrush = new SolidBrush(this.BackColor))

@@ -9,6 +9,15 @@ namespace velletec
     {
         private String _ExpandedText;
         private String _CollapsedText;
+        /// <summary>
+        /// The height while expanded, kept while collapsed so that expanding restores it.
+        /// </summary>
+        private int _ExpandedHeight;
+        /// <summary>
+        /// The content panel's Visible also reads false while a parent is hidden, so the state is
+        /// kept here. The content panel starts visible.
+        /// </summary>
+        private bool _Expanded = true;
 
         private System.ComponentModel.IContainer components = null;
         private Panel pHeader;
@@ -49,9 +58,7 @@ namespace velletec
         /// <returns>True wenn Ja, False wenn Nein</returns>
         public bool isExpanded()
         {
-            // The expanded state is taken only from the visibility of the content panel; there is
-            // no separate flag.
-            return (this.pContent.Visible);
+            return _Expanded;
         }
 
         public event EventHandler ControlExpanded;
@@ -72,10 +79,11 @@ namespace velletec
             InitializeComponent();
             this.SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint, true);
             this.UpdateStyles();
-            // At this point CollapsedText has not been assigned yet, so the header stays empty
-            // until SetText or ToggleCollapsed runs.
-            lHeaderText.Text = _CollapsedText;
-            pbExpanderSymbol.Image = Properties.Resources.ExpandedIcon;
+            // At this point ExpandedText has not been assigned yet, so the header stays empty
+            // until SetText or ToggleCollapsed runs. The content starts shown, so the symbol is the
+            // expanded one.
+            lHeaderText.Text = _ExpandedText;
+            pbExpanderSymbol.Image = Properties.Resources.CollapsedIcon;
             pbExpanderSymbol.Top = (this.Height - pbExpanderSymbol.Height) / 2;
         }
         #endregion
@@ -106,6 +114,8 @@ namespace velletec
             {
                 //zuklappen
                 this.pContent.Visible = false;
+                _Expanded = false;
+                _ExpandedHeight = this.Height;
                 lHeaderText.Text = _CollapsedText;
                 // When collapsed, the header takes the full width at a height of 50, and the
                 // expander shrinks to that height.
@@ -122,9 +132,12 @@ namespace velletec
             {
                 //aufklappen
                 this.pContent.Visible = true;
+                _Expanded = true;
+                this.Height = _ExpandedHeight;
                 this.lHeaderText.Text = _ExpandedText;
                 // When expanded, the header is narrowed to 250 pixels so the content panel
-                // starting at x = 250 sits beside it; the expander keeps its current height.
+                // starting at x = 250 sits beside it; the expander gets back the height it had
+                // before it collapsed.
                 this.lHeaderText.Size = new Size(235, this.Height);
                 pHeader.Size = new Size(250, this.Height);
                 pbExpanderSymbol.Image = Properties.Resources.CollapsedIcon;

@@ -248,6 +248,7 @@ namespace velletec
 		/// </summary>
 		protected override void OnMouseEnter(EventArgs e)
 		{
+			base.OnMouseEnter(e);
 			if ((!this.Checked))
 			{
 				btnState = BtnState.MouseOver;

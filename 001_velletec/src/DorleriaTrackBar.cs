@@ -118,24 +118,31 @@ namespace velletec
             // trackers are still drawn.
             if (Enabled == false)
             {
-                g.DrawLine(new Pen(DORLERIAStyle.DarkGrey, penSize),
-                    this.ClientRectangle.Left, this.ClientRectangle.Height / 2,
-                    this.ClientRectangle.Width, this.ClientRectangle.Height / 2);
+                using (Pen pen = new Pen(DORLERIAStyle.DarkGrey, penSize))
+                {
+                    g.DrawLine(pen,
+                        this.ClientRectangle.Left, this.ClientRectangle.Height / 2,
+                        this.ClientRectangle.Width, this.ClientRectangle.Height / 2);
+                }
             }
             else
             {
-                g.DrawLine(new Pen(DORLERIAStyle.CoolBlue, penSize),
-                    this.ClientRectangle.Left, ClientRectangle.Height / 2,
-                    minPoint, this.ClientRectangle.Height / 2);
+                using (Pen blue = new Pen(DORLERIAStyle.CoolBlue, penSize))
+                using (Pen red = new Pen(DORLERIAStyle.WarningRed, penSize))
+                {
+                    g.DrawLine(blue,
+                        this.ClientRectangle.Left, ClientRectangle.Height / 2,
+                        minPoint, this.ClientRectangle.Height / 2);
 
-                g.DrawLine(new Pen(DORLERIAStyle.CoolBlue, penSize), 
-                    minPoint, this.ClientRectangle.Height / 2,
-                    maxPoint, this.ClientRectangle.Height / 2);
+                    g.DrawLine(blue,
+                        minPoint, this.ClientRectangle.Height / 2,
+                        maxPoint, this.ClientRectangle.Height / 2);
 
-                // Blue runs up to the max tracker, and red from there to the right edge.
-                g.DrawLine(new Pen(DORLERIAStyle.WarningRed, penSize), 
-                    maxPoint, this.ClientRectangle.Height / 2,
-                    this.ClientRectangle.Width, this.ClientRectangle.Height / 2);
+                    // Blue runs up to the max tracker, and red from there to the right edge.
+                    g.DrawLine(red,
+                        maxPoint, this.ClientRectangle.Height / 2,
+                        this.ClientRectangle.Width, this.ClientRectangle.Height / 2);
+                }
             }
         }
 
@@ -148,7 +155,8 @@ namespace velletec
             for (int i = 0; i < tickCount; i++)
             {
                 int numberToDraw = i + 1;
-                g.DrawString(numberToDraw.ToString(), DORLERIAStyle.ProductFont, new SolidBrush(DORLERIAStyle.DarkGrey), new Point(addedFirstPoint + partitionWidth * i, Height / 2 + tickNumberSpace));
+                using (Brush brush = new SolidBrush(DORLERIAStyle.DarkGrey))
+                    g.DrawString(numberToDraw.ToString(), DORLERIAStyle.ProductFont, brush, new Point(addedFirstPoint + partitionWidth * i, Height / 2 + tickNumberSpace));
             }
         }
 
@@ -164,13 +172,16 @@ namespace velletec
             {
                 g.DrawLine(pen, tickWidth * i, Height / 2 - penSize, tickWidth * i, Height / 2 + penSize);
             }
+            pen.Dispose();
         }
 
         private void DrawTracker(Graphics g, Rectangle rect)
         {
-            Image image = new Bitmap(Properties.Resources.Track);
-            Bitmap bm = new Bitmap(image, trackerSize, trackerSize);
-            g.DrawImage(bm, rect);
+            using (Image image = new Bitmap(Properties.Resources.Track))
+            using (Bitmap bm = new Bitmap(image, trackerSize, trackerSize))
+            {
+                g.DrawImage(bm, rect);
+            }
         }
 
         private void _MouseDown(object sender, MouseEventArgs e)

@@ -127,11 +127,10 @@ namespace velletec
 
         private void pStatusContainer_Paint(object sender, PaintEventArgs e)
         {
-            // The border follows the clip rectangle, so a partial repaint outlines only the
-            // invalidated area.
-            Rectangle r = e.ClipRectangle;
+            // The border follows the panel's edges, also when only part of it is repainted.
+            Rectangle r = ((Control)sender).ClientRectangle;
             // DrawRectangle with a 1-pixel pen covers Width+1 by Height+1 pixels. Shrinking by one
-            // keeps the right and bottom edges inside the clip; a 964x75 clip draws columns 0 to
+            // keeps the right and bottom edges inside the panel; a 964x75 panel draws columns 0 to
             // 963.
             r.Width--;
             r.Height--;

@@ -62,7 +62,8 @@ namespace velletec
 
         /// <summary>
         /// Service and pipe messages arrive here as plain window messages. Every case falls through
-        /// to base.WndProc afterwards, so the default handling still runs.
+        /// to base.WndProc afterwards, so the default handling still runs; only the hit test runs it
+        /// first.
         /// </summary>
         protected override void WndProc(ref Message m)
         {
@@ -129,12 +130,13 @@ namespace velletec
                     Program.closeWithoutAsking = true;
                     break;
 
-                // The session is ending, so the window is closed without asking, even if a scan
-                // details window is still open.
+                // A true wParam means the session is ending, so the window is closed without asking,
+                // even if a scan details window is still open. False means the end was cancelled.
                 case WM_ENDSESSION:
                     m.Result = (IntPtr)(0);
-                    Program.closeWithoutAsking = true;
-                    Close();
+                    Program.closeWithoutAsking = m.WParam != IntPtr.Zero;
+                    if (Program.closeWithoutAsking)
+                        Close();
                     break;
 
                 case WM_INFOPIPE_PIPE_IO_ERROR:
@@ -169,9 +171,12 @@ namespace velletec
                     Program.protoHelper.StartUpdate();
                     break;
 
+                // The base window procedure answers first, so its result does not replace the
+                // caption.
                 case WM_NCHITTEST:
+                    base.WndProc(ref m);
                     m.Result = (IntPtr)HT_CAPTION;
-                    break;
+                    return;
             }
 
             base.WndProc(ref m);
@@ -238,6 +243,8 @@ namespace velletec
                 {
                     return;
                 }
+                // Set first: the border style and size below raise Resize again.
+                resizing = true;
 
                 this.FormBorderStyle = FormBorderStyle.None;
                 this.ClientSize = new Size(1024, 768);
@@ -248,8 +255,6 @@ namespace velletec
                 {
                     ShowDisableWindow(dialog, false);
                 }
-
-                resizing = true;
             }
         }
 
@@ -423,7 +428,7 @@ namespace velletec
             else if (argv[0].ToUpper() == "SHOWAUTOUPDATE")
             {
                 nbGuard.Checked = true;
-                if (argv.Count > 1 && argv[1].ToUpper() == "UPDATENOW")
+                if (argv.Count > 1 && argv[1].ToUpperInvariant() == "UPDATENOW")
                 {
                     Program.protoHelper.StartUpdate();
                 }

@@ -300,10 +300,9 @@ namespace velletec
         /// </summary>
         private void Container_Paint(object sender, PaintEventArgs e)
         {
-            // The clip rectangle can be only the invalidated part of the panel, so the border is
-            // drawn around that part. Width and height are reduced by one so the 1-pixel pen stays
-            // inside it.
-            Rectangle borderRectangle = e.ClipRectangle;
+            // The border follows the panel's edges, also when only part of it is repainted. Width
+            // and height are reduced by one so the 1-pixel pen stays inside it.
+            Rectangle borderRectangle = ((Control)sender).ClientRectangle;
             borderRectangle.Width--;
             borderRectangle.Height--;
 
@@ -311,10 +310,13 @@ namespace velletec
             Pen borderPen = new Pen(DORLERIAStyle.WarningRed, 1);
             try
             {
-                // Assigning a new pen here leaves the first red pen undisposed; only the pen in
-                // use at the end is disposed in the finally block.
+                // The red pen is disposed before the blue one takes its place; the pen in use at
+                // the end is disposed in the finally block.
                 if (this.watchState == GuardxCsLib.Globals.WatchState.ACTIVE)
+                {
+                    borderPen.Dispose();
                     borderPen = new Pen(DORLERIAStyle.CoolBlue, 1);
+                }
 
                 e.Graphics.DrawRectangle(borderPen, borderRectangle);
             }
@@ -329,7 +331,7 @@ namespace velletec
         /// </summary>
         private void pLastScan_Paint(object sender, PaintEventArgs e)
         {
-            Rectangle borderRectangle = e.ClipRectangle;
+            Rectangle borderRectangle = ((Control)sender).ClientRectangle;
             borderRectangle.Width--;
             borderRectangle.Height--;
 

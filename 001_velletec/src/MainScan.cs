@@ -699,7 +699,8 @@ namespace velletec
         {
             var result = protoScanProfiles.StartScan(paths, ScanProgressAction.Types.ExclusionHandling.Undecided);
 
-            if (!silent)
+            // A start the service refused opens no details window.
+            if (!silent && result == Globals.ScanStartResult.OK)
             {
                 // Path-based scans have no profile in the list, so the details window is opened
                 // under this fixed ID with the user-defined title.
@@ -736,13 +737,14 @@ namespace velletec
                 // an explicit handling choice, so the same prompt does not come back.
                 DorleriaYesNoDialog exclusionDialog = new DorleriaYesNoDialog(Lang.Get("MainScanStartenUserScanExlusionsFoundCaption"), Lang.Get("MainScanDetailsHinweis"), Lang.Get("MainScanStartenUserScanExlusionsFound"));
                 DialogResult dialogResult = Program.mainForm.ShowDisableWindow(exclusionDialog);
+                // The retried start's result is the result.
                 if (dialogResult == DialogResult.Yes)
                 {
-                    StartScan(profile, ScanProgressAction.Types.ExclusionHandling.ScanExclusions, fBackgroundScan);
+                    return StartScan(profile, ScanProgressAction.Types.ExclusionHandling.ScanExclusions, fBackgroundScan);
                 }
                 else
                 {
-                    StartScan(profile, ScanProgressAction.Types.ExclusionHandling.IgnoreExclusions, fBackgroundScan);
+                    return StartScan(profile, ScanProgressAction.Types.ExclusionHandling.IgnoreExclusions, fBackgroundScan);
                 }
             }
             else
@@ -1012,6 +1014,7 @@ namespace velletec
                         // title's measured height.
                         e.Graphics.DrawString(text2, DORLERIAStyle.DataGridViewFont, brush, e.CellBounds.X + e.CellStyle.Padding.Left, y + boldTextSize.Height);
                     }
+                    font1.Dispose();
                 }
                 else
                 {

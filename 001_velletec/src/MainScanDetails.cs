@@ -100,7 +100,13 @@ namespace velletec
                 this.Close();
             }
             else if (m.Msg == WM_NCHITTEST)
+            {
+                // The base window procedure answers first, so its result does not replace the
+                // caption.
+                base.WndProc(ref m);
                 m.Result = (IntPtr)HT_CAPTION; // Move form
+                return;
+            }
 
             base.WndProc(ref m);
         }
@@ -250,7 +256,7 @@ namespace velletec
         {
             using (Pen pen = new Pen(DORLERIAStyle.BorderColor, 1))
             {
-                Rectangle rec = e.ClipRectangle;
+                Rectangle rec = ((Control)sender).ClientRectangle;
                 // The rectangle is shrunk by one pixel because DrawRectangle draws one pixel past
                 // Width and Height, which would otherwise clip the right and bottom edges.
                 rec.Width--; rec.Height--;

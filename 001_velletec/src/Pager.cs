@@ -106,7 +106,7 @@ namespace velletec
 
             //Add the Last page.
 
-            if (currentPage != totalPages)
+            if (currentPage < totalPages)
             {
                 pages.Add(new Page() { Text = this.lastPage, Value = totalPages.ToString(), Enabled = true });
             }
@@ -116,7 +116,12 @@ namespace velletec
             }
 
             // Clears the old buttons before adding new ones, so repeated calls do not stack
-            // buttons.
+            // buttons. Each button and the font made for it are disposed.
+            for (int old = pContainer.Controls.Count - 1; old >= 0; old--)
+            {
+                pContainer.Controls[old].Font.Dispose();
+                pContainer.Controls[old].Dispose();
+            }
             pContainer.Controls.Clear();
             int i2 = 0;
             foreach (Page page in pages)

@@ -195,7 +195,8 @@ namespace velletec
 			}
 			catch (Exception ex)
 			{
-				string sSource = ProductName;
+				// Product infos may not be loaded yet; the event source then takes the program's name.
+				string sSource = ProductName ?? Application.ProductName;
 				string sLog = "Application";
 				if (!EventLog.SourceExists(sSource))
 				{
@@ -224,7 +225,7 @@ namespace velletec
 			{
 				if (parameters[i].StartsWith("-") || parameters[i].StartsWith("/"))
 				{
-					string s = parameters[i].Substring(1).ToUpper();
+					string s = parameters[i].Substring(1).ToUpperInvariant();
 					if (s == "SCAN" || s == "SHOWVIRUSSCAN" || s == "SHOWSYSTEMSTATUS" || s == "VIRUSFOUND" ||
 						s == "SHOWAUTOUPDATE" || s == "SHOWLICENSE" || s == "SHOWLICENSEANDQUIT" || s == "INFECTED" || s == "FIRSTUPDATE" || s == "VIRUSFOUND_TOASTONLY")
 					{
@@ -354,7 +355,7 @@ namespace velletec
 						Environment.Exit(1);
 					}
 				}
-				else if (argv[0] == "SHOWAUTOUPDATE" && argv[1].ToUpper() == "UPDATENOW")
+				else if (argv[0] == "SHOWAUTOUPDATE" && argv[1].ToUpperInvariant() == "UPDATENOW")
 				{
 					windowFinder.SendMessage(1286);
 					Environment.Exit(1);
@@ -449,8 +450,8 @@ namespace velletec
 		}
 
 		/// <summary>
-		/// On any failure session becomes an empty object rather than null, so callers test
-		/// errorCode as well as null.
+		/// When the request fails, session becomes an empty object rather than null, so callers
+		/// test errorCode as well as null. A session obtained stays when only the Invoke fails.
 		/// </summary>
 		public static void CreateSession()
 		{
@@ -460,6 +461,7 @@ namespace velletec
 				{
 					return;
 				}
+				session = null;
 				session = soapClient.createSession(Serialnumber, Sid, "", "");
 				// Invoke runs the delegate on the UI thread and blocks this thread until it
 				// finishes.
@@ -467,7 +469,10 @@ namespace velletec
 			}
 			catch
 			{
-				session = new DorleriaSession();
+				if (session == null)
+				{
+					session = new DorleriaSession();
+				}
 			}
 		}
 
@@ -490,15 +495,17 @@ namespace velletec
 					using (var webClient = new System.Net.WebClient())
 					{
 						String sURL = Globals.DorleriaWebSettingsLink + session.sessionID.ToString() + "&module=get_data";
-						Stream stream = webClient.OpenRead(sURL);
-						StreamReader reader = new StreamReader(stream, System.Text.Encoding.Default);
-
-						while ((sLine = reader.ReadLine()) != null)
+						// The reader and its stream are closed also when a line throws.
+						using (Stream stream = webClient.OpenRead(sURL))
+						using (StreamReader reader = new StreamReader(stream, System.Text.Encoding.Default))
 						{
-							string[] temp = sLine.Split(' ');
-							dorleriaStatus.Add(temp[0], temp[1]);
+							while ((sLine = reader.ReadLine()) != null)
+							{
+								string[] temp = sLine.Split(' ');
+								dorleriaStatus.Add(temp[0], temp[1]);
+							}
+							reader.Close();
 						}
-						reader.Close();
 					}
 					return true;
 				}
@@ -572,7 +579,7 @@ namespace velletec
 				else if (minutes >= 1440)
 				{
 					strShort = "1 Tag";
-					if (minutes >= 1260) //(21 * 60)=1260=1440 -180
+					if (minutes >= 1620) //(27 * 60)=1620=1440 +180
 					{
 						strLong = strShort + " " + Convert.ToString(((minutes - 1440) / 60)) + " " + Lang.Get("Stunden");
 					}

@@ -62,11 +62,12 @@ namespace velletec
             mainQuarantine = mainquarantine;
 
             // The stored e-mail and anonymity choice are kept in the fields so that Send writes
-            // the registry only when one of them changed.
-            _Email = tbEmail.Text = Registry.GetValue(GUARDX_KEY, EMAILSENDER, "").ToString();
-            // Defaults to 1 (anonymous) when the value is missing; a value of any type other than
-            // an integer makes the cast throw.
-            _SendAnonym = (int)Registry.GetValue(GUARDX_KEY, SENDANONYMOUS, 1) == 1;
+            // the registry only when one of them changed. GetValue gives null while the key does
+            // not exist yet.
+            _Email = tbEmail.Text = (Registry.GetValue(GUARDX_KEY, EMAILSENDER, "") ?? "").ToString();
+            // Defaults to 1 (anonymous) when the value or the key is missing; a value of any type
+            // other than an integer makes the cast throw.
+            _SendAnonym = (int)(Registry.GetValue(GUARDX_KEY, SENDANONYMOUS, 1) ?? 1) == 1;
             if (_SendAnonym)
             {
                 rbAnonym.Checked = true;

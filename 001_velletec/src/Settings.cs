@@ -135,7 +135,7 @@ namespace velletec
         }
 
         /// <summary>
-        /// On a ProtoException the dialog stays open and the changes are kept.
+        /// On a ProtoException or a refused save the dialog stays open and the changes are kept.
         /// </summary>
         void bSave_Click(object sender, System.EventArgs e)
 		{
@@ -143,7 +143,12 @@ namespace velletec
 			{
 				try
 				{
-					Program.protoHelper.SetSettings(WriteConfig());
+					// A refused save leaves the dialog open with the changes still marked.
+					if (!Program.protoHelper.SetSettings(WriteConfig()))
+					{
+						configchanged = true;
+						return;
+					}
 					// Close raises FormClosing; configchanged is already false there, so the save
 					// prompt does not appear again.
 					Close();
@@ -186,7 +191,12 @@ namespace velletec
                 {
                     try
                     {
-                        Program.protoHelper.SetSettings(WriteConfig());
+                        // A refused save keeps the dialog open with its changes.
+                        if (!Program.protoHelper.SetSettings(WriteConfig()))
+                        {
+                            configchanged = true;
+                            e.Cancel = true;
+                        }
 					}
 					catch (ProtoException)
 					{

@@ -60,6 +60,8 @@ namespace velletec
       // If the status cannot be read, the texts from GetTexts remain and m_turnOff stays false.
       if (!Program.GetDorleriaStatus(ref results))
       {
+        this.ResumeLayout(false);
+        this.PerformLayout();
         return;
       }
       try

@@ -83,9 +83,9 @@ namespace velletec
             // enough, so they pass and are sent.
             if (tbPassword.Text == tbPassword2.Text && tbPassword.Text.Length < 33)
             {
-                // Both fields go to the service. If it refuses, the dialog stays open and shows
-                // the error.
-                bool success = Program.SetDorleriaStatus("set_parental_password&newpwd1=" + tbPassword.Text + "&newpwd2=" + tbPassword2.Text);
+                // Both fields go to the service, escaped as query values. If it refuses, the
+                // dialog stays open and shows the error.
+                bool success = Program.SetDorleriaStatus("set_parental_password&newpwd1=" + System.Uri.EscapeDataString(tbPassword.Text) + "&newpwd2=" + System.Uri.EscapeDataString(tbPassword2.Text));
 
                 if (success)
                 {

@@ -243,7 +243,7 @@ namespace velletec.Tests
         }
 
         [Theory]
-        [InlineData("kinder", "kinder", null)]
+        [InlineData("kin&der=1", "kin&der=1", null)]
         [InlineData("12345678901234567890123456789012", "12345678901234567890123456789012", null)]
         [InlineData("kinder", "kindr", "PasswordMatchingError")]
         [InlineData("123456789012345678901234567890123", "123456789012345678901234567890123", "PasswordLengthError")]
@@ -259,7 +259,8 @@ namespace velletec.Tests
                 if (refusal == null)
                 {
                     Drive.Closed(velletec, dialog);
-                    Assert.Equal("set_parental_password&newpwd1=" + password + "&newpwd2=" + password, web.Modules.Last());
+                    // Sent as typed, escaped as query values.
+                    Assert.Equal("set_parental_password&newpwd1=" + Uri.EscapeDataString(password) + "&newpwd2=" + Uri.EscapeDataString(password), web.Modules.Last());
                 }
                 else
                 {

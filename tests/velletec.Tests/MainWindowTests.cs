@@ -29,12 +29,15 @@ namespace velletec.Tests
         [InlineData("mainBuy", "/showlicense")]
         public void TheSwitchChoosesTheStartPage(string page, params string[] args)
         {
+            // Also for a user whose culture upper-cases i to a dotted capital.
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.GetCultureInfo("tr-TR");
             using (RunningVelletec velletec = new RunningVelletec(args))
             {
                 Assert.True(velletec.WaitUntil(() => RunningVelletec.Field<Control>(Program.mainForm, page).Parent != null));
                 Assert.EndsWith(Lang.Get("InvalidLicenseTitle"), velletec.Ui(() => Program.mainForm.Text));
                 Assert.True(velletec.Ui(() => RunningVelletec.Field<DorleriaNaviButton>(Program.mainForm, "nbGuard").Warning));
             }
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = null;
         }
 
         [Fact]

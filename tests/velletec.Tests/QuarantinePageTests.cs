@@ -180,6 +180,8 @@ namespace velletec.Tests
             using (RunningVelletec velletec = Start())
             {
                 Expert(velletec);
+                // Expanded after the collapse it starts with, it has its designed height again.
+                Assert.Equal(53, velletec.Ui(() => RunningVelletec.Field<DorleriaExpander>(Page, "pExpertSettings").Height));
                 Shown(velletec, entry.Value);
                 Select(velletec, entry.Value);
                 Click(velletec, "bRestore");

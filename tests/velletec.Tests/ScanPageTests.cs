@@ -263,10 +263,17 @@ namespace velletec.Tests
                 velletec.Later(() => Drive.Call(Page, "dgScans_CellClick", Grid, new DataGridViewCellEventArgs(Grid.Columns["Edit"].Index, row)));
                 AddScan edit = Drive.Shown<AddScan>(velletec);
                 Assert.Equal(profile.ProfileName, Text(velletec, edit, "tbProfileName"));
-                velletec.Ui(() => RunningVelletec.Field<Control>(edit, "tbProfileName").Text = "Umbenannt");
+                velletec.Ui(() =>
+                {
+                    RunningVelletec.Field<CheckBox>(edit, "cbScanAuto").Checked = true;
+                    RunningVelletec.Field<ComboBox>(edit, "cbInterval").SelectedIndex = 2;
+                    return RunningVelletec.Field<Control>(edit, "tbProfileName").Text = "Umbenannt";
+                });
                 Drive.Click(velletec, edit, "bSave");
                 Assert.True(velletec.WaitUntil(() => Page.GetScanprofileFromId(profile.Id).Title == "Umbenannt"));
                 Assert.Equal("Umbenannt", Listed(profile.Id).ProfileName);
+                // Monthly without a day picked is the first of the month.
+                Assert.Equal(1, Listed(profile.Id).Schedule.DayOfMonth);
 
                 foreach (string button in new[] { "bCancel", "bDelete" })
                 {

@@ -286,6 +286,12 @@ namespace velletec.Tests
                 Drive.Type(velletec, server, "proxy.example");
                 Drive.Click(velletec, RunningVelletec.Field<Control>(settings, "bSave"));
                 Assert.Equal(Lang.Get("SettingsUpdateUseProxyProvideServer"), Drive.Answer(velletec));
+                // The check marks the fields on the window's own thread and refuses them.
+                Control.CheckForIllegalCrossThreadCalls = true;
+                Drive.Click(velletec, Page<Control>(settings, "configUpdate", "bCheckProxy"));
+                Assert.Equal(Lang.Get("SettingsUpdateProxyInvalid"), Drive.Answer(velletec));
+                Control.CheckForIllegalCrossThreadCalls = false;
+                Assert.Equal(new[] { "", invalid }, marks());
                 Drive.Type(velletec, server, "proxy example");
                 Drive.Type(velletec, port, "70000");
                 Assert.Equal(new[] { invalid, invalid }, marks());
@@ -395,10 +401,17 @@ namespace velletec.Tests
                 Save(velletec, settings);
                 Assert.Equal(antivirus.AdminPassword.Hash(PASSWORD), helper.ReadAllSettings().AdminPassword);
 
-                // A protected change asks for the password; a wrong one is asked again.
+                // A protected change asks for the password; a cancelled prompt keeps the dialog
+                // and its change, and a wrong password is asked again.
                 bool livescan = helper.ReadAllSettings().LogLiveScan;
                 settings = OpenSettings(velletec, "tpLog");
                 Drive.Click(velletec, Page<Control>(settings, "configLog", "cbLogLivescan"));
+                Drive.Click(velletec, RunningVelletec.Field<Control>(settings, "bSave"));
+                AuthorizationDialog prompt = Drive.Shown<AuthorizationDialog>(velletec);
+                Drive.Click(velletec, RunningVelletec.Field<Control>(prompt, "bCancel"));
+                Drive.Closed(velletec, prompt);
+                Thread.Sleep(500);
+                Assert.True(velletec.Ui(() => settings.Visible));
                 Drive.Click(velletec, RunningVelletec.Field<Control>(settings, "bSave"));
                 Authorize(velletec, "falsch");
                 Authorize(velletec, PASSWORD);
@@ -406,8 +419,13 @@ namespace velletec.Tests
                 Assert.NotEqual(livescan, helper.ReadAllSettings().LogLiveScan);
 
                 settings = OpenSettings(velletec, "tpExtras");
-                Assert.True(velletec.Ui(() => Page<CheckBox>(settings, "configExtras", "cbPasswordProtection").Checked));
-                Drive.Click(velletec, Page<Control>(settings, "configExtras", "cbPasswordProtection"));
+                Control protection = Page<CheckBox>(settings, "configExtras", "cbPasswordProtection");
+                Assert.True(velletec.Ui(() => ((CheckBox)protection).Checked));
+                // Unchecked and checked again, the box opens the fields for the new password.
+                Drive.Click(velletec, protection);
+                Drive.Click(velletec, protection);
+                Assert.True(velletec.Ui(() => Page<Control>(settings, "configExtras", "pAdminPassword").Enabled));
+                Drive.Click(velletec, protection);
                 Drive.Click(velletec, RunningVelletec.Field<Control>(settings, "bSave"));
                 Authorize(velletec, PASSWORD);
                 Drive.Closed(velletec, settings);
