@@ -208,10 +208,10 @@ namespace velletec
       if(!cbUseProxy.Checked)
         return;
       var settings = new ProxyHelper.ProxyData();
-      Thread test = new Thread(() => { isValid = proxyHelper.ValidateProxy(settings); });
       System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
       if (ValidateProxy(settings))
       {
+        Thread test = new Thread(() => { isValid = proxyHelper.ValidateProxy(settings); });
         test.Start();
         if (!test.Join(TimeSpan.FromSeconds(30)))
         {

@@ -152,11 +152,13 @@ namespace velletec
             // slot 29, first label x = 13, last label x = 274.
             int partitionWidth = Width / tickCount - 1;
             int addedFirstPoint = partitionWidth / 2 - 1;
-            for (int i = 0; i < tickCount; i++)
+            using (Brush brush = new SolidBrush(DORLERIAStyle.DarkGrey))
             {
-                int numberToDraw = i + 1;
-                using (Brush brush = new SolidBrush(DORLERIAStyle.DarkGrey))
+                for (int i = 0; i < tickCount; i++)
+                {
+                    int numberToDraw = i + 1;
                     g.DrawString(numberToDraw.ToString(), DORLERIAStyle.ProductFont, brush, new Point(addedFirstPoint + partitionWidth * i, Height / 2 + tickNumberSpace));
+                }
             }
         }
 

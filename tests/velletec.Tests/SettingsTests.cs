@@ -419,8 +419,8 @@ namespace velletec.Tests
                 Assert.NotEqual(livescan, helper.ReadAllSettings().LogLiveScan);
 
                 settings = OpenSettings(velletec, "tpExtras");
-                Control protection = Page<CheckBox>(settings, "configExtras", "cbPasswordProtection");
-                Assert.True(velletec.Ui(() => ((CheckBox)protection).Checked));
+                CheckBox protection = Page<CheckBox>(settings, "configExtras", "cbPasswordProtection");
+                Assert.True(velletec.Ui(() => protection.Checked));
                 // Unchecked and checked again, the box opens the fields for the new password.
                 Drive.Click(velletec, protection);
                 Drive.Click(velletec, protection);

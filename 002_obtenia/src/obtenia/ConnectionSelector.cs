@@ -84,10 +84,10 @@ namespace obtenia
             {
                 this.Visible = false;
                 ConnectionFailed connectionDialog = new ConnectionFailed();
-                connectionDialog.ShowDialog();
+                DialogResult connectionResult = connectionDialog.ShowDialog();
                 connectionDialog.Dispose();
 
-                if (connectionDialog.DialogResult == DialogResult.Retry)
+                if (connectionResult == DialogResult.Retry)
                 {
                     this.Visible = true;
                     // Each Retry re-enters this method, so the caller gets the result of the last
