@@ -87,8 +87,8 @@ namespace velletec.Tests
         public void EveryKeyTheCodeAsksForIsInBothLanguages()
         {
             string root = Path.Combine(Folders.GetBinDir(), "..");
-            string[] keys = Directory.GetFiles(root, "*.cs", SearchOption.AllDirectories)
-                .Where(f => f.Contains("001_velletec") || f.Contains("002_obtenia"))
+            string[] keys = new[] { "velletec", "obtenia" }
+                .SelectMany(program => Directory.GetFiles(Path.Combine(root, program), "*.cs", SearchOption.AllDirectories))
                 .SelectMany(f => Regex.Matches(File.ReadAllText(f), "Lang\\.Get\\(\"([^\"]+)\"\\)").Cast<Match>())
                 .Select(m => m.Groups[1].Value).Distinct().ToArray();
             Assert.NotEmpty(keys);
