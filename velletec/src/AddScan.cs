@@ -37,7 +37,7 @@ namespace velletec
         private DorleriaCheckbox cbScanRemovable;
         private DorleriaCombobox cbWeekdays;
         private DorleriaCombobox cbInterval;
-        private DorleriaCombobox cbMothDays;
+        private DorleriaCombobox cbMonthDays;
         private DorleriaCheckbox cbShutdown;
         private DorleriaCheckbox cbMissedScan;
         private Label lInterval;
@@ -92,7 +92,7 @@ namespace velletec
             this.lTitle.Visible = false;
             this.lProfile.Font = DORLERIAStyle.MainTitleFont;
             this.lProfileName.Font = DORLERIAStyle.MainTitleFont;
-            this.cbMothDays.ForeColor = DORLERIAStyle.ProductForeColor;
+            this.cbMonthDays.ForeColor = DORLERIAStyle.ProductForeColor;
             this.cbInterval.ForeColor = DORLERIAStyle.ProductForeColor;
             this.cbWeekdays.ForeColor = DORLERIAStyle.ProductForeColor;
             this.lTime.Font = DORLERIAStyle.ProductFont;
@@ -114,7 +114,7 @@ namespace velletec
 
                 // FillForm may have selected a month day. The real visibility of the day combos is
                 // set later by SetControlStyle from the interval and the checkbox.
-                this.cbMothDays.Visible = false;
+                this.cbMonthDays.Visible = false;
             }
             else // New
             {
@@ -152,7 +152,7 @@ namespace velletec
                 this.cbInterval.Location = new Point(30, 188 + 50);
                 this.lInterval.Location = new Point(160, 188 + 50);
                 this.cbWeekdays.Location = new Point(206, 188 + 50);
-                this.cbMothDays.Location = new Point(206, 188 + 50);
+                this.cbMonthDays.Location = new Point(206, 188 + 50);
                 this.lTime.Location = new Point(326, 188 + 50);
                 this.dtpTime.Location = new Point(373, 188 + 50);
                 this.lClock.Location = new Point(533, 188 + 50);
@@ -216,7 +216,7 @@ namespace velletec
 
             // Stored days run 1 to 31 while the combo indexes run 0 to 30. Day 15 selects index
             // 14, the "15." item. GetSchedule adds the 1 back.
-            this.cbMothDays.SelectedIndex = (int)scanProfile.ScheduleData.DayOfMonth - 1;
+            this.cbMonthDays.SelectedIndex = scanProfile.ScheduleData.DayOfMonth - 1;
 
             // Default profiles have no editable paths, so their path list stays empty.
             if (scanProfile.IsDefaultProfile == false)
@@ -276,7 +276,7 @@ namespace velletec
 
         #region Load
 
-        private void _Load(object sender, EventArgs e)
+        private void CAddScan_Load(object sender, EventArgs e)
         {
             // Focus goes to the header, so no input control is focused, and no text is selected,
             // when the dialog opens.
@@ -294,14 +294,12 @@ namespace velletec
 
         private void bBrowse_Click(object sender, EventArgs e)
         {
-            DialogResult MessageResult = DialogResult.None;
-
             // The browser of an earlier click is released first.
             if (browser != null) browser.Dispose();
             browser = new DorleriaBrowser();
             // Show and hide are paired so the main window is restored even when the browser is
             // cancelled.
-            MessageResult = Program.mainForm.ShowDisableWindow(browser, true);
+            DialogResult MessageResult = Program.mainForm.ShowDisableWindow(browser, true);
 
             Program.mainForm.HideDisableWindow();
             if (MessageResult == DialogResult.OK)
@@ -417,22 +415,22 @@ namespace velletec
         /// </summary>
         private void SaveScanprofile()
         {
-            core.ScanProfile scanProfile = new core.ScanProfile();
+            core.ScanProfile protoProfile = new core.ScanProfile();
 
             // Id
-            scanProfile.Id = GetScanProfileId();
+            protoProfile.Id = GetScanProfileId();
 
             // Name
-            scanProfile.ProfileName = GetScanProfileName();
+            protoProfile.ProfileName = GetScanProfileName();
 
             // Detail.
-            scanProfile.Detail = new core.ScanProfile.Types.Detail();
+            protoProfile.Detail = new core.ScanProfile.Types.Detail();
 
             // Detail: Position
-            scanProfile.Detail.Position = (uint)this.scanProfile.Position;
+            protoProfile.Detail.Position = (uint)this.scanProfile.Position;
 
             // Detail: Type
-            scanProfile.Detail.Type = ScanprofileHelper.TypeToProtoType(this.scanProfile.Type);
+            protoProfile.Detail.Type = ScanprofileHelper.TypeToProtoType(this.scanProfile.Type);
 
             // Scheduled Scan
             //
@@ -440,12 +438,12 @@ namespace velletec
             {
                 // Schedule is filled only when scheduling is on. With OptFalse the message carries
                 // no schedule at all.
-                scanProfile.ScheduledScan = common.OptionalBool.OptTrue;
-                scanProfile.Schedule = GetSchedule();
+                protoProfile.ScheduledScan = common.OptionalBool.OptTrue;
+                protoProfile.Schedule = GetSchedule();
             }
             else
             {
-                scanProfile.ScheduledScan = common.OptionalBool.OptFalse;
+                protoProfile.ScheduledScan = common.OptionalBool.OptFalse;
             }
 
             // Only the removable-media profile shows the USB auto-scan box, a setting of its own.
@@ -457,18 +455,18 @@ namespace velletec
             // Paths
             foreach (string p in lbPaths.Items)
             {
-                scanProfile.Paths.Add(p);
+                protoProfile.Paths.Add(p);
             }   
 
             // The add-versus-update choice depends only on whether the dialog was opened without a
             // profile, not on whether the ID was empty.
             if (this.isNewProfile)
             {
-                protoScanProfiles.AddScanProfile(scanProfile);
+                protoScanProfiles.AddScanProfile(protoProfile);
             }
             else
             {
-                protoScanProfiles.UpdateScanProfile(scanProfile);
+                protoScanProfiles.UpdateScanProfile(protoProfile);
             }
             
             // The dialog closes only after the add or update call returns.
@@ -506,7 +504,7 @@ namespace velletec
         /// </summary>
         private core.ScanProfile.Types.Schedule GetSchedule()
         {
-            core.ScanProfile.Types.Schedule output = new core.ScanProfile.Types.Schedule();
+            core.ScanProfile.Types.Schedule schedule = new core.ScanProfile.Types.Schedule();
 
 
             // 1. Occurence üfr den geplantene Scan
@@ -518,18 +516,18 @@ namespace velletec
             switch (occ)
             {
                 case Schedule.Occurrence.Daily:
-                    output.Daily = true;
+                    schedule.Daily = true;
                     break;
 
                 case Schedule.Occurrence.Weekly:
-                    output.DayOfWeek = ScanprofileHelper.DayOfWeekToProtoDayOfWeek(
+                    schedule.DayOfWeek = ScanprofileHelper.DayOfWeekToProtoDayOfWeek(
                         this.IndexToWeekday(cbWeekdays.SelectedIndex));
                     break;
 
                 case Schedule.Occurrence.Monthly:
                     // The inverse of FillForm's minus 1, so index 0 becomes day 1 and index 30
                     // becomes day 31. No day picked (-1) gives day 1, as no weekday gives Monday.
-                    output.DayOfMonth = Math.Max(cbMothDays.SelectedIndex, 0) + 1;
+                    schedule.DayOfMonth = Math.Max(cbMonthDays.SelectedIndex, 0) + 1;
                     break;
             }
 
@@ -538,23 +536,23 @@ namespace velletec
             //
             DateTime dateTime = DateTime.Parse(dtpTime.Text);
             
-            output.TimeOfDay = new core.ScanProfile.Types.Schedule.Types.DayTime();
+            schedule.TimeOfDay = new core.ScanProfile.Types.Schedule.Types.DayTime();
             // Only hour and minute are kept, so "13:00" gives Hours 13 and Minutes 0. The date
             // part that DateTime.Parse fills in is dropped.
-            output.TimeOfDay.Hours = (uint)dateTime.Hour;
-            output.TimeOfDay.Minutes = (uint)dateTime.Minute;
+            schedule.TimeOfDay.Hours = (uint)dateTime.Hour;
+            schedule.TimeOfDay.Minutes = (uint)dateTime.Minute;
 
 
             // 3. Shutdown nach Scan
             //
-            output.ShutdownOnComplete = cbShutdown.Checked;
+            schedule.ShutdownOnComplete = cbShutdown.Checked;
 
 
             // 4. Nachholen nach Auslassungen
             //
-            output.ScanIfMissed = cbMissedScan.Checked;
+            schedule.ScanIfMissed = cbMissedScan.Checked;
 
-            return output;
+            return schedule;
         }
 
         private void bCancel_Click(object sender, EventArgs e)
@@ -588,7 +586,7 @@ namespace velletec
                 this.cbInterval.Enabled = true;
                 this.cbWeekdays.Enabled = true;
                 this.dtpTime.Enabled = true;
-                this.cbMothDays.Enabled = true;
+                this.cbMonthDays.Enabled = true;
 
                 // The weekday and month-day combos share one spot. Only the one for the chosen
                 // interval is shown, and Daily shows neither, nor the "am" label.
@@ -596,22 +594,22 @@ namespace velletec
                 {
                     this.lInterval.Visible = false;
                     this.cbWeekdays.Visible = false;
-                    this.cbMothDays.Visible = false;
+                    this.cbMonthDays.Visible = false;
                 }
                 else if (cbInterval.SelectedIndex == 1) // Wöchentlich
                 {
                     this.lInterval.Visible = true;
                     this.cbWeekdays.Visible = true;
-                    this.cbMothDays.Visible = false;
+                    this.cbMonthDays.Visible = false;
                 }
                 else if (cbInterval.SelectedIndex == 2) // Monatlich
                 {
                     this.lInterval.Visible = true;
                     this.cbWeekdays.Visible = false;
-                    this.cbMothDays.Visible = true;
+                    this.cbMonthDays.Visible = true;
                     // The month-day combo is moved onto the weekday combo's spot, which the
                     // default-profile layout may have changed.
-                    this.cbMothDays.Location = this.cbWeekdays.Location;
+                    this.cbMonthDays.Location = this.cbWeekdays.Location;
                 }
             }
             else // uncheck...
@@ -626,7 +624,7 @@ namespace velletec
                 this.cbInterval.Enabled = false;
                 this.cbWeekdays.Enabled = false;
                 this.dtpTime.Enabled = false;
-                this.cbMothDays.Enabled = false;
+                this.cbMonthDays.Enabled = false;
             }
 
             this.ResumeLayout(false);
@@ -733,7 +731,7 @@ namespace velletec
             this.dtpTime = new DorleriaDateTimePicker();
             this.cbWeekdays = new DorleriaCombobox();
             this.cbInterval = new DorleriaCombobox();
-            this.cbMothDays = new DorleriaCombobox();
+            this.cbMonthDays = new DorleriaCombobox();
             this.lInterval = new System.Windows.Forms.Label();
             this.lTime = new System.Windows.Forms.Label();
             this.lClock = new System.Windows.Forms.Label();
@@ -857,12 +855,12 @@ namespace velletec
             this.cbWeekdays.TextPadding = 10;
             this.cbWeekdays.TabIndex = 6;
             // 
-            // cbMothDays
+            // cbMonthDays
             // 
-            this.cbMothDays.BackColor = System.Drawing.Color.White;
-            this.cbMothDays.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cbMothDays.FormattingEnabled = true;
-            this.cbMothDays.Items.AddRange(new object[] {
+            this.cbMonthDays.BackColor = System.Drawing.Color.White;
+            this.cbMonthDays.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbMonthDays.FormattingEnabled = true;
+            this.cbMonthDays.Items.AddRange(new object[] {
                                                        "1.",
                                                        "2.",
                                                        "3.",
@@ -894,12 +892,12 @@ namespace velletec
                                                        "29.",
                                                        "30.",
                                                        "31."});
-            this.cbMothDays.Location = new System.Drawing.Point(206, 370 + 50);
-            this.cbMothDays.Name = "cbMothDays";
-            this.cbMothDays.Size = new System.Drawing.Size(120, DORLERIAStyle.comboboxHeight);
-            this.cbMothDays.TextPadding = 10;
-            this.cbMothDays.TabIndex = 7;
-            this.cbMothDays.Visible = false;
+            this.cbMonthDays.Location = new System.Drawing.Point(206, 370 + 50);
+            this.cbMonthDays.Name = "cbMonthDays";
+            this.cbMonthDays.Size = new System.Drawing.Size(120, DORLERIAStyle.comboboxHeight);
+            this.cbMonthDays.TextPadding = 10;
+            this.cbMonthDays.TabIndex = 7;
+            this.cbMonthDays.Visible = false;
             // 
             // lTime
             // 
@@ -999,7 +997,7 @@ namespace velletec
             this.Controls.Add(this.bBrowse);
             this.Controls.Add(this.lbPaths);
             this.Controls.Add(this.cbScanAuto);
-            this.Controls.Add(this.cbMothDays);
+            this.Controls.Add(this.cbMonthDays);
             this.Controls.Add(this.dtpTime);
             this.Controls.Add(this.cbWeekdays);
             this.Controls.Add(this.cbInterval);
@@ -1013,7 +1011,7 @@ namespace velletec
             this.Controls.Add(this.bSave);
             this.Name = "CAddScan";
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.CAddScan_KeyDown_P);
-            this.Load += new System.EventHandler(this._Load);
+            this.Load += new System.EventHandler(this.CAddScan_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -66,9 +66,9 @@ namespace velletec
         }
 
         /// <summary>
-        /// Wired to bDelete. OK means the deletion was confirmed.
+        /// OK means the deletion was confirmed.
         /// </summary>
-        private void bAdd_Click(object sender, System.EventArgs e)
+        private void bDelete_Click(object sender, System.EventArgs e)
         {
             DialogResult = DialogResult.OK;
             Close();
@@ -131,7 +131,7 @@ namespace velletec
             bDelete.Type = DorleriaTextButton.Button_Type.PRIMARY_NoArrow;
             bDelete.TabIndex = 33;
             bDelete.UseVisualStyleBackColor = false;
-            bDelete.Click += new System.EventHandler(bAdd_Click);
+            bDelete.Click += new System.EventHandler(bDelete_Click);
 
 
             CancelButton = bCancel;

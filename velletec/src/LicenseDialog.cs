@@ -27,12 +27,12 @@ namespace velletec
 
         protected override void WndProc(ref Message m)
         {
-			// 0x11 = WM_QUERYENDSESSION = "System is going to shut down or restart"
-			// 0x16 = WM_ENDSESSION = "We shut down"
+			// WM_QUERYENDSESSION: "System is going to shut down or restart"
+			// WM_ENDSESSION: "We shut down"
             switch(m.Msg)
             {
                 // Returning 1 tells Windows this window does not block the shutdown or restart.
-                case 0x11:
+                case MainForm.WM_QUERYENDSESSION:
                     // Allow shutdown/restart
                     m.Result = (IntPtr) 1;
                     // Set before the dialog is dismissed, so the flag is already true by the time
@@ -42,7 +42,7 @@ namespace velletec
                     // Only cancel license messageboxdialog, not program
                     this.DialogResult = DialogResult.Abort; 
                     break;
-				case 0x16:
+				case MainForm.WM_ENDSESSION:
                     m.Result = (IntPtr) 0;
                     Program.closeWithoutAsking = true;
 
@@ -53,7 +53,7 @@ namespace velletec
 
             // User/Windows want to close program
             // Cancel licensedialog to enable close of program
-            if (m.Msg == 0x500 || m.Msg == 0x11 || m.Msg == 0x16)
+            if (m.Msg == MainForm.WM_INFOPIPE_CLOSEWINDOW_DORLERIA || m.Msg == MainForm.WM_QUERYENDSESSION || m.Msg == MainForm.WM_ENDSESSION)
             {
                 Program.closeWithoutAsking = true;
 
@@ -166,7 +166,7 @@ namespace velletec
             
         }
 
-        // Electric move box
+        // Dragging the title bar moves the borderless dialog.
         private void Title_MouseUp(object sender, MouseEventArgs e)
         {
             drag = false;
@@ -182,13 +182,11 @@ namespace velletec
         {
             if (drag)
             {
-                Point new_point = new Point(e.X, e.Y);
-                Point origin_p = this.PointToScreen(new_point);
+                Point screenPoint = this.PointToScreen(e.Location);
                 // Subtracts the press offset inside the title bar so the grabbed point stays under
                 // the cursor. Pressing at (10,5) with the cursor at screen (410,305) moves the
                 // form to (400,300).
-                Point new_p = new Point(origin_p.X - startPoint.X, origin_p.Y - startPoint.Y);
-                this.Location = new_p;
+                this.Location = new Point(screenPoint.X - startPoint.X, screenPoint.Y - startPoint.Y);
             }
 
             this.Refresh();
@@ -213,7 +211,7 @@ namespace velletec
                 System.Diagnostics.Process.Start(lUrl);
             }
         }
-        private void _Paint(object sender, PaintEventArgs e)
+        private void CLicenseDialog_Paint(object sender, PaintEventArgs e)
         {
             using (var linePen = new Pen(DORLERIAStyle.LineDrawColor))
             {
@@ -260,7 +258,7 @@ namespace velletec
             // 
             // tbbTitleBar
             //
-            this.tbbTitleBar.BackColor = System.Drawing.Color.FromArgb(0,0,0);
+            this.tbbTitleBar.BackColor = DORLERIAStyle.Black;
             this.tbbTitleBar.Location = new System.Drawing.Point(0, 0);
             this.tbbTitleBar.Name = "tbbTitleBar";
             this.tbbTitleBar.Size = new System.Drawing.Size(500, 30);
@@ -300,7 +298,7 @@ namespace velletec
             //
             // pTitle
             //
-            this.pTitle.BackColor = System.Drawing.Color.FromArgb(255, 255, 255);
+            this.pTitle.BackColor = DORLERIAStyle.White;
             this.pTitle.Controls.Add(this.lTitle);
             this.pTitle.Location = new System.Drawing.Point(0, 1);
             this.pTitle.Name = "pTitle";
@@ -386,7 +384,7 @@ namespace velletec
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.Load += new System.EventHandler(this.CLicenseDialog_Load);
-            this.Paint += new System.Windows.Forms.PaintEventHandler(this._Paint);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.CLicenseDialog_Paint);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -49,16 +49,16 @@ namespace velletec
         private const int CS_DBLCLKS = 0x8;
         private const int CS_DROPSHADOW = 0x00020000;
 
-        private const int WM_QUERYENDSESSION = 0x0011;
-        private const int WM_ENDSESSION = 0x0016;
+        internal const int WM_QUERYENDSESSION = 0x0011;
+        internal const int WM_ENDSESSION = 0x0016;
 
-        private const int WM_INFOPIPE_CONTEXTMENU_CLICK = 1091;
-        private const int WM_INFOPIPE_CLOSEWINDOW_DORLERIA = 1280;
+        internal const int WM_INFOPIPE_CONTEXTMENU_CLICK = 1091;
+        internal const int WM_INFOPIPE_CLOSEWINDOW_DORLERIA = 1280;
         private const int WM_INFOPIPE_SERVICESTATUSCHANGED = 1281;
         private const int WM_INFOPIPE_PIPE_IO_ERROR = 1283;
         private const int WM_INFOPIPE_OPEN_ABOUT_TAB = 1284;
         private const int WM_INFOPIPE_SIGNATURES_REPAIRED = 1285;
-        private const int WM_INFOPIPE_UPDATE_NOW = 1286;
+        internal const int WM_INFOPIPE_UPDATE_NOW = 1286;
 
         /// <summary>
         /// Service and pipe messages arrive here as plain window messages. Every case falls through
@@ -79,14 +79,14 @@ namespace velletec
                         {
                             int attrValue = 0x2;
                             DwmSetWindowAttribute(Handle, 2, ref attrValue, 4);
-                            var m1 = new MARGINS
+                            var margins = new MARGINS
                             {
                                 bottomHeight = 1,
                                 leftWidth = 1,
                                 rightWidth = 1,
                                 topHeight = 1
                             };
-                            DwmExtendFrameIntoClientArea(Handle, ref m1);
+                            DwmExtendFrameIntoClientArea(Handle, ref margins);
                         }
                         break;
                     }
@@ -709,11 +709,11 @@ namespace velletec
                 ref Program.sysscan_elapsedtime_button,
                 ref Program.sysscan_elapsedtime_txt);
 
-            DateTime updateTime, lastUpdateTime;
+            DateTime lastUpdate, nextUpdate;
             bool updateFailed;
-            Program.protoHelper.GetUpdateTimes(out updateTime, out lastUpdateTime, out updateFailed);
+            Program.protoHelper.GetUpdateTimes(out lastUpdate, out nextUpdate, out updateFailed);
 
-            GetTimeSinceLastAction(updateTime,
+            GetTimeSinceLastAction(lastUpdate,
                 ref Program.update_elapsedtime_button,
                 ref Program.update_elapsedtime_txt);
 
@@ -761,39 +761,38 @@ namespace velletec
 
             try
             {
-                DateTime dtNow = DateTime.Now;
-                TimeSpan diff = dtNow.Subtract(lastAction);
-                long lLast = Convert.ToInt64(diff.TotalSeconds) / 60;
+                TimeSpan diff = DateTime.Now.Subtract(lastAction);
+                long elapsedMinutes = Convert.ToInt64(diff.TotalSeconds) / 60;
 
                 // 2880 minutes is two days. For example, 3000 minutes gives "2 Tage" (3000 / 1440
                 // = 2).
-                if (lLast >= 2880)
-                    strShort = Convert.ToString(lLast / 1440) + " " + Lang.Get("Tage");
-                else if (lLast >= 1440)
+                if (elapsedMinutes >= 2880)
+                    strShort = Convert.ToString(elapsedMinutes / 1440) + " " + Lang.Get("Tage");
+                else if (elapsedMinutes >= 1440)
                 {
                     strShort = Lang.Get("Tag");
                     // The remainder is only shown from 26 hours on. For example, 1600 minutes
                     // gives "Tag 2 Stunden" ((1600 - 1440) / 60 = 2).
-                    if (lLast >= 1560)
-                        strLong = Lang.Get("Tag") + " " + Convert.ToString((lLast - 1440) / 60) + " " + Lang.Get("Stunden");
+                    if (elapsedMinutes >= 1560)
+                        strLong = Lang.Get("Tag") + " " + Convert.ToString((elapsedMinutes - 1440) / 60) + " " + Lang.Get("Stunden");
                 }
-                else if (lLast >= 120)
+                else if (elapsedMinutes >= 120)
                 {
-                    strShort = Convert.ToString(lLast / 60) + " " + Lang.Get("Stunden");
+                    strShort = Convert.ToString(elapsedMinutes / 60) + " " + Lang.Get("Stunden");
                 }
-                else if (lLast >= 60)
+                else if (elapsedMinutes >= 60)
                 {
                     strShort = Lang.Get("Stunde");
                     // For example, 62 minutes gives "Stunde 2 Minuten". At 60 and 61 minutes only
                     // "Stunde" is shown.
-                    if (lLast > 61)
-                        strLong = Lang.Get("Stunde") + " " + Convert.ToString(lLast - 60) + " " + Lang.Get("Minuten");
+                    if (elapsedMinutes > 61)
+                        strLong = Lang.Get("Stunde") + " " + Convert.ToString(elapsedMinutes - 60) + " " + Lang.Get("Minuten");
                 }
-                else if (lLast >= 2)
+                else if (elapsedMinutes >= 2)
                 {
-                    strShort = Convert.ToString(lLast) + " " + Lang.Get("Minuten");
+                    strShort = Convert.ToString(elapsedMinutes) + " " + Lang.Get("Minuten");
                 }
-                else if (lLast >= 1)
+                else if (elapsedMinutes >= 1)
                 {
                     strShort = Lang.Get("Minute");
                 }
@@ -951,8 +950,7 @@ namespace velletec
         /// </summary>
         public void HideDisableWindow()
         {
-            FormCollection collection = Application.OpenForms;
-            if (collection.Count == 1)
+            if (Application.OpenForms.Count == 1)
             {
                 dialog = null;
                 pDisabledPanel.Hide();
@@ -979,10 +977,8 @@ namespace velletec
         {
             if (drag)
             {
-                Point target = new Point(e.X, e.Y);
-                Point screenP = this.PointToScreen(target);
-                Point newLocation = new Point(screenP.X - startPoint.X, screenP.Y - startPoint.Y);
-                this.Location = newLocation;
+                Point screenPoint = this.PointToScreen(e.Location);
+                this.Location = new Point(screenPoint.X - startPoint.X, screenPoint.Y - startPoint.Y);
             }
             this.Refresh();
         }

@@ -34,7 +34,7 @@ namespace velletec
         private DorleriaCheckbox cbGuard;
         private DorleriaCheckbox cbPUA;
         private DorleriaPanel pLastScan;
-        private PictureBox pblastScan;
+        private PictureBox pbLastScan;
         private DorleriaTextButton bScanNow;
         private DorleriaLabel lLastScan;
         private Label lLastScanAt;
@@ -244,7 +244,7 @@ namespace velletec
         /// </summary>
         private void LoadLastUpdate()
         {
-            Program.protoHelper.GetUpdateTimes(out DateTime lastUpdate, out DateTime nextUpful, out bool enabled);
+            Program.protoHelper.GetUpdateTimes(out DateTime lastUpdate, out DateTime nextUpdate, out bool updateFailed);
 
             if (lastUpdate.Date == GuardxCsLib.Globals.MinServiceDateTime.Date)
             {
@@ -259,15 +259,15 @@ namespace velletec
             }
                 
             //load next update
-            if (nextUpful.Date == GuardxCsLib.Globals.MinServiceDateTime.Date)
+            if (nextUpdate.Date == GuardxCsLib.Globals.MinServiceDateTime.Date)
             {
                     this.lNextUpdate.Text = Lang.Get("MainUpdateAutomatischesUpdateDeaktiviert");
             }
             else
             {
-                string timeToNextAntivirusAction = TimeConversion.GetTimeToNextActionMultiLang((ulong)nextUpful.ToFileTime(), true);
+                string timeToNextAntivirusAction = TimeConversion.GetTimeToNextActionMultiLang((ulong)nextUpdate.ToFileTime(), true);
                    
-                this.lNextUpdate.Text = Lang.Get("MainUpdateNaechsteAutomatischeUpdate").Replace("%s1", timeToNextAntivirusAction).Replace("%s2", nextUpful.ToString("HH:mm"));
+                this.lNextUpdate.Text = Lang.Get("MainUpdateNaechsteAutomatischeUpdate").Replace("%s1", timeToNextAntivirusAction).Replace("%s2", nextUpdate.ToString("HH:mm"));
             }
             // Resets the button text on each load, because EnableUpdateButton calls this method
             // after an update.
@@ -409,9 +409,7 @@ namespace velletec
             if (Program.mainForm.mainScan.IsQuickScanRunning())
                 return;
 
-            ScanProfile profile;
-
-            profile = Program.mainForm.mainScan.FindScanProfile("quick");
+            ScanProfile profile = Program.mainForm.mainScan.FindScanProfile("quick");
             Program.mainForm.mainScan.StartScan(profile, action.ScanProgressAction.Types.ExclusionHandling.Undecided, false);
         }
 
@@ -461,7 +459,7 @@ namespace velletec
 
             #region container: last scan 
             this.pLastScan = new DorleriaPanel();
-            this.pblastScan = new System.Windows.Forms.PictureBox();
+            this.pbLastScan = new System.Windows.Forms.PictureBox();
             this.lLastScan = new DorleriaLabel();
             this.lLastScanAt = new System.Windows.Forms.Label();
             this.lNextScan = new System.Windows.Forms.Label();
@@ -483,7 +481,7 @@ namespace velletec
             this.cbGuard = new DorleriaCheckbox();
             this.cbPUA = new DorleriaCheckbox();
             ((System.ComponentModel.ISupportInitialize)(this.pbStatus)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pblastScan)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pbLastScan)).BeginInit();
             this.SuspendLayout();
             // 
             // lTitle
@@ -600,20 +598,20 @@ namespace velletec
             this.pLastScan.Controls.Add(this.lLastScan);
             this.pLastScan.Controls.Add(this.lLastScanAt);
             this.pLastScan.Controls.Add(this.lNextScan);
-            this.pLastScan.Controls.Add(this.pblastScan);
+            this.pLastScan.Controls.Add(this.pbLastScan);
             this.pLastScan.Controls.Add(this.bScanNow);
             this.pLastScan.Paint += pLastScan_Paint;
             // 
             // pbLastScan
             // 
-            this.pblastScan.Location = new System.Drawing.Point(25, 25);
-            this.pblastScan.Name = "pbLastScan";
-            this.pblastScan.Size = new System.Drawing.Size(35, 35);
-            this.pblastScan.SizeMode = PictureBoxSizeMode.Normal;
-            this.pblastScan.TabIndex = 22;
-            this.pblastScan.Image = Resources.warning_icon;
-            this.pblastScan.Visible = true;
-            this.pblastScan.BackColor = DORLERIAStyle.BackgroundGrey;
+            this.pbLastScan.Location = new System.Drawing.Point(25, 25);
+            this.pbLastScan.Name = "pbLastScan";
+            this.pbLastScan.Size = new System.Drawing.Size(35, 35);
+            this.pbLastScan.SizeMode = PictureBoxSizeMode.Normal;
+            this.pbLastScan.TabIndex = 22;
+            this.pbLastScan.Image = Resources.warning_icon;
+            this.pbLastScan.Visible = true;
+            this.pbLastScan.BackColor = DORLERIAStyle.BackgroundGrey;
             // 
             // lLastScan
             // 

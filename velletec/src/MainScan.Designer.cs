@@ -132,8 +132,8 @@ namespace velletec
             this.dgScans.SelectionChanged += new System.EventHandler(this.dgScans_SelectionChanged);
             this.dgScans.MouseDown += new System.Windows.Forms.MouseEventHandler(this.dgScans_MouseDown);
             this.dgScans.Paint += new System.Windows.Forms.PaintEventHandler(this.dgScans.PaintJoinedColumns);
-            this.dgScans.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dgScans_KeyPress);
-            this.dgScans.CellPainting += new System.Windows.Forms.DataGridViewCellPaintingEventHandler(this._cellPainting);
+            this.dgScans.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dgScans_KeyDown);
+            this.dgScans.CellPainting += new System.Windows.Forms.DataGridViewCellPaintingEventHandler(this.dgScans_CellPainting);
             // 
             // mainScanContextMenu
             // 

@@ -32,7 +32,7 @@ namespace velletec
             Font = DORLERIAStyle.ProductFont;
             lStatus.Font = DORLERIAStyle.DialogFont;
             mainScanContextMenu.ForeColor = DORLERIAStyle.ProductForeColor;
-            mainScanContextMenu.Font = DORLERIAStyle.ProductFont; ;
+            mainScanContextMenu.Font = DORLERIAStyle.ProductFont;
         }
 
         public MainScan(ProtoHelper protoHelper)
@@ -58,7 +58,7 @@ namespace velletec
         // Update Controls based on current Language
         public void UpdateControls()
         {
-            lTitle.AntiAliasingText = Lang.Get("NaviButtonScan"); ;                        
+            lTitle.AntiAliasingText = Lang.Get("NaviButtonScan");                        
             lScanInfo.Text = Lang.Get("MainScanInfo");
             startToolStripMenuItem.Text = Lang.Get("MainScanStarten");
             stopToolStripMenuItem.Text = Lang.Get("MainScanStoppen");
@@ -98,7 +98,7 @@ namespace velletec
             dgScans.Columns.Insert(3, btDelete);
             dgScans.Columns.Insert(4, btEdit);
 
-            // The 30px left padding is also read by _cellPainting through CellStyle.Padding.Left,
+            // The 30px left padding is also read by dgScans_CellPainting through CellStyle.Padding.Left,
             // so the two-line title starts at the same indent as the header.
             dgScans.Columns["Title"].HeaderCell.Style.Padding = new Padding(30, 0, 0, 10);
             dgScans.Columns["Title"].DefaultCellStyle.Padding = new Padding(30, 0, 0, 0);
@@ -158,8 +158,7 @@ namespace velletec
             }
             else
             {
-                var column = dgScans.Columns[sortColumnIndex];
-                SortDataGridView(column);
+                SortDataGridView(dgScans.Columns[sortColumnIndex]);
             }
 
             if (scanProfileList.Count > 0)
@@ -169,16 +168,16 @@ namespace velletec
                 // removed the grid keeps its default current row.
                 if (lastSelectedProfile < scanProfileList.Count)
                 {
-                    dgScans.CurrentCell = dgScans.Rows[lastSelectedProfile].Cells[0]; ;
+                    dgScans.CurrentCell = dgScans.Rows[lastSelectedProfile].Cells[0];
                 }
             }
 
             SetScanNowButton();
 
-            ScanProfile scanProfile2 = FindScanProfile("quick");
-            if (scanProfile2 != null)
+            ScanProfile quickScanProfile = FindScanProfile("quick");
+            if (quickScanProfile != null)
             {
-                SetQuickStartButton(scanProfile2.ScanState == GuardxCsLib.scans.scanprofile.State.Running);
+                SetQuickStartButton(quickScanProfile.ScanState == GuardxCsLib.scans.scanprofile.State.Running);
             }
         }
 
@@ -234,9 +233,9 @@ namespace velletec
             myStatusRectangle.Height -= 1;
 
             // Draw a border around the status panel.
-            using (Pen blackPen = new Pen(DORLERIAStyle.BorderColor, 1))
+            using (Pen borderPen = new Pen(DORLERIAStyle.BorderColor, 1))
             {
-                e.Graphics.DrawRectangle(blackPen, myStatusRectangle) ;
+                e.Graphics.DrawRectangle(borderPen, myStatusRectangle) ;
             }
             
         }
@@ -362,9 +361,9 @@ namespace velletec
 
         private void dgScans_ColumnClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            DataGridViewColumn newColumn = dgScans.Columns[e.ColumnIndex];
+            DataGridViewColumn clickedColumn = dgScans.Columns[e.ColumnIndex];
 
-            if (newColumn.Name == "Title" || newColumn.Name == "Duration")
+            if (clickedColumn.Name == "Title" || clickedColumn.Name == "Duration")
             {
                 // Clicking the active column flips its direction. Clicking any other sortable
                 // column starts ascending. Only Title and Duration react; other headers are
@@ -382,7 +381,7 @@ namespace velletec
                     sortOrder = SortOrder.Ascending;
                 }
 
-                SortDataGridView(newColumn);
+                SortDataGridView(clickedColumn);
                 // SortMode is Programmatic, so the grid does not draw the sort arrow itself and it
                 // must be set here.
                 dgScans.Columns[e.ColumnIndex].HeaderCell.SortGlyphDirection = sortOrder;
@@ -395,18 +394,18 @@ namespace velletec
         {
             // The grid is resized to hold every row with no inner scrollbar, leaving scrolling to
             // pContent. For example, a 40px header plus three 60px rows gives a height of 220.
-            int h = dgScans.ColumnHeadersHeight;
+            int height = dgScans.ColumnHeadersHeight;
 
-            foreach (DataGridViewRow s in dgScans.Rows)
+            foreach (DataGridViewRow row in dgScans.Rows)
             {
-                h += s.Height;
+                height += row.Height;
             }
 
-            dgScans.Height = h;
+            dgScans.Height = height;
         }
 
 
-        private void dgScans_KeyPress(object sender, KeyEventArgs e)
+        private void dgScans_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode.Equals(Keys.Up))
             {
@@ -967,7 +966,7 @@ namespace velletec
             dgScans.DataSource = scanProfileList;
         }
 
-        private void _cellPainting(object sender, DataGridViewCellPaintingEventArgs e)
+        private void dgScans_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
         {
             try
             {
@@ -978,17 +977,14 @@ namespace velletec
                 if (e.RowIndex != -1 && e.ColumnIndex == dgScans.Columns["Title"].Index)
                 {
                     e.Graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
-                    string text1 = "";
-                    string text2 = "";
-
-                    Font font1 = new Font(DORLERIAStyle.DataGridViewFont, FontStyle.Bold);
+                    Font boldFont = new Font(DORLERIAStyle.DataGridViewFont, FontStyle.Bold);
 
                     ScanProfile profile = (ScanProfile)dgScans.Rows[e.RowIndex].DataBoundItem;
-                    text1 = profile.Title;
-                    text2 = profile.GetLastScanString();
+                    string titleText = profile.Title;
+                    string lastScanText = profile.GetLastScanString();
 
-                    SizeF boldTextSize = TextRenderer.MeasureText(text1, font1);
-                    SizeF normalTextSize = TextRenderer.MeasureText(text2, DORLERIAStyle.DataGridViewFont);
+                    SizeF boldTextSize = TextRenderer.MeasureText(titleText, boldFont);
+                    SizeF normalTextSize = TextRenderer.MeasureText(lastScanText, DORLERIAStyle.DataGridViewFont);
 
                     // Title and last-scan text are centered vertically as one block. For example,
                     // a 60px cell with a 20px bold line and an 18px normal line starts drawing at
@@ -1009,12 +1005,12 @@ namespace velletec
 
                     using (Brush brush = new SolidBrush(brushColor))
                     {
-                        e.Graphics.DrawString(text1, font1, brush, e.CellBounds.X + e.CellStyle.Padding.Left, y);
+                        e.Graphics.DrawString(titleText, boldFont, brush, e.CellBounds.X + e.CellStyle.Padding.Left, y);
                         // The second line is drawn directly below the bold title, offset by the
                         // title's measured height.
-                        e.Graphics.DrawString(text2, DORLERIAStyle.DataGridViewFont, brush, e.CellBounds.X + e.CellStyle.Padding.Left, y + boldTextSize.Height);
+                        e.Graphics.DrawString(lastScanText, DORLERIAStyle.DataGridViewFont, brush, e.CellBounds.X + e.CellStyle.Padding.Left, y + boldTextSize.Height);
                     }
-                    font1.Dispose();
+                    boldFont.Dispose();
                 }
                 else
                 {

@@ -59,7 +59,7 @@ namespace velletec
 
         protected override void WndProc(ref Message m)
         {
-            switch ((uint)m.Msg)
+            switch (m.Msg)
             {
                 case WM_NCPAINT:
                     // With desktop composition on, the frame is extended one pixel into the client
@@ -67,8 +67,8 @@ namespace velletec
                     // composition, CreateParams adds CS_DROPSHADOW instead.
                     if (m_aeroEnabled)
                     {
-                        var v = 2;
-                        DwmSetWindowAttribute(this.Handle, 2, ref v, 4);
+                        int attrValue = 2;
+                        DwmSetWindowAttribute(this.Handle, 2, ref attrValue, 4);
                         MARGINS margins = new MARGINS()
                         {
                             bottomHeight = 1,
@@ -87,7 +87,7 @@ namespace velletec
 
             // Asking Windows whether it may end the session is answered with 1, so this window
             // never vetoes a logoff or shutdown, even while a scan runs.
-            switch (unchecked((uint)m.Msg)) {
+            switch (m.Msg) {
                 case WM_QUERYENDSESSION: m.Result = new IntPtr(1);  break;
                 case WM_ENDSESSION:      m.Result = new IntPtr(0); break;
             }
@@ -241,10 +241,10 @@ namespace velletec
             if (drag)
             {
                 // get the current cursor point in client coordinates
-                Point globalCurrentPoint = new Point(e.X, e.Y);
+                Point clientPoint = new Point(e.X, e.Y);
 
                 // convert the above point from client coordinates to screen coordinates considering the control location
-                Point screenPoint = this.PointToScreen(globalCurrentPoint);
+                Point screenPoint = this.PointToScreen(clientPoint);
 
                 // Calculate the new form location relative to the cursor local point and the screen cursor point
                 Point newFormLocation = new Point(screenPoint.X - startPoint.X, screenPoint.Y - startPoint.Y);
@@ -264,7 +264,7 @@ namespace velletec
             }
         }
 
-        private void _Paint(object sender, PaintEventArgs e)
+        private void CMainScanDetails_Paint(object sender, PaintEventArgs e)
         {
             using (Pen pen = new Pen(DORLERIAStyle.LineDrawColor, 1))
             {
@@ -412,7 +412,7 @@ namespace velletec
                 bPause.Visible = true;
                 if (scanDetails.infectionsFound == 0)
                 {
-                    lVirusFound.Text = lVirusFound.Text = Lang.Get("MainScanDetailsClean");
+                    lVirusFound.Text = Lang.Get("MainScanDetailsClean");
                 }
                 return;
             }else if(scanDetails.state == GuardxCsLib.scans.scanprofile.State.Paused || ispaused)
@@ -462,7 +462,7 @@ namespace velletec
 
         private void CMainScanDetails_FormClosing(object sender, FormClosingEventArgs e)
         {
-            ScanProfile sp = MainForm.mainform.mainScan.GetScanprofileFromId(profileId);
+            ScanProfile scanProfile = MainForm.mainform.mainScan.GetScanprofileFromId(profileId);
 
             if (!Program.closeWithoutAsking)
             {
@@ -481,7 +481,7 @@ namespace velletec
                     // For a temporary profile, closing the window also ends the scan, so answering
                     // No cancels the close. For other profiles the window closes either way, and
                     // Yes additionally stops the scan.
-                    if (sp != null && sp.Type == GuardxCsLib.scans.scanprofile.ScanProfileType.Temporary)
+                    if (scanProfile != null && scanProfile.Type == GuardxCsLib.scans.scanprofile.ScanProfileType.Temporary)
                     {
                         messageBox = new DorleriaYesNoDialog(Lang.Get("MainScanDetailsScanAbbrechen"), Lang.Get("MainScanDetailsHinweis"), Lang.Get("MainScanDetailsFensterZuScanWirdAbgebrochen"));
                         dialogResult = Program.mainForm.ShowDisableWindow(messageBox, true);
@@ -902,7 +902,7 @@ namespace velletec
             this.MinimizeBox = false;
             this.Name = "CMainScanDetails";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Paint += new System.Windows.Forms.PaintEventHandler(this._Paint);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.CMainScanDetails_Paint);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.CMainScanDetails_FormClosing);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MainScanDetails_FormClosed);
             this.Controls.Add(this.pLogo);

@@ -123,7 +123,7 @@ namespace velletec
                 pContainer.Controls[old].Dispose();
             }
             pContainer.Controls.Clear();
-            int i2 = 0;
+            int buttonIndex = 0;
             foreach (Page page in pages)
             {
                 Button btn = new Button() { Size = new Size(30, 30) };
@@ -147,7 +147,7 @@ namespace velletec
                 btn.FlatAppearance.BorderSize = 0;
                 // Each button is 30 pixels wide and placed 30 pixels further right, so they sit
                 // edge to edge in list order.
-                btn.Location = new Point(30 * (i2), 5);
+                btn.Location = new Point(30 * (buttonIndex), 5);
 
                 // The target page number is stored in Name, so a click handler can read it from
                 // the sender.
@@ -157,7 +157,7 @@ namespace velletec
                 btn.Click += new EventHandler(Page_Click);
 
                 pContainer.Controls.Add(btn);
-                i2++;
+                buttonIndex++;
             }
         }
 

@@ -250,14 +250,14 @@ namespace velletec
 		}
 		private static void CallObteNia()
 		{
-			Process soapClient = new Process();
-			soapClient.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
-			soapClient.StartInfo.CreateNoWindow = false;
-			soapClient.StartInfo.UseShellExecute = false;
-			soapClient.StartInfo.FileName = Files.GetSoapclientExePath();
-			soapClient.StartInfo.Arguments = "";
-			soapClient.EnableRaisingEvents = true;
-			soapClient.Start();
+			Process obteniaProcess = new Process();
+			obteniaProcess.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
+			obteniaProcess.StartInfo.CreateNoWindow = false;
+			obteniaProcess.StartInfo.UseShellExecute = false;
+			obteniaProcess.StartInfo.FileName = Files.GetSoapclientExePath();
+			obteniaProcess.StartInfo.Arguments = "";
+			obteniaProcess.EnableRaisingEvents = true;
+			obteniaProcess.Start();
 
 
 			// Runs on a pool thread so startup is not held up. It waits 1.5 s and then for input
@@ -265,10 +265,10 @@ namespace velletec
 			Task task = new Task(() =>
 			{
 				Thread.Sleep(1500);
-				if (soapClient != null)
+				if (obteniaProcess != null)
 				{
-					soapClient.WaitForInputIdle();
-					IntPtr handle = soapClient.MainWindowHandle;
+					obteniaProcess.WaitForInputIdle();
+					IntPtr handle = obteniaProcess.MainWindowHandle;
 					SetForegroundWindow(handle);
 				}
 			});
@@ -357,14 +357,14 @@ namespace velletec
 				}
 				else if (argv[0] == "SHOWAUTOUPDATE" && argv[1].ToUpperInvariant() == "UPDATENOW")
 				{
-					windowFinder.SendMessage(1286);
+					windowFinder.SendMessage(MainForm.WM_INFOPIPE_UPDATE_NOW);
 					Environment.Exit(1);
 				}
 				else
 				{
 					if (argv[0] == "VIRUSFOUND" || argv[0] == "VIRUSFOUND_TOASTONLY")
 					{
-						windowFinder.SendMessage(1091, 2);
+						windowFinder.SendMessage(MainForm.WM_INFOPIPE_CONTEXTMENU_CLICK, 2);
 					}
 					windowFinder.BringToForeground();
 					Environment.Exit(1);
@@ -501,8 +501,8 @@ namespace velletec
 						{
 							while ((sLine = reader.ReadLine()) != null)
 							{
-								string[] temp = sLine.Split(' ');
-								dorleriaStatus.Add(temp[0], temp[1]);
+								string[] keyAndValue = sLine.Split(' ');
+								dorleriaStatus.Add(keyAndValue[0], keyAndValue[1]);
 							}
 							reader.Close();
 						}

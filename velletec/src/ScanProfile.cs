@@ -58,24 +58,24 @@ namespace velletec
         /// </summary>
         public string GetScheduleString()
         {
-            string s = "";
+            string scheduleText = "";
             if (ScheduledScanEnabled)
             {
                 // The trailing space in the format is kept in every place where the time is
                 // substituted into the text.
                 string time = ScheduleData.Time.ToString("HH:mm ");
                 if (ScheduleData.ScheduleOccurrence == GuardxCsLib.scans.scanprofile.Schedule.Occurrence.Daily)
-                    s = GuardxCsLib.Lang.Get("MainScanTaeglich").Replace("%s", time);
+                    scheduleText = GuardxCsLib.Lang.Get("MainScanTaeglich").Replace("%s", time);
                 else if (ScheduleData.ScheduleOccurrence == GuardxCsLib.scans.scanprofile.Schedule.Occurrence.Weekly)
-                    s = GuardxCsLib.Lang.Get("MainScanWoechentlich").Replace("%s1", GuardxCsLib.scans.scanprofile.ScanprofileHelper.GetWeekdaysName(ScheduleData.DayOfWeek)).Replace("%s2", time);
+                    scheduleText = GuardxCsLib.Lang.Get("MainScanWoechentlich").Replace("%s1", GuardxCsLib.scans.scanprofile.ScanprofileHelper.GetWeekdaysName(ScheduleData.DayOfWeek)).Replace("%s2", time);
                 else if (ScheduleData.ScheduleOccurrence == GuardxCsLib.scans.scanprofile.Schedule.Occurrence.Monthly)
-                    s = GuardxCsLib.Lang.Get("MainScanMonatlich").Replace("%s1", ScheduleData.DayOfMonth.ToString()).Replace("%s2", time);
+                    scheduleText = GuardxCsLib.Lang.Get("MainScanMonatlich").Replace("%s1", ScheduleData.DayOfMonth.ToString()).Replace("%s2", time);
 
                 // The next-scan date is converted to local time, like LastScan. The time shown
                 // with it is the schedule's time, not NextScan's.
-                s += Environment.NewLine + GuardxCsLib.Lang.Get("MainScanNaechsterScan").Replace("%s1", NextScan.ToLocalTime().ToString("dd.MM.yyyy")).Replace("%s2", time);
+                scheduleText += Environment.NewLine + GuardxCsLib.Lang.Get("MainScanNaechsterScan").Replace("%s1", NextScan.ToLocalTime().ToString("dd.MM.yyyy")).Replace("%s2", time);
             }
-            return s;
+            return scheduleText;
         }
     }
 }
