@@ -33,7 +33,7 @@ namespace velletec
         private BindingList<QuarantineItem> _allItemsQuarantine;
 
         // Dg
-        private int _lastSelectedItem = 0;
+        private int _lastSelectedRowIndex = 0;
         /// <summary>
         /// Sort state used by the header click handler: clicking the current column while ascending
         /// flips it to descending, any other click resets to ascending.
@@ -225,9 +225,9 @@ namespace velletec
                 dgQuarantine.SelectAll();
             }
             // Select last Cell
-            else if (!cbSelectAll.Checked && _allItemsQuarantine.Count > _lastSelectedItem)
+            else if (!cbSelectAll.Checked && _allItemsQuarantine.Count > _lastSelectedRowIndex)
             {
-                dgQuarantine.CurrentCell = dgQuarantine.Rows[_lastSelectedItem].Cells[0];
+                dgQuarantine.CurrentCell = dgQuarantine.Rows[_lastSelectedRowIndex].Cells[0];
             }
         }
 
@@ -274,8 +274,7 @@ namespace velletec
                 if (idx > 0)
                 {
                     item.Name = vPath.Remove(0, idx + 1);
-                    String dirname = infection.FullPath.Remove(idx + 1);
-                    item.Path = dirname;
+                    item.Path = vPath.Remove(idx + 1);
                 }
             }
             _allItemsQuarantine.Add(item);
@@ -643,7 +642,7 @@ namespace velletec
             {
                 return;
             }
-            _lastSelectedItem = e.RowIndex;
+            _lastSelectedRowIndex = e.RowIndex;
             ShowVirusInfo();
         }
 
@@ -665,7 +664,7 @@ namespace velletec
                 if (dgQuarantine.Rows.GetRowCount(DataGridViewElementStates.Selected) == 1)
                 {
                     dgQuarantine.CurrentCell = dgQuarantine.Rows[rowIndex].Cells[0];
-                    _lastSelectedItem = rowIndex;
+                    _lastSelectedRowIndex = rowIndex;
                 }
             }
 
@@ -673,8 +672,8 @@ namespace velletec
             else if (cbSelectAll.Checked)
             {
                 cbSelectAll.Checked = false;
-                _lastSelectedItem = rowIndex;
-                dgQuarantine.CurrentCell = dgQuarantine.Rows[_lastSelectedItem].Cells[0];
+                _lastSelectedRowIndex = rowIndex;
+                dgQuarantine.CurrentCell = dgQuarantine.Rows[_lastSelectedRowIndex].Cells[0];
             }
         }
 
@@ -684,7 +683,7 @@ namespace velletec
             {
                 return;
             }
-            _lastSelectedItem = e.RowIndex;
+            _lastSelectedRowIndex = e.RowIndex;
             if (e.Button == MouseButtons.Right)
             {
                 // Shown at the cursor position converted to grid coordinates.
@@ -780,7 +779,7 @@ namespace velletec
         #region Button_CLick_Event
 
         /// <summary>
-        /// Clearing sends all IDs; _lastSelectedItem is reset because the rows it pointed to may be
+        /// Clearing sends all IDs; _lastSelectedRowIndex is reset because the rows it pointed to may be
         /// gone.
         /// </summary>
         internal void bCleanList_Click(object sender, EventArgs e)
@@ -791,7 +790,7 @@ namespace velletec
                     Lang.Get("MainViruslistEntriesAndBackupsDeleted")
                     );
 
-            _lastSelectedItem = 0;
+            _lastSelectedRowIndex = 0;
         }
 
         internal void bPurgeSystem_Click(object sender, EventArgs e)
@@ -844,8 +843,8 @@ namespace velletec
 
         internal void bDeleteVirus_Click(object sender, EventArgs e)
         {
-            DeleteFile info = new DeleteFile();
-            DialogResult dgr = Program.mainForm.ShowDisableWindow(info, true);
+            DeleteFile deleteDialog = new DeleteFile();
+            DialogResult dgr = Program.mainForm.ShowDisableWindow(deleteDialog, true);
             Program.mainForm.HideDisableWindow();
             // Yes deletes keeping a backup, No deletes without one; any other result such as
             // cancel does nothing.
@@ -959,8 +958,7 @@ namespace velletec
 
         private void sendRaltanoToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            List<UInt32> items = GetSelectedIds();
-            Report(items);
+            Report(GetSelectedIds());
         }
 
         private void saveBadFile_FileOk(object sender, CancelEventArgs e)
@@ -1053,16 +1051,16 @@ namespace velletec
             if (wasSorted)
             {
                 // The sorted list is wrapped in a fresh BindingList and set as DataSource. Row
-                // indices change with the new order, so _lastSelectedItem now points to whatever
+                // indices change with the new order, so _lastSelectedRowIndex now points to whatever
                 // row sits at that position, not necessarily the same item.
-                _allItemsQuarantine = new BindingList<QuarantineItem>(sorted_list.ToList<QuarantineItem>());
+                _allItemsQuarantine = new BindingList<QuarantineItem>(sorted_list.ToList());
                 dgQuarantine.DataSource = _allItemsQuarantine;
                 _sortColumn = columnName;
                 // Guard against an index left over from a longer list; with an empty list no
                 // current cell is set.
-                if (_lastSelectedItem < _allItemsQuarantine.Count)
+                if (_lastSelectedRowIndex < _allItemsQuarantine.Count)
                 {
-                    dgQuarantine.CurrentCell = dgQuarantine.Rows[_lastSelectedItem].Cells[0];
+                    dgQuarantine.CurrentCell = dgQuarantine.Rows[_lastSelectedRowIndex].Cells[0];
                 }
             }
         }
@@ -1071,9 +1069,9 @@ namespace velletec
 
         private List<UInt32> GetAllIds()
         {
-            List<UInt32> selectedIds = new List<UInt32>();
-            _allItemsQuarantine.ToList().ForEach(x => { selectedIds.Add(x.ID); });
-            return selectedIds;
+            List<UInt32> allIds = new List<UInt32>();
+            _allItemsQuarantine.ToList().ForEach(x => { allIds.Add(x.ID); });
+            return allIds;
         }
         
         private List<UInt32> GetSelectedIds()
@@ -1089,10 +1087,10 @@ namespace velletec
         
         private List<UInt32> GetSendToLabIds()
         {
-            List<UInt32> sendToLabItems = new List<uint>();
+            List<UInt32> sendToLabIds = new List<uint>();
             _allItemsQuarantine.Where(x => x.Suggestion == InfectionSuggestion.SendToLab).ToList()
-                    .ForEach(x => { sendToLabItems.Add(x.ID); });
-            return sendToLabItems;
+                    .ForEach(x => { sendToLabIds.Add(x.ID); });
+            return sendToLabIds;
         }
 
         /// <summary>
@@ -1106,7 +1104,7 @@ namespace velletec
             Program.mainForm.HideDisableWindow();
             if (dgr == DialogResult.Yes)
             {
-                if (items.Count() == 0)
+                if (items.Count == 0)
                 {
                     items = GetAllIds();
                 }

@@ -104,11 +104,7 @@ namespace velletec
         private bool IsValidMailAddress(string sMail)
         {
             string sPattern = @"^[-!#$%&'*+/0-9=?^_a-zäöüß{|}~](\.?[-!#$%&'*+/0-9=?^_a-zäöüß{|}~])*@[a-zäöüß](-?[a-zäöüß0-9])*(\.[a-zäöüß](-?[a-zäöüß0-9])*)+$";
-            Match match = Regex.Match(sMail.Trim(), sPattern, RegexOptions.IgnoreCase);
-            if (match.Success)
-                return true;
-            else
-                return false;
+            return Regex.Match(sMail.Trim(), sPattern, RegexOptions.IgnoreCase).Success;
         }
         #endregion
 
@@ -129,7 +125,7 @@ namespace velletec
             {
                 // The empty check is also covered by the pattern, which needs at least one
                 // character before the @.
-                if ((IsValidMailAddress(tbEmail.Text) == false) || (tbEmail.Text == ""))
+                if (!IsValidMailAddress(tbEmail.Text) || (tbEmail.Text == ""))
                 {
                     //	-	Mailaddresse nicht in Ordnung, key muss in dieser Sprache vorhanden sein !!
                     this.SetErrorMessage(true, Lang.Get("SendRaltanoUngueltigeEmail"));
@@ -333,7 +329,7 @@ namespace velletec
             this.tbEmail.Click += new System.EventHandler(this.tbEmail_Click);
             this.tbEmail.Leave += new System.EventHandler(this.tbEmail_Leave);
             // 
-            // btnCancel
+            // bCancel
             // 
             this.bCancel.Cursor = System.Windows.Forms.Cursors.Hand;
             this.bCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
@@ -345,7 +341,7 @@ namespace velletec
             this.bCancel.TabIndex = 5;
             this.bCancel.UseVisualStyleBackColor = false;
             // 
-            // btnOK
+            // bSend
             // 
             this.bSend.Cursor = System.Windows.Forms.Cursors.Hand;
             this.bSend.Location = new System.Drawing.Point(429, 369);

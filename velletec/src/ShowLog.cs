@@ -103,11 +103,11 @@ namespace velletec
 		bool GetLogfile(string name)
 		{
 			System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-			string sLogFile = Program.protoHelper.GetLogfile(name);
+			string logText = Program.protoHelper.GetLogfile(name);
 			// Lets queued messages run after the blocking fetch, before the cursor is reset.
 			System.Windows.Forms.Application.DoEvents();
 			System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
-			if (String.IsNullOrEmpty(sLogFile))
+			if (String.IsNullOrEmpty(logText))
 			{
 				rtbLogs.Text = Lang.Get("ShowLogEsKeinBerichtVorhanden");
 				return false;
@@ -115,7 +115,7 @@ namespace velletec
 			else
 			{
 				rtbLogs.SuspendLayout();
-				rtbLogs.Text = sLogFile.ToString();
+				rtbLogs.Text = logText;
 				rtbLogs.AppendText(Environment.NewLine);
 				rtbLogs.Focus();
 				// The newline added above keeps TextLength - 1 at zero or more, so the caret lands
@@ -134,19 +134,17 @@ namespace velletec
 			}
 		}
 
-		private void cbAuswahl_SelectedIndexChanged(object sender, EventArgs e)
+		private void cbLogType_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			rtbLogs.Clear();
 			rtbLogs.Text = "";
 			if (cbLogType.SelectedIndex == 0)	// Bitte aussuchen:
 			{
 				rtbLogs.Text = Lang.Get("ShowLogWaehlenProtokoll");
-				return;
 			}
 			else
 			{
 				GetLogfile(cbLogType.SelectedValue.ToString());
-				return;
 			}
 		}
 		private void bCancel_Click(object sender, EventArgs e)
@@ -183,7 +181,7 @@ namespace velletec
             // 
             this.lHeader.AntiAliasingText = "Logfile";
             // 
-            // btnCancel
+            // bCancel
             // 
             this.bCancel.Cursor = System.Windows.Forms.Cursors.Hand;
             this.bCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
@@ -203,7 +201,7 @@ namespace velletec
             this.cbLogType.Name = "cbLogType";
             this.cbLogType.Size = new System.Drawing.Size(250, DORLERIAStyle.comboboxHeight);
             this.cbLogType.TabIndex = 8;
-            this.cbLogType.SelectedIndexChanged += new System.EventHandler(this.cbAuswahl_SelectedIndexChanged);
+            this.cbLogType.SelectedIndexChanged += new System.EventHandler(this.cbLogType_SelectedIndexChanged);
             // 
             // rtbLogs
             // 

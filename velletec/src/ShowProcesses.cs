@@ -133,11 +133,8 @@ namespace velletec
             // both sources appears once; the ListBox is sorted, so the order here does not matter.
             List<String> processlist = Program.protoHelper.GetProcesses();
 
-            List<String> wmi_processlist = GetProcessListFromWMI();
-
-            processlist.AddRange(wmi_processlist);
-            List<string> list = GuardxCsLib.StringHelper.RemoveDuplicates(processlist);
-            lbAnzeige.Items.AddRange(list.ToArray());
+            processlist.AddRange(GetProcessListFromWMI());
+            lbAnzeige.Items.AddRange(GuardxCsLib.StringHelper.RemoveDuplicates(processlist).ToArray());
         }
         #region Events
 
@@ -157,14 +154,14 @@ namespace velletec
         {
             // Copies the selection into a new array so PathList holds only the names chosen when
             // the button was clicked; with MultiExtended several names can be returned at once.
-            String[] list = new String[lbAnzeige.SelectedItems.Count];
+            String[] selectedNames = new String[lbAnzeige.SelectedItems.Count];
             int i = 0;
             foreach (String s in lbAnzeige.SelectedItems)
             {
-                list[i] = s;
+                selectedNames[i] = s;
                 i++;
             }
-            PathList = list;
+            PathList = selectedNames;
             this.Close();
         }
 

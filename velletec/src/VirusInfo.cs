@@ -43,7 +43,7 @@ namespace velletec
         private SaveFileDialog saveBadFile;
         private DorleriaTextButton bClipboard;
 
-        private String badlistid = "";
+        private String infectionId = "";
         private String virusText = "";
 
         /// <summary>
@@ -59,7 +59,7 @@ namespace velletec
             ResumeLayout(false);
             PerformLayout();
             GetTexts();
-            badlistid = item.ID.ToString();
+            infectionId = item.ID.ToString();
 
             // The sample can only be saved while the quarantined file still exists or has a
             // backup; in every other state the button stays disabled.
@@ -80,8 +80,8 @@ namespace velletec
             // the label text, so it is offered as a tooltip.
             if (item.Path != null && !lPath.Text.Contains(item.Path))
             {
-                ToolTip t = new ToolTip();
-                t.SetToolTip(lPath, item.Path);
+                ToolTip pathToolTip = new ToolTip();
+                pathToolTip.SetToolTip(lPath, item.Path);
             }
 
             lFileSize.Text = Lang.Get("MainViruslistInfoFilesize") + " " + item.FileSize.ToString();
@@ -119,9 +119,7 @@ namespace velletec
         /// </summary>
         public string ShortenString(string text, int width)
         {
-            string returnString;
-
-            returnString = string.Copy(text);
+            string returnString = string.Copy(text);
             TextRenderer.MeasureText(returnString, this.Font,
                             new System.Drawing.Size(width - 10, 0),
                             TextFormatFlags.EndEllipsis | TextFormatFlags.ModifyString);
@@ -147,13 +145,13 @@ namespace velletec
 
         private void saveBadFile_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            List<uint> list = new List<uint>();
+            List<uint> ids = new List<uint>();
             try
             {
-                list.Add(Convert.ToUInt32(badlistid));
+                ids.Add(Convert.ToUInt32(infectionId));
             }
             catch (System.FormatException) { }
-            if (!Program.protoHelper.SaveInfections(list, saveBadFile.FileName))
+            if (!Program.protoHelper.SaveInfections(ids, saveBadFile.FileName))
             {
                 Messagebox msgbox = new Messagebox(Lang.Get("WindowVirusinformation"), Lang.Get("Error"), Lang.Get("PipeMethodsVirusNichtGespeichert"), Messagebox.MessageType.Error);
                 // The message box is shown through the main form's grey overlay, which is removed
