@@ -204,7 +204,7 @@ namespace velletec.Tests
             RemovePassword();
             LogSettings log = new LogSettings(helper);
             helper.SetSettings(new action.SettingsAction { Settings = { log.SetLogLiveScan(false), log.SetScanLog(false), log.SetScanLogAll(false), log.SetScanLogOverride(false) } });
-            string[] boxes = { "cbLogfile", "cbLogLivescan", "cbLogAll", "cbLogType" };
+            string[] boxes = { "cbLogfile", "cbLogLivescan", "cbLogAll", "cbLogOverwrite" };
             Func<bool[]> stored = () => { SettingsList s = helper.ReadAllSettings(); return new[] { s.ScanLog, s.LogLiveScan, s.ScanLogAll, s.ScanLogOverride }; };
             using (RunningVelletec velletec = new RunningVelletec())
             {

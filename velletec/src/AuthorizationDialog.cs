@@ -107,7 +107,7 @@ namespace velletec
             }
 
             // Reaching here with Yes means the loop exited on a successful Authorize.
-            if (result == null || result != DialogResult.Yes)
+            if (result != DialogResult.Yes)
             {
                 return false;
             }

@@ -158,14 +158,14 @@ namespace velletec
                     {
                         // Non-numeric or out-of-range text throws here. The catch then shows an
                         // error and stops the save, as the other pages do for invalid input.
-                        int help = Convert.ToInt32(tbFileSize.Text);
-                        int def = Convert.ToInt32(_defaultFilesize);
+                        int size = Convert.ToInt32(tbFileSize.Text);
+                        int defaultSize = Convert.ToInt32(_defaultFilesize);
                         // Values below 1 are rewritten in the box, so the TryParse below reads
                         // "1". Typing "0" or "-5" saves 1.
-                        if (help < 1) { tbFileSize.Text = "1"; }
+                        if (size < 1) { tbFileSize.Text = "1"; }
                         // Typing 128 stores size 0 with the default flag set, so the default is
                         // kept as a flag rather than as a number.
-                        if (help == def)
+                        if (size == defaultSize)
                         {
                             actions.Settings.Add(scanSettings.SetFileSize(0));
 
@@ -252,7 +252,7 @@ namespace velletec
         /// <summary>
         /// Each radio button sits in its own panel, and WinForms groups radio buttons only within
         /// one container, so the other one is cleared by hand. The visible panel also decides which
-        /// list _ItemRemoved edits.
+        /// list lbExclusions_ItemRemoved edits.
         /// </summary>
         private void rbVirusSProzess_Click(object sender, EventArgs e)
         {
@@ -305,11 +305,11 @@ namespace velletec
                     // outside the loop, so later paths are dropped while the ones already added
                     // are kept.
                     foreach (string path in browser.PathList) {
-                        var ddd = new System.IO.DirectoryInfo(path);
+                        var directory = new System.IO.DirectoryInfo(path);
                         // Directories become wildcard entries, so "D:\data" gives "D:\data\*". A
                         // full name shorter than 4 characters, such as "C:\", counts as a drive
                         // root even if it does not exist, and gives "C:\*".
-                        if (ddd.Exists || ddd.FullName.Length < 4)
+                        if (directory.Exists || directory.FullName.Length < 4)
                         {
                             if (path.EndsWith("\\"))
                             {
@@ -322,8 +322,8 @@ namespace velletec
                         }
 
                         // An existing file is taken as picked, without a wildcard.
-                        var fff = new System.IO.FileInfo(path);
-                        if(fff.Exists)
+                        var file = new System.IO.FileInfo(path);
+                        if(file.Exists)
                         {
                             newpath = path;
                         }
@@ -380,10 +380,10 @@ namespace velletec
                     oldlines.Add(path);
                 }
 
-                // combine old and new folders and remove duplicates
+                // combine old and new processes and remove duplicates
                 var res = removeDuplicates(oldlines);
 
-                // write selected folders to listbox
+                // write selected processes to listbox
                 lbVirusSProzess.Items.AddRange(res.ToArray());
                 settings.SetConfigChanged();
             }
@@ -420,16 +420,16 @@ namespace velletec
                 string[] forbidden = { "/", "\"", "<", ">", "|" };
                 if (searchForSpecialCharacter(path, forbidden))
                 {
-                    string message2;
+                    string specialCharText;
                     if (rbVirusSFile.Checked == true)
                     {
-                        message2 = Lang.Get("SettingsExklusionenDateinameKeineSonderzeichen");
+                        specialCharText = Lang.Get("SettingsExklusionenDateinameKeineSonderzeichen");
                     } else
                     {
-                        message2 = Lang.Get("SettingsExklusionenProzessnameKeineSonderzeichen");
+                        specialCharText = Lang.Get("SettingsExklusionenProzessnameKeineSonderzeichen");
                     }
 
-                    message = new Messagebox(Lang.Get("SettingsExclusionen"), Lang.Get("SettingsExklusionenSonderzeichenU"), message2 + " \n/<>|\\", Messagebox.MessageType.Error);
+                    message = new Messagebox(Lang.Get("SettingsExclusionen"), Lang.Get("SettingsExklusionenSonderzeichenU"), specialCharText + " \n/<>|\\", Messagebox.MessageType.Error);
                    
                     Program.mainForm.ShowDisableWindow(message, true);
                     Program.mainForm.HideDisableWindow();
@@ -437,7 +437,7 @@ namespace velletec
                 }
                 else
                 {
-                    List<string> help = new List<string>();
+                    List<string> entries = new List<string>();
                     List<string> res;
 
                     if (rbVirusSFile.Checked == true)
@@ -450,7 +450,7 @@ namespace velletec
                         {
                             for (int i = 0; i < lbVirusSFile.Items.Count; i++)
                             {
-                                help.Add(lbVirusSFile.Items[i].ToString());
+                                entries.Add(lbVirusSFile.Items[i].ToString());
                             }
 
                             lbVirusSFile.Items.Clear();
@@ -461,9 +461,9 @@ namespace velletec
                             {
                                 path = StringHelper.FixExclusionDirectory(path);
                             }
-                            help.Add(path);
+                            entries.Add(path);
 
-                            res = removeDuplicates(help);
+                            res = removeDuplicates(entries);
                             lbVirusSFile.Items.AddRange(res.ToArray());
                             // Cleared only on success, so a path that was not found keeps its text
                             // for correction.
@@ -481,12 +481,12 @@ namespace velletec
                         // Process entries are not checked against the file system.
                         for (int i = 0; i < lbVirusSProzess.Items.Count; i++)
                         {
-                            help.Add(lbVirusSProzess.Items[i].ToString());
+                            entries.Add(lbVirusSProzess.Items[i].ToString());
                         }
 
                         lbVirusSProzess.Items.Clear();
-                        help.Add(path);
-                        res = removeDuplicates(help);
+                        entries.Add(path);
+                        res = removeDuplicates(entries);
                         lbVirusSProzess.Items.AddRange(res.ToArray());
                         tbExclusionProcesses.Text = "";
 
@@ -501,7 +501,7 @@ namespace velletec
             lExclusionTitle.Focus();
         }
 
-        private void _ItemRemoved(object sender, EventArgs e)
+        private void lbExclusions_ItemRemoved(object sender, EventArgs e)
         {
             if (pFiles.Visible)
             {
@@ -737,7 +737,7 @@ namespace velletec
             this.lbVirusSFile.Size = new System.Drawing.Size(495, 110);
             this.lbVirusSFile.Sorted = true;
             this.lbVirusSFile.TabIndex = 9;
-            this.lbVirusSFile.ItemRemoved += new System.EventHandler(this._ItemRemoved);
+            this.lbVirusSFile.ItemRemoved += new System.EventHandler(this.lbExclusions_ItemRemoved);
 
             // 
             // pProcesses
@@ -786,7 +786,7 @@ namespace velletec
             this.lbVirusSProzess.Size = new System.Drawing.Size(495, 110);
             this.lbVirusSProzess.Sorted = true;
             this.lbVirusSProzess.TabIndex = 11;
-            this.lbVirusSProzess.ItemRemoved += new System.EventHandler(this._ItemRemoved);
+            this.lbVirusSProzess.ItemRemoved += new System.EventHandler(this.lbExclusions_ItemRemoved);
 
             // 
             // ConfigExclusions

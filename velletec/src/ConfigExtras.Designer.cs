@@ -69,7 +69,7 @@ namespace velletec
             this.cbPasswordProtection.Text = "Passwortschutz";
             this.cbPasswordProtection.UseVisualStyleBackColor = true;
             this.cbPasswordProtection.Click += new System.EventHandler(this.configChanged);
-            this.cbPasswordProtection.Click += new System.EventHandler(this.cbPasswordProtection_CheckedChange);
+            this.cbPasswordProtection.Click += new System.EventHandler(this.cbPasswordProtection_Click);
             //
             // pAdminPassword
             //

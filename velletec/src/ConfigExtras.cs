@@ -32,11 +32,11 @@ namespace velletec
             this.lExtrasTitle.Font = DORLERIAStyle.MainTitleFont;
             this.lAdminPassword.Font =DORLERIAStyle.ProductFontBold;
 
-            this.lExtrasTitle.Text = (Lang.Get("SettingsGeneralUeberschrift"));
-            this.cbLivescanOnStartup.Text = (Lang.Get("SettingsGeneralSystemueberwachungNachNeustart"));
-            this.cbsigQa.Text = (Lang.Get("SettingsGeneralSigQACheckbox"));
-            this.cbPasswordProtection.Text = (Lang.Get("SettingsExtrasEnablePassword"));
-            this.lAdminPassword.Text = (Lang.Get("SettingsExtrasAdminPassword"));
+            this.lExtrasTitle.Text = Lang.Get("SettingsGeneralUeberschrift");
+            this.cbLivescanOnStartup.Text = Lang.Get("SettingsGeneralSystemueberwachungNachNeustart");
+            this.cbsigQa.Text = Lang.Get("SettingsGeneralSigQACheckbox");
+            this.cbPasswordProtection.Text = Lang.Get("SettingsExtrasEnablePassword");
+            this.lAdminPassword.Text = Lang.Get("SettingsExtrasAdminPassword");
             this.tbNewPassword.WaterMarkText= Lang.Get("SettingsExtrasEnterPassword");
             this.tbPasswordConfirm.WaterMarkText= Lang.Get("SettingsExtrasReenterPassword");
             this.bDefaultConfig.Text = Lang.Get("SettingsGeneralStandardeinstellungen");
@@ -144,7 +144,7 @@ namespace velletec
             }
         }
 
-        private void cbPasswordProtection_CheckedChange(object sender, EventArgs e)
+        private void cbPasswordProtection_Click(object sender, EventArgs e)
         {
             // The panel opens whenever the box is checked, as on load, so a box checked again
             // after unchecking takes the new password that the save then asks for.

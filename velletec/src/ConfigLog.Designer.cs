@@ -23,7 +23,7 @@ namespace velletec
         {
             this.cbLogAll = new DorleriaCheckbox();
             this.cbLogfile = new DorleriaCheckbox();
-            this.cbLogType = new DorleriaCheckbox();
+            this.cbLogOverwrite = new DorleriaCheckbox();
             this.cbLogLivescan = new DorleriaCheckbox();
             this.lLogTitle = new DorleriaLabel();
             this.lLogInfo = new System.Windows.Forms.Label();
@@ -64,7 +64,7 @@ namespace velletec
             this.cbLogfile.Size = new System.Drawing.Size(400, 30);
             this.cbLogfile.TabIndex = 11;
             this.cbLogfile.UseVisualStyleBackColor = true;
-            this.cbLogfile.Click += new System.EventHandler(this.setStyle_Click);
+            this.cbLogfile.Click += new System.EventHandler(this.cbLogfile_Click);
             //
             // cbLogAll
             //
@@ -76,15 +76,15 @@ namespace velletec
             this.cbLogAll.UseVisualStyleBackColor = true;
             this.cbLogAll.Click += new System.EventHandler(this.configChanged_Click);
             // 
-            // cbLogType
+            // cbLogOverwrite
             // 
-            this.cbLogType.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.cbLogType.Location = new System.Drawing.Point(30, 280);
-            this.cbLogType.Name = "cbLogType";
-            this.cbLogType.Size = new System.Drawing.Size(400, 30);
-            this.cbLogType.TabIndex = 6;
-            this.cbLogType.UseVisualStyleBackColor = true;
-            this.cbLogType.Click += new System.EventHandler(this.configChanged_Click);
+            this.cbLogOverwrite.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.cbLogOverwrite.Location = new System.Drawing.Point(30, 280);
+            this.cbLogOverwrite.Name = "cbLogOverwrite";
+            this.cbLogOverwrite.Size = new System.Drawing.Size(400, 30);
+            this.cbLogOverwrite.TabIndex = 6;
+            this.cbLogOverwrite.UseVisualStyleBackColor = true;
+            this.cbLogOverwrite.Click += new System.EventHandler(this.configChanged_Click);
             // 
             // CConfigLog
             // 
@@ -92,7 +92,7 @@ namespace velletec
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.cbLogAll);
             this.Controls.Add(this.cbLogfile);
-            this.Controls.Add(this.cbLogType);
+            this.Controls.Add(this.cbLogOverwrite);
             this.Controls.Add(this.lLogInfo);
             this.Controls.Add(this.cbLogLivescan);
             this.Controls.Add(this.lLogTitle);
@@ -107,7 +107,7 @@ namespace velletec
 
         private DorleriaCheckbox cbLogAll;
         private DorleriaCheckbox cbLogfile;
-        private DorleriaCheckbox cbLogType;
+        private DorleriaCheckbox cbLogOverwrite;
         private DorleriaCheckbox cbLogLivescan;
         private DorleriaLabel lLogTitle;
         private System.Windows.Forms.Label lLogInfo;

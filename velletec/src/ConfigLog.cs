@@ -38,7 +38,7 @@ namespace velletec
             cbLogLivescan.Text = GuardxCsLib.Lang.Get("SettingsLogSystemueberwachungmitprotokollieren");
             cbLogfile.Text = GuardxCsLib.Lang.Get("SettingsLogBerichtePruefungenerstellen");
             cbLogAll.Text = GuardxCsLib.Lang.Get("SettingsLogAlleDatenMitprotokollieren");
-            cbLogType.Text = GuardxCsLib.Lang.Get("SettingsLogBerichteUeberschreiben");
+            cbLogOverwrite.Text = GuardxCsLib.Lang.Get("SettingsLogBerichteUeberschreiben");
         }
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace velletec
             this.cbLogLivescan.Checked = Program.allSettings.LogLiveScan;
             this.cbLogfile.Checked = Program.allSettings.ScanLog;
             this.cbLogAll.Checked = Program.allSettings.ScanLogAll;
-            this.cbLogType.Checked = Program.allSettings.ScanLogOverride;
+            this.cbLogOverwrite.Checked = Program.allSettings.ScanLogOverride;
 
             this.setControlStyle();
         }
@@ -65,7 +65,7 @@ namespace velletec
             settingsAction.Settings.Add(this.logSettings.SetLogLiveScan(cbLogLivescan.Checked));
             settingsAction.Settings.Add(this.logSettings.SetScanLog(cbLogfile.Checked));
             settingsAction.Settings.Add(this.logSettings.SetScanLogAll(cbLogAll.Checked));
-            settingsAction.Settings.Add(this.logSettings.SetScanLogOverride(cbLogType.Checked));
+            settingsAction.Settings.Add(this.logSettings.SetScanLogOverride(cbLogOverwrite.Checked));
             return settingsAction;
         }
 
@@ -73,11 +73,11 @@ namespace velletec
         {
             // Overwrite and log-all only matter when reports are written, so they follow the
             // report box; their checked state is left as is.
-            this.cbLogType.Enabled = cbLogfile.Checked;
+            this.cbLogOverwrite.Enabled = cbLogfile.Checked;
             this.cbLogAll.Enabled = cbLogfile.Checked;
         }
 
-        private void setStyle_Click(object sender, EventArgs e)
+        private void cbLogfile_Click(object sender, EventArgs e)
         {
             this.setControlStyle();
             this.settings.SetConfigChanged();

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 
-using velletec;
 
 using GuardxCsLib;
 
@@ -145,7 +144,7 @@ namespace velletec
           throw new ProtoException();
         }
       }
-      var proto = new action.SettingsAction();
+      var settingsAction = new action.SettingsAction();
       var proxySettings = new ProxyHelper.ProxyData();
       proxySettings.useProxy = cbUseProxy.Checked;
       proxySettings.useDefaultProxy = rbDefaultProxy.Checked;
@@ -162,8 +161,8 @@ namespace velletec
       }
       // The helper's result is merged into a fresh message, so only the fields it sets are carried
       // over.
-      proto.MergeFrom(proxyHelper.SaveProxy(proxySettings));
-      return proto;
+      settingsAction.MergeFrom(proxyHelper.SaveProxy(proxySettings));
+      return settingsAction;
     }
 
     /// <summary>
@@ -207,15 +206,15 @@ namespace velletec
       bool isValid = false;
       if(!cbUseProxy.Checked)
         return;
-      var settings = new ProxyHelper.ProxyData();
+      var proxyData = new ProxyHelper.ProxyData();
       System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
-      if (ValidateProxy(settings))
+      if (ValidateProxy(proxyData))
       {
-        Thread test = new Thread(() => { isValid = proxyHelper.ValidateProxy(settings); });
-        test.Start();
-        if (!test.Join(TimeSpan.FromSeconds(30)))
+        Thread checkThread = new Thread(() => { isValid = proxyHelper.ValidateProxy(proxyData); });
+        checkThread.Start();
+        if (!checkThread.Join(TimeSpan.FromSeconds(30)))
         {
-          test.Abort();
+          checkThread.Abort();
           Program.protoHelper.WriteToServiceLog(common.LogLevel.Alert, "Timeout while checking proxy");
           isValid = false;
         }
@@ -239,24 +238,24 @@ namespace velletec
       Program.mainForm.HideDisableWindow();
     }
     /// <summary>
-    /// Fills settings from the fields and runs the same local server and port checks as
+    /// Fills proxyData from the fields and runs the same local server and port checks as
     /// writeConfigFile, so bad input never reaches the helper. It also updates the error icons.
     /// </summary>
-    private bool ValidateProxy(ProxyHelper.ProxyData settings)
+    private bool ValidateProxy(ProxyHelper.ProxyData proxyData)
     {
-      settings.useProxy = cbUseProxy.Checked;
-      settings.useDefaultProxy = rbDefaultProxy.Checked;
+      proxyData.useProxy = cbUseProxy.Checked;
+      proxyData.useDefaultProxy = rbDefaultProxy.Checked;
       if (rbUserProxy.Checked == true)
       {
-        settings.server = tbServer.Text;
+        proxyData.server = tbServer.Text;
         ushort port;
         ushort.TryParse(tbPort.Text, out port);
-        settings.port = port;
-        settings.user = tbUser.Text;
-        settings.password = tbPassword.Text;
+        proxyData.port = port;
+        proxyData.user = tbUser.Text;
+        proxyData.password = tbPassword.Text;
 
-        if (ValidateServer(settings.server) == false || 
-            ValidatePort(settings.port) == false)
+        if (ValidateServer(proxyData.server) == false || 
+            ValidatePort(proxyData.port) == false)
         {
           return false;
         }
@@ -288,16 +287,7 @@ namespace velletec
     private bool ValidatePort(int port)
     {
       bool isValid = true;
-      int num = 0;
-      try
-      {
-        num = Convert.ToInt32(port);
-      }
-      catch (Exception)
-      {
-        num = 0;
-      }
-      bool isInvalid = (num < 1 || num > 65535);
+      bool isInvalid = (port < 1 || port > System.Net.IPEndPoint.MaxPort);
       if (cbUseProxy.Checked && rbUserProxy.Checked && isInvalid)
       {
         isValid = false;
@@ -313,7 +303,7 @@ namespace velletec
     /// Wired to Click rather than CheckedChanged, so setting Checked in readConfigFile does not
     /// wipe the loaded values. Switching on clears the fields; switching off keeps them.
     /// </summary>
-    private void cbUseProxy_CheckedChange(object sender, System.EventArgs e)
+    private void cbUseProxy_Click(object sender, System.EventArgs e)
     {
       if (cbUseProxy.Checked)
       {
@@ -412,7 +402,7 @@ namespace velletec
       this.cbUseProxy.Text = "Proxy-Server verwenden";
       this.cbUseProxy.UseVisualStyleBackColor = true;
       this.cbUseProxy.Click += new System.EventHandler(this.configChanged);
-      this.cbUseProxy.Click += new System.EventHandler(this.cbUseProxy_CheckedChange);
+      this.cbUseProxy.Click += new System.EventHandler(this.cbUseProxy_Click);
 
       this.bCheckProxy.Name = "bCheckProxy";
       this.bCheckProxy.Location = new System.Drawing.Point(410, 75);

@@ -18,7 +18,7 @@ namespace velletec
     }
     
     /// <summary>
-    /// Saktivierbare Checkboxen 
+    /// Aktivierbare Checkboxen 
     /// </summary>
     public class DataGridViewCheckboxCell : DataGridViewTextBoxCell
     {
@@ -85,7 +85,7 @@ namespace velletec
         }
 
         /// <summary>
-        /// Die Farble des Hintergrundes
+        /// Die Farbe des Hintergrundes
         /// </summary>
         public new System.Drawing.Color BackColor
         {
@@ -135,21 +135,21 @@ namespace velletec
                 cellStyle, advancedBorderStyle, paintParts);
 
             //Checkbox x Position
-            Int32 newX = cellBounds.X + cellBounds.Width - _checkBoxWidth - cellStyle.Padding.Right;
+            Int32 boxX = cellBounds.X + cellBounds.Width - _checkBoxWidth - cellStyle.Padding.Right;
 
             // Checkbox y Position
-            Int32 newY = cellBounds.Y + (cellBounds.Height - _checkBoxHeight) / 2;
+            Int32 boxY = cellBounds.Y + (cellBounds.Height - _checkBoxHeight) / 2;
 
             // Kastenhintergrund
             using (Brush backColorBrush = new SolidBrush(this.BackColor))
             {
-                graphics.FillRectangle(backColorBrush, newX, newY, _checkBoxWidth, _checkBoxHeight);
+                graphics.FillRectangle(backColorBrush, boxX, boxY, _checkBoxWidth, _checkBoxHeight);
             }
 
             //Kastenrand zeichnen
-            using (Pen outlineColorBrush = new Pen(outlineColor))
+            using (Pen outlinePen = new Pen(outlineColor))
             {
-                graphics.DrawRectangle(outlineColorBrush, newX, newY, _checkBoxWidth, _checkBoxHeight);
+                graphics.DrawRectangle(outlinePen, boxX, boxY, _checkBoxWidth, _checkBoxHeight);
             }
 
             // Markierung
@@ -161,11 +161,11 @@ namespace velletec
                 float weight = 3.5f;
 
                 // Three points form the tick: left middle, bottom at one third of the width, top
-                // right; with height 12 the first point lies 4 + 8 - 1 = 11 pixels below newY.
+                // right; with height 12 the first point lies 4 + 8 - 1 = 11 pixels below boxY.
                 Point[] tickMarkLines = new Point[3] {
-                    new Point(newX+offsetX, newY + offsetY + (2 * (tickHeight/3)) - 1),
-                    new Point(newX + (tickWidth / 3) + offsetX, newY + tickHeight + offsetY - 1),
-                    new Point(newX + tickWidth + offsetX - 1, newY + offsetY)
+                    new Point(boxX+offsetX, boxY + offsetY + (2 * (tickHeight/3)) - 1),
+                    new Point(boxX + (tickWidth / 3) + offsetX, boxY + tickHeight + offsetY - 1),
+                    new Point(boxX + tickWidth + offsetX - 1, boxY + offsetY)
                 };
 
                 graphics.SmoothingMode = SmoothingMode.HighQuality;

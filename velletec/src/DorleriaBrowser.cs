@@ -91,10 +91,8 @@ namespace velletec
 		/// </summary>
 		private void bAdd_Click(object sender, EventArgs e)
 		{
-			List<string> l_pathList = new List<string>();
-			List<string> l_attributeList = new List<string>();
-			l_pathList = this.DorleriaTreeView.GetCheckedPathList(DorleriaTreeView.Nodes);
-			l_attributeList = this.DorleriaTreeView.AttributeList;
+			List<string> l_pathList = this.DorleriaTreeView.GetCheckedPathList(DorleriaTreeView.Nodes);
+			List<string> l_attributeList = this.DorleriaTreeView.AttributeList;
 			this.AttributeList = l_attributeList.ToArray();
 			this.PathList = l_pathList.ToArray();
 			Close();

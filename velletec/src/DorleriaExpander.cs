@@ -66,7 +66,7 @@ namespace velletec
 
         #region EventHandler
 
-        private void _Click(object sender, EventArgs e)
+        private void Header_Click(object sender, EventArgs e)
         {
             ToggleCollapsed();
         }
@@ -177,7 +177,7 @@ namespace velletec
             this.pHeader.Size = new Size(this.Width, 20);
             this.pHeader.Controls.Add(this.lHeaderText);
             this.pHeader.Controls.Add(this.pbExpanderSymbol);
-            this.pHeader.Click += new EventHandler(this._Click);
+            this.pHeader.Click += new EventHandler(this.Header_Click);
             // 
             // lHeaderText
             // 
@@ -185,14 +185,14 @@ namespace velletec
             this.lHeaderText.TextAlign = ContentAlignment.MiddleLeft;
             this.lHeaderText.Location = new Point(20, 0);
             this.lHeaderText.Size = new Size(500, 50);
-            this.lHeaderText.Click += new EventHandler(this._Click);
+            this.lHeaderText.Click += new EventHandler(this.Header_Click);
             // 
             // pbExpanderSymbol
             // 
             this.pbExpanderSymbol.Name = "pbExpander";
             this.pbExpanderSymbol.Size = new Size(15, 15);
             this.pbExpanderSymbol.Location = new Point(0, 0);
-            this.pbExpanderSymbol.Click += new EventHandler(this._Click);
+            this.pbExpanderSymbol.Click += new EventHandler(this.Header_Click);
             // 
             // pContent
             // 

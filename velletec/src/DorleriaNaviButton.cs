@@ -158,11 +158,11 @@ namespace velletec
 			
 			// calculate position by button size
 			Rectangle r = new Rectangle(0, 0, this.Width, this.Height);
-			SizeF size = TextRenderer.MeasureText(_TitelText, _TitelFont);
+			Size size = TextRenderer.MeasureText(_TitelText, _TitelFont);
 			// Example: a 100x80 button with text measuring 40x15 and Padding(10) gives X =
 			// (100-40)/2 + 10 - 10 = 30 and Y = 80 - 15 - 5 - 10 = 50.
 			Point pos = Program.Calculate_LeftEdgeTopEdge(ContentAlignment.BottomCenter, 
-				r, (int)size.Width, (int)size.Height, new Padding(10));
+				r, size.Width, size.Height, new Padding(10));
 
 			// draw
 			using (SolidBrush brush = new SolidBrush(_TextColor))
@@ -236,7 +236,7 @@ namespace velletec
 			// A checked button keeps its Checked look when the mouse leaves.
 			if (!CapturingMouse)
 			{
-				if ((!this.Checked))
+				if (!this.Checked)
 				{
 					btnState = BtnState.Normal;
 					Invalidate();
@@ -249,7 +249,7 @@ namespace velletec
 		protected override void OnMouseEnter(EventArgs e)
 		{
 			base.OnMouseEnter(e);
-			if ((!this.Checked))
+			if (!this.Checked)
 			{
 				btnState = BtnState.MouseOver;
 				Invalidate();

@@ -86,12 +86,12 @@ namespace velletec
             SetStyle(ControlStyles.AllPaintingInWmPaint, true);
             SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
 
-            Paint += _Paint;
-            MouseDown += _MouseDown;
-            MouseMove += _MouseMove;
+            Paint += DorleriaTrackBar_Paint;
+            MouseDown += DorleriaTrackBar_MouseDown;
+            MouseMove += DorleriaTrackBar_MouseMove;
         }
 
-        private void _Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+        private void DorleriaTrackBar_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
             int minPoint = minScore * (Width / tickCount);
             int maxPoint = maxScore * (Width / tickCount);
@@ -103,7 +103,7 @@ namespace velletec
 
             // draw tracking bar
             Rectangle rectMin = new Rectangle(minPoint - trackerSize / 2, ClientRectangle.Height / 2 - trackerSize / 2, trackerSize, trackerSize);
-            // These rectangles must match the hit-test rectangles in _MouseDown.
+            // These rectangles must match the hit-test rectangles in DorleriaTrackBar_MouseDown.
             DrawTracker(e.Graphics, rectMin);
 
             Rectangle rectMax = new Rectangle(maxPoint - trackerSize / 2, ClientRectangle.Height / 2 - trackerSize / 2, trackerSize, trackerSize);
@@ -186,7 +186,7 @@ namespace velletec
             }
         }
 
-        private void _MouseDown(object sender, MouseEventArgs e)
+        private void DorleriaTrackBar_MouseDown(object sender, MouseEventArgs e)
         {
             int minPoint = minScore * (Width / tickCount);
             int maxPoint = maxScore * (Width / tickCount);
@@ -212,19 +212,18 @@ namespace velletec
 
             // This lets a press on a tracker move it at once. A press elsewhere sets NoMove and
             // only repaints.
-            _MouseMove(sender, e);
+            DorleriaTrackBar_MouseMove(sender, e);
         }
 
-        private void _MouseMove(object sender, MouseEventArgs e)
+        private void DorleriaTrackBar_MouseMove(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left)
                 return;
 
             // Ceiling maps x in (k-1, k] slots to score k. With a 30 px slot, x = 60 gives 2 and x
             // = 61 gives 3.
-            decimal partitionWidth = (decimal)(Width / tickCount);
-            decimal point = e.X / partitionWidth;
-            int score = (int)Math.Ceiling(point);
+            decimal partitionWidth = Width / tickCount;
+            int score = (int)Math.Ceiling(e.X / partitionWidth);
 
             if (movingMode == MovingMode.MovingMin)
             {

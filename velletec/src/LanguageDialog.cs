@@ -72,8 +72,8 @@ namespace velletec
             {
                 // Keeps the text before the first parenthesis, so "Deutsch (Deutschland)" becomes
                 // "Deutsch " with its trailing space. A name without a parenthesis is kept whole.
-                string lName = available_culture.NativeName.Split('(')[0];
-                srcLanguages.Add(new Language(available_culture.Name, lName));
+                string nativeName = available_culture.NativeName.Split('(')[0];
+                srcLanguages.Add(new Language(available_culture.Name, nativeName));
             }
 
             cbLanguage.ValueMember = "Code";

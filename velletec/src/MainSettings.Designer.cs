@@ -14,13 +14,13 @@ namespace velletec
         private System.Windows.Forms.TableLayoutPanel tlpLogs;
         private DorleriaLabel lSecuritySettings;
         private DorleriaLabel lLanguageSettings;
-        private DorleriaLabel lStatics;
+        private DorleriaLabel lStatistics;
         private DorleriaLabel lEmail;
         private DorleriaLabel lWebfilter;
         private DorleriaLabel lLogs;
         private System.Windows.Forms.Label lSecuritySettingsInfo;
         private System.Windows.Forms.Label lLanguageSettingsInfo;
-        private System.Windows.Forms.Label lStaticsInfo;
+        private System.Windows.Forms.Label lStatisticsInfo;
         private System.Windows.Forms.Label lEmailInfo;
         private System.Windows.Forms.Label lWebfilterInfo;
         private System.Windows.Forms.Label lLogsInfo;
@@ -75,7 +75,7 @@ namespace velletec
             this.lLanguageSettings = new DorleriaLabel();
             this.lWebfilter = new DorleriaLabel();
             this.lEmail = new DorleriaLabel();
-            this.lStatics = new DorleriaLabel();
+            this.lStatistics = new DorleriaLabel();
             this.lSecuritySettings = new DorleriaLabel();
             this.lLogs = new DorleriaLabel();
             this.webBrowser = new System.Windows.Forms.WebBrowser();
@@ -83,7 +83,7 @@ namespace velletec
             this.lStatus = new DorleriaLabel();
             this.lWebfilterInfo = new System.Windows.Forms.Label();
             this.lEmailInfo = new System.Windows.Forms.Label();
-            this.lStaticsInfo = new System.Windows.Forms.Label();
+            this.lStatisticsInfo = new System.Windows.Forms.Label();
             this.lSecuritySettingsInfo = new System.Windows.Forms.Label();
             this.lLanguageSettingsInfo = new System.Windows.Forms.Label();
             this.lLogsInfo = new System.Windows.Forms.Label();
@@ -140,7 +140,7 @@ namespace velletec
             this.tlpEMail.Controls.Add(this.lEmailInfo, 0, 1);
             this.tlpEMail.Controls.Add(this.lSpamFilterSettings, 0, 2);
             this.tlpEMail.Controls.Add(this.lVirusFilterSettings, 0, 3);
-            this.tlpEMail.CellPaint += new System.Windows.Forms.TableLayoutCellPaintEventHandler(this._Paint);
+            this.tlpEMail.CellPaint += new System.Windows.Forms.TableLayoutCellPaintEventHandler(this.tlp_CellPaint);
             // 
             // lEmail
             // 
@@ -199,7 +199,7 @@ namespace velletec
             this.tlpWebfilter.Controls.Add(this.lWebfilterTimeMangement, 0, 3);
             this.tlpWebfilter.Controls.Add(this.lWebfilterOnOff, 0, 4);
             this.tlpWebfilter.Controls.Add(this.lWebfilterPassword, 0, 5);
-            this.tlpWebfilter.CellPaint += new System.Windows.Forms.TableLayoutCellPaintEventHandler(this._Paint);
+            this.tlpWebfilter.CellPaint += new System.Windows.Forms.TableLayoutCellPaintEventHandler(this.tlp_CellPaint);
             // 
             // lWebfilter
             // 
@@ -273,28 +273,28 @@ namespace velletec
             this.tlpStatistics.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
             this.tlpStatistics.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 55F));
             this.tlpStatistics.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 30F));
-            this.tlpStatistics.Controls.Add(this.lStatics, 0, 0);
-            this.tlpStatistics.Controls.Add(this.lStaticsInfo, 0, 1);
+            this.tlpStatistics.Controls.Add(this.lStatistics, 0, 0);
+            this.tlpStatistics.Controls.Add(this.lStatisticsInfo, 0, 1);
             this.tlpStatistics.Controls.Add(this.lShowStatistics, 0, 2);
-            this.tlpStatistics.CellPaint += new System.Windows.Forms.TableLayoutCellPaintEventHandler(this._Paint);
+            this.tlpStatistics.CellPaint += new System.Windows.Forms.TableLayoutCellPaintEventHandler(this.tlp_CellPaint);
             // 
-            // lStatics
+            // lStatistics
             // 
-            this.lStatics.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.lStatics.BackColor = DORLERIAStyle.White;
-            this.lStatics.Font = DORLERIAStyle.TitleFont;
-            this.lStatics.Name = "lStatics";
-            this.lStatics.TabIndex = 19;
-            this.lStatics.TextAlign = System.Drawing.ContentAlignment.TopLeft;
-            this.lStatics.Margin = new System.Windows.Forms.Padding(1);
+            this.lStatistics.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lStatistics.BackColor = DORLERIAStyle.White;
+            this.lStatistics.Font = DORLERIAStyle.TitleFont;
+            this.lStatistics.Name = "lStatistics";
+            this.lStatistics.TabIndex = 19;
+            this.lStatistics.TextAlign = System.Drawing.ContentAlignment.TopLeft;
+            this.lStatistics.Margin = new System.Windows.Forms.Padding(1);
             // 
-            // lStaticsInfo
+            // lStatisticsInfo
             // 
-            this.lStaticsInfo.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.lStaticsInfo.Name = "lStaticsInfo";
-            this.lStaticsInfo.Size = new System.Drawing.Size(406, 30);
-            this.lStaticsInfo.TabIndex = 23;
-            this.lStaticsInfo.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.lStatisticsInfo.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lStatisticsInfo.Name = "lStatisticsInfo";
+            this.lStatisticsInfo.Size = new System.Drawing.Size(406, 30);
+            this.lStatisticsInfo.TabIndex = 23;
+            this.lStatisticsInfo.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // lShowStatistics
             // 
@@ -320,7 +320,7 @@ namespace velletec
             this.tlpSettings.Controls.Add(this.lSecuritySettings, 0, 0);
             this.tlpSettings.Controls.Add(this.lSecuritySettingsInfo, 0, 1);
             this.tlpSettings.Controls.Add(this.lChangeSettings, 0, 2);
-            this.tlpSettings.CellPaint += new System.Windows.Forms.TableLayoutCellPaintEventHandler(this._Paint);
+            this.tlpSettings.CellPaint += new System.Windows.Forms.TableLayoutCellPaintEventHandler(this.tlp_CellPaint);
             // 
             // lSecuritySettings
             // 
@@ -363,7 +363,7 @@ namespace velletec
             this.tlpLanguage.Controls.Add(this.lLanguageSettings, 0, 0);
             this.tlpLanguage.Controls.Add(this.lLanguageSettingsInfo, 0, 1);
             this.tlpLanguage.Controls.Add(this.lChangeLanguage, 0, 2);
-            this.tlpLanguage.CellPaint += new System.Windows.Forms.TableLayoutCellPaintEventHandler(this._Paint);
+            this.tlpLanguage.CellPaint += new System.Windows.Forms.TableLayoutCellPaintEventHandler(this.tlp_CellPaint);
             // 
             // lLanguageSettings
             // 
@@ -406,7 +406,7 @@ namespace velletec
             this.tlpLogs.Controls.Add(this.lLogs, 0, 0);
             this.tlpLogs.Controls.Add(this.lLogsInfo, 0, 1);
             this.tlpLogs.Controls.Add(this.lLogDialog, 0, 2);
-            this.tlpLogs.CellPaint += new System.Windows.Forms.TableLayoutCellPaintEventHandler(this._Paint);
+            this.tlpLogs.CellPaint += new System.Windows.Forms.TableLayoutCellPaintEventHandler(this.tlp_CellPaint);
             // 
             // lLogs
             // 

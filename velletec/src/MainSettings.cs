@@ -30,8 +30,8 @@ namespace velletec
             lTitle.Font = DORLERIAStyle.MainTitleFont;
             lSecuritySettings.ForeColor = DORLERIAStyle.TitleForeColor;
             lSecuritySettings.Font = DORLERIAStyle.TitleFont;
-            lStatics.ForeColor = DORLERIAStyle.TitleForeColor;
-            lStatics.Font = DORLERIAStyle.TitleFont;
+            lStatistics.ForeColor = DORLERIAStyle.TitleForeColor;
+            lStatistics.Font = DORLERIAStyle.TitleFont;
             lEmail.ForeColor = DORLERIAStyle.TitleForeColor;
             lEmail.Font = DORLERIAStyle.TitleFont;
             lWebfilter.ForeColor = DORLERIAStyle.TitleForeColor;
@@ -75,8 +75,8 @@ namespace velletec
             lWebfilterPassword.Text = GuardxCsLib.Lang.Get("MainSettingsWebfilterPassword");
 
             // Staticstics
-            lStatics.AntiAliasingText = GuardxCsLib.Lang.Get("MainSettingsStatisticTitle");
-            lStaticsInfo.Text = GuardxCsLib.Lang.Get("MainSettingsStatisticInfo");
+            lStatistics.AntiAliasingText = GuardxCsLib.Lang.Get("MainSettingsStatisticTitle");
+            lStatisticsInfo.Text = GuardxCsLib.Lang.Get("MainSettingsStatisticInfo");
             lShowStatistics.Text = GuardxCsLib.Lang.Get("MainSettingsShowStatistic");
 
             // Settings
@@ -132,7 +132,7 @@ namespace velletec
         /// row, at Bottom-1 so the line stays inside the cell. When the breadcrumb bar is visible
         /// it also draws a line along the top edge.
         /// </summary>
-        private void _Paint(object sender, TableLayoutCellPaintEventArgs e)
+        private void tlp_CellPaint(object sender, TableLayoutCellPaintEventArgs e)
         {
             if (e.Row == 0)
             {
@@ -225,8 +225,8 @@ namespace velletec
             else if (license.IsFullLicense())
             {
                 tlpStatistics.Enabled = true;
-                lStatics.Enabled = true;
-                lStaticsInfo.Enabled = true;
+                lStatistics.Enabled = true;
+                lStatisticsInfo.Enabled = true;
                 lShowStatistics.Enabled = true;
 
                 tlpEMail.Enabled = true;
@@ -591,7 +591,6 @@ namespace velletec
             Settings a_pSettings = new Settings();
             Program.mainForm.ShowDisableWindow(a_pSettings, true);
             Program.mainForm.HideDisableWindow();
-            return;
         }
 
         private void lSpamFilterSettings_Click(object sender, EventArgs e)

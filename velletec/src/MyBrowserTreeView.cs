@@ -342,11 +342,11 @@ namespace velletec
                 bool none = true;
                 foreach (TreeNode child in parent.Nodes)
                 {
-                    Entry c = child.Tag as Entry;
-                    if (c != null)
+                    Entry childEntry = child.Tag as Entry;
+                    if (childEntry != null)
                     {
-                        all &= c.State == CheckState.Checked;
-                        none &= c.State == CheckState.Unchecked;
+                        all &= childEntry.State == CheckState.Checked;
+                        none &= childEntry.State == CheckState.Unchecked;
                     }
                 }
                 ((Entry)parent.Tag).State = all ? CheckState.Checked : none ? CheckState.Unchecked : CheckState.Indeterminate;

@@ -289,7 +289,7 @@ namespace velletec
             this.tabControl.TabIndex = 0;
 
             //
-            // tabExclusions
+            // tpExclusions
             //
             this.tpExclusions.BackColor = System.Drawing.Color.White;
             this.tpExclusions.Controls.Add(this.configExclusions);
@@ -372,7 +372,7 @@ namespace velletec
             this.configExtras.Size = new System.Drawing.Size(600, 460);
 
             // 
-            // btnCancel
+            // bCancel
             // 
             this.bCancel.Type = DorleriaTextButton.Button_Type.SECONDARY_NoArrow;
             this.bCancel.Cursor = System.Windows.Forms.Cursors.Hand;

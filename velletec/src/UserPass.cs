@@ -27,13 +27,13 @@ namespace velletec
     }
 
     /// <summary>
-    /// kidSecurity is only stored and later passed to callingform.UserPassDone.
+    /// useSessionByUserPass is only stored and later passed to callingform.UserPassDone.
     /// </summary>
-    public UserPass(MainForm mainform, bool kidSecurity, MainSettings callingform)
+    public UserPass(MainForm mainform, bool useSessionByUserPass, MainSettings callingform)
     {
       mainForm = mainform;
       callingForm = callingform;
-      useSessionByUserPass = kidSecurity;
+      this.useSessionByUserPass = useSessionByUserPass;
       this.InitializeComponent();
       this.SuspendLayout();
       ForeColor = DORLERIAStyle.ProductForeColor;

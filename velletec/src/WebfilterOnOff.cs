@@ -41,7 +41,6 @@ namespace velletec
       if (m.Msg == WM_NCHITTEST)
       {
         m.Result = (IntPtr)HT_CAPTION;
-        return;
       }
     }
 
@@ -113,7 +112,7 @@ namespace velletec
     /// The same toggle command is sent in both directions; m_turnOff only picks the error text. On
     /// failure the dialog stays open.
     /// </summary>
-    private void bOk_Click(object sender, EventArgs e)
+    private void bOnOff_Click(object sender, EventArgs e)
     {
       bool success = Program.SetDorleriaStatus("set_parental_onoff");
       if (success)
@@ -192,7 +191,7 @@ namespace velletec
       this.bOnOff.Type = velletec.DorleriaTextButton.Button_Type.PRIMARY_NoArrow;
       this.bOnOff.TabIndex = 0;
       this.bOnOff.UseVisualStyleBackColor = false;
-      this.bOnOff.Click += new System.EventHandler(this.bOk_Click);
+      this.bOnOff.Click += new System.EventHandler(this.bOnOff_Click);
       // 
       // bCancel
       // 

@@ -77,7 +77,7 @@ namespace velletec
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void bOk_Click(object sender, System.EventArgs e)
+        private void bSave_Click(object sender, System.EventArgs e)
         {
             // Length < 33 allows at most 32 characters. Two empty fields are equal and short
             // enough, so they pass and are sent.
@@ -213,7 +213,7 @@ namespace velletec
             this.bSave.TabIndex = 0;
             this.bSave.Type = DorleriaTextButton.Button_Type.PRIMARY;
             this.bSave.UseVisualStyleBackColor = false;
-            this.bSave.Click += new System.EventHandler(this.bOk_Click);
+            this.bSave.Click += new System.EventHandler(this.bSave_Click);
 
             this.bCancel.Cursor = System.Windows.Forms.Cursors.Hand;
             this.bCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;

@@ -78,7 +78,7 @@ namespace velletec
         /// This fills the pickers from the service status. If the status cannot be read, it returns
         /// early and the designer values 22:00 and 08:30 remain.
         /// </summary>
-        private void _Load(object sender, System.EventArgs e)
+        private void WebfilterTimeMangement_Load(object sender, System.EventArgs e)
         {
             System.Collections.Hashtable dorleriaProperties = new System.Collections.Hashtable();
             if (!Program.GetDorleriaStatus(ref dorleriaProperties))
@@ -92,13 +92,11 @@ namespace velletec
                 int mintimestart = System.Convert.ToInt32((string)dorleriaProperties["p_or_minstart"]);
                 int mintimeend = System.Convert.ToInt32((string)dorleriaProperties["p_or_minend"]);
 
-                System.TimeSpan t1 = System.TimeSpan.FromMinutes(mintimestart);
                 // "hh" shows only the hours part of the TimeSpan. For example, 1320 gives "22:00",
                 // while 1500 (one day and one hour) gives "01:00".
-                dtpTimeFrom.Text = t1.ToString("hh':'mm");
+                dtpTimeFrom.Text = System.TimeSpan.FromMinutes(mintimestart).ToString("hh':'mm");
 
-                System.TimeSpan t2 = System.TimeSpan.FromMinutes(mintimeend);
-                dtpTimeTo.Text = t2.ToString("hh':'mm");
+                dtpTimeTo.Text = System.TimeSpan.FromMinutes(mintimeend).ToString("hh':'mm");
             }
             catch (System.Exception)
             {
@@ -123,7 +121,7 @@ namespace velletec
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void bOk_Click(object sender, System.EventArgs e)
+        private void bSave_Click(object sender, System.EventArgs e)
         {
             // Both pickers must accept their text before anything is sent. Otherwise the
             // invalid-time message is shown and the dialog stays open.
@@ -262,7 +260,7 @@ namespace velletec
             this.bSave.Size = new System.Drawing.Size(143, DORLERIAStyle.buttonHeight);
             this.bSave.TabIndex = 0;
             this.bSave.UseVisualStyleBackColor = false;
-            this.bSave.Click += new System.EventHandler(this.bOk_Click);
+            this.bSave.Click += new System.EventHandler(this.bSave_Click);
 
             this.bCancel.Cursor = System.Windows.Forms.Cursors.Hand;
             this.bCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
@@ -287,7 +285,7 @@ namespace velletec
             this.Controls.Add(this.bCancel);
             this.Controls.Add(this.lText);
             this.Name = "CKidSecurityTimeMangement";
-            this.Load += new System.EventHandler(this._Load);
+            this.Load += new System.EventHandler(this.WebfilterTimeMangement_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
 
