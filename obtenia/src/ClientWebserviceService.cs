@@ -1,6 +1,5 @@
 // Client of the MSAV client web service (SOAP 1.1 over HTTP, document/literal, one request and one
-// response element per call), written from its callers: only the calls obtenia makes and the
-// fields it reads.
+// response element per call): the calls obtenia makes and the fields it reads.
 using System.Web.Services;
 using System.Web.Services.Description;
 using System.Web.Services.Protocols;

@@ -1,6 +1,6 @@
-// Client of the Dorleria licence service (SOAP 1.1 over HTTP, document/literal), written from its
-// callers in both programs: only the calls they make and the fields they read. In the global
-// namespace, the one namespace both programs' callers see.
+// Client of the Dorleria licence service (SOAP 1.1 over HTTP, document/literal): the calls both
+// programs make and the fields they read. In the global namespace, the one namespace both
+// programs' callers see.
 using System.Web.Services;
 using System.Web.Services.Description;
 using System.Web.Services.Protocols;

@@ -1,5 +1,5 @@
 // Stand-in for the Dorleria and MSAV licence servers, which this machine cannot reach. It listens
-// on the addresses of the SOPACLIENT_URL_DORLERIA and SOPACLIENT_URL_MSAV settings and answers every
+// on the addresses of the SOAPCLIENT_URL_DORLERIA and SOAPCLIENT_URL_MSAV settings and answers every
 // SOAP call with a refusal. Dorleria calls get errorCode NOT_AUTH, or the answer "NOT_AUTH" where
 // the call returns a string; MSAV calls get code NOT_AUTH with an errorMessage in their bare
 // response element. It never grants anything: no OK, no licence key and no TAN.
@@ -20,8 +20,8 @@ namespace licenseserver
 
         static void Main()
         {
-            Uri service = new Uri(ConfigurationManager.AppSettings["SOPACLIENT_URL_DORLERIA"]);
-            Uri msavService = new Uri(ConfigurationManager.AppSettings["SOPACLIENT_URL_MSAV"]);
+            Uri service = new Uri(ConfigurationManager.AppSettings["SOAPCLIENT_URL_DORLERIA"]);
+            Uri msavService = new Uri(ConfigurationManager.AppSettings["SOAPCLIENT_URL_MSAV"]);
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add(service.GetLeftPart(UriPartial.Authority) + "/");
             listener.Prefixes.Add(msavService.GetLeftPart(UriPartial.Authority) + "/");

@@ -27,7 +27,7 @@ namespace obtenia.Tests
             DataDir = Path.Combine(Path.GetTempPath(), "guardxservice-test-" + Guid.NewGuid().ToString("N"));
             service = Start("guardxservice.exe", "--product DORLERIA --data \"" + DataDir + "\"");
             licenseServer = Start("licenseserver.exe", "");
-            Uri url = new Uri(Globals.SOPACLIENT_URL_DORLERIA);
+            Uri url = new Uri(Globals.SOAPCLIENT_URL_DORLERIA);
             for (int i = 0; i < 100 && !(new PipeCommands(32773).IsOpen() && Listening(url)); i++)
             {
                 Thread.Sleep(100);

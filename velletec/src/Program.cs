@@ -380,7 +380,7 @@ namespace velletec
 			System.Net.ServicePointManager.SecurityProtocol =
 				System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
 			soapClient = new dorleriaLicenseServiceHandlerService();
-			soapClient.Url = Globals.SOPACLIENT_URL_DORLERIA;
+			soapClient.Url = Globals.SOAPCLIENT_URL_DORLERIA;
 			ThreadStart startSessionThread = new ThreadStart(CreateSession);
 			// The session is created on a separate thread so the UI is not blocked by the web
 			// call.

@@ -9,8 +9,8 @@ namespace GuardxCsLib
     /// </summary>
     public static class Globals
     {
-        public static readonly string SOPACLIENT_URL_DORLERIA = ConfigurationManager.AppSettings["SOPACLIENT_URL_DORLERIA"];
-        public static readonly string SOPACLIENT_URL_MSAV = ConfigurationManager.AppSettings["SOPACLIENT_URL_MSAV"];
+        public static readonly string SOAPCLIENT_URL_DORLERIA = ConfigurationManager.AppSettings["SOAPCLIENT_URL_DORLERIA"];
+        public static readonly string SOAPCLIENT_URL_MSAV = ConfigurationManager.AppSettings["SOAPCLIENT_URL_MSAV"];
         public static readonly string DorleriaWebSettingsLink = ConfigurationManager.AppSettings["DorleriaWebSettingsLink"];
         // Passed to WebBrowser.Navigate as its additional headers, so it is a whole header line.
         public const string DorleriaUserAgent = "User-Agent: DORLERIA-Client\r\n";

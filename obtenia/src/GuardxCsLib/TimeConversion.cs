@@ -26,7 +26,7 @@ namespace GuardxCsLib
             if (dateTime != 0)
             {
                 string Result = string.Empty;
-                string ResultTemp = string.Empty;
+                string detailedResult = string.Empty;
                 try
                 {
                     DateTime Now = DateTime.Now;
@@ -43,12 +43,12 @@ namespace GuardxCsLib
                     if (minutes >= (72 * 60))
                     {
                         Result = Convert.ToString(minutes / (24 * 60)) + " " + Lang.Get("Tag_Vor_3mehr");
-                        ResultTemp = Convert.ToString(minutes / (24 * 60)) + " " + Lang.Get("Tag_Vor_3mehr");
+                        detailedResult = Convert.ToString(minutes / (24 * 60)) + " " + Lang.Get("Tag_Vor_3mehr");
                     }
                     else if (minutes >= (48 * 60))
                     {
                         Result = Convert.ToString(minutes / (24 * 60)) + " " + Lang.Get("Tag_Vor_2");
-                        ResultTemp = Convert.ToString(minutes / (24 * 60)) + " " + Lang.Get("Tag_Vor_2");
+                        detailedResult = Convert.ToString(minutes / (24 * 60)) + " " + Lang.Get("Tag_Vor_2");
                     }
                     else if (minutes >= (24 * 60))
                     {
@@ -58,11 +58,11 @@ namespace GuardxCsLib
                         // the day.
                         if (minutes >= (24 + 3) * 60)
                         {
-                            ResultTemp = Lang.Get("Tag_Vor_1") + " " + Convert.ToString((minutes - (24 * 60)) / 60) + " " + Lang.Get("Stunde_Vor_3mehr");
+                            detailedResult = Lang.Get("Tag_Vor_1") + " " + Convert.ToString((minutes - (24 * 60)) / 60) + " " + Lang.Get("Stunde_Vor_3mehr");
                         }
                         else if (minutes >= (24 + 2) * 60)
                         {
-                            ResultTemp = Lang.Get("Tag_Vor_1") + " " + Convert.ToString((minutes - (24 * 60)) / 60) + " " + Lang.Get("Stunde_Vor_2");
+                            detailedResult = Lang.Get("Tag_Vor_1") + " " + Convert.ToString((minutes - (24 * 60)) / 60) + " " + Lang.Get("Stunde_Vor_2");
                         }
                     }
                     else if (minutes >= (1 + 2) * 60)
@@ -80,11 +80,11 @@ namespace GuardxCsLib
                         // 3. An extra 1 minute, as in 61 min, adds nothing.
                         if (minutes >= (1 + 0) * 60 + 3)
                         {
-                            ResultTemp = Lang.Get("Stunde_Vor_1") + " " + Convert.ToString(minutes - 60) + " " + Lang.Get("Minute_Vor_3mehr");
+                            detailedResult = Lang.Get("Stunde_Vor_1") + " " + Convert.ToString(minutes - 60) + " " + Lang.Get("Minute_Vor_3mehr");
                         }
                         else if (minutes == (1 + 0) * 60 + 2)
                         {
-                            ResultTemp = Lang.Get("Stunde_Vor_1") + " " + Convert.ToString(minutes - 60) + " " + Lang.Get("Minute_Vor_2");
+                            detailedResult = Lang.Get("Stunde_Vor_1") + " " + Convert.ToString(minutes - 60) + " " + Lang.Get("Minute_Vor_2");
                         }
                     }
                     else if (minutes >= 3)
@@ -113,13 +113,13 @@ namespace GuardxCsLib
 
                 // When no detailed text was built, the long form falls back to the short one, so
                 // callers never get an empty string.
-                if (ResultTemp == string.Empty)
-                    ResultTemp = Result;
+                if (detailedResult == string.Empty)
+                    detailedResult = Result;
 
                 if (Short)
                     return Result;
                 else
-                    return ResultTemp;
+                    return detailedResult;
             }
             return "?";
         }
@@ -178,7 +178,6 @@ namespace GuardxCsLib
         /// </summary>
         public static string GetTimeToNextActionMultiLang(ulong actionDateTime, bool grammar)
         {
-            int i;
             try
             {
                 DateTime Now = DateTime.Now;
@@ -203,9 +202,9 @@ namespace GuardxCsLib
                     else
                     {
                         if (grammar)
-                            Result = Convert.ToString(i = days) + " " + Lang.Get("Tagen");
+                            Result = Convert.ToString(days) + " " + Lang.Get("Tagen");
                         else
-                            Result = Convert.ToString(i = days) + " " + Lang.Get("Tage");
+                            Result = Convert.ToString(days) + " " + Lang.Get("Tage");
                     }
 
                     if (hours >= 5)
@@ -234,15 +233,15 @@ namespace GuardxCsLib
                     }
                     else if (seconds >= 5 * 60 * 60)
                     {
-                        return Convert.ToString(i = hours) + " " + Lang.Get("Stunden");
+                        return Convert.ToString(hours) + " " + Lang.Get("Stunden");
                     }
                     else if (seconds >= 3 * 60 * 60)
                     {
-                        return Convert.ToString(i = hours) + " " + Lang.Get("Stunde_3_4");
+                        return Convert.ToString(hours) + " " + Lang.Get("Stunde_3_4");
                     }
                     else
                     {
-                        return Convert.ToString(i = hours) + " " + Lang.Get("Stunde_2");
+                        return Convert.ToString(hours) + " " + Lang.Get("Stunde_2");
                     }
                 }
                 else if (seconds > 60)
@@ -253,15 +252,15 @@ namespace GuardxCsLib
                     }
                     else if (seconds < 3 * 60)
                     {
-                        return Convert.ToString(i = minutes) + " " + Lang.Get("Minute_2");
+                        return Convert.ToString(minutes) + " " + Lang.Get("Minute_2");
                     }
                     else if (seconds < 5 * 60)
                     {
-                        return Convert.ToString(i = minutes) + " " + Lang.Get("Minute_3_4");
+                        return Convert.ToString(minutes) + " " + Lang.Get("Minute_3_4");
                     }
                     else
                     {
-                        return Convert.ToString(i = minutes) + " " + Lang.Get("Minuten");
+                        return Convert.ToString(minutes) + " " + Lang.Get("Minuten");
                     }
                 }
                 else

@@ -181,7 +181,6 @@ namespace GuardxCsLib
         internal static void BringToForeground(int wmShowMe)
         {
             PostMessage(HWND_BROADCAST, wmShowMe, IntPtr.Zero, IntPtr.Zero);
-            return;
         }
 
         public static void CloseKickoffWindow()
@@ -191,7 +190,6 @@ namespace GuardxCsLib
             // and PostMessage treats it as a thread message to the calling thread.
             IntPtr kickoffHandle = (IntPtr)FindWindow(null, "duf_guardx_8d7f");
             PostMessage(kickoffHandle, 0x0444, IntPtr.Zero, IntPtr.Zero);
-            return;
 
         }
     }

@@ -55,26 +55,26 @@ namespace GuardxCsLib
             // Relevanz: nach einem Betriebssystem-Upgrde, muss die jeweils andere Schutz-Komponente re-aktiviert bzw. die EICAR-Testdateien wiederhergestellt werden
             // Dies bedingt ggf. sehr zeitaufkommende innerregistry-Sicherungen, deshalb die Auslagerung in einen gesonderten, vom Hauptprogramm unabhängigen Prozess
 
-            ProcessStartInfo sine = new ProcessStartInfo();
+            ProcessStartInfo elevatedStartInfo = new ProcessStartInfo();
             // The update process is started elevated through the shell. If that fails, for example
             // because elevation was refused, it is started again without runas and without hidden
             // style. An exception from that second start reaches the caller.
-            sine.UseShellExecute = true;
-            sine.WorkingDirectory = Folders.GetBinDir();
-            sine.FileName = Files.GetGuardxUpExeFilename();
-            sine.Arguments = "-updatenow -binary";
-            sine.WindowStyle = ProcessWindowStyle.Hidden;
-            sine.Verb = "runas";
+            elevatedStartInfo.UseShellExecute = true;
+            elevatedStartInfo.WorkingDirectory = Folders.GetBinDir();
+            elevatedStartInfo.FileName = Files.GetGuardxUpExeFilename();
+            elevatedStartInfo.Arguments = "-updatenow -binary";
+            elevatedStartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+            elevatedStartInfo.Verb = "runas";
 
             try
-            { Process.Start(sine); }
+            { Process.Start(elevatedStartInfo); }
             catch
             {
-                ProcessStartInfo si = new ProcessStartInfo();
-                si.WorkingDirectory = Folders.GetBinDir();
-                si.FileName = Files.GetGuardxUpExeFilename();
-                si.Arguments = "-updatenow -binary";
-                Process.Start(si);
+                ProcessStartInfo startInfo = new ProcessStartInfo();
+                startInfo.WorkingDirectory = Folders.GetBinDir();
+                startInfo.FileName = Files.GetGuardxUpExeFilename();
+                startInfo.Arguments = "-updatenow -binary";
+                Process.Start(startInfo);
             }
         }
 

@@ -110,11 +110,9 @@ namespace obtenia
             if (resultStatus == -22)
             { // activation soap call failed!
                 Program.Log("connection check failed! No connection to the internet", common.LogLevel.Info);
-                DialogResult dialogResult = DialogResult.None;
-
                 this.Visible = false;
                 ActivationFailed activationDialog = new ActivationFailed();
-                dialogResult = activationDialog.ShowDialog();
+                DialogResult dialogResult = activationDialog.ShowDialog();
                 activationDialog.Dispose();
                 if (dialogResult == DialogResult.Retry)
                 {
@@ -160,7 +158,6 @@ namespace obtenia
             this.bHandy = new DorleriaTextButton();
             this.lHelp = new System.Windows.Forms.Label();
             this.lAdditionalInfo = new velletec.DorleriaLinkLabel();
-            this.lInfoText = new System.Windows.Forms.Label();
 
             this.SuspendLayout();
 

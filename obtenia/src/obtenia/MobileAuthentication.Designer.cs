@@ -83,7 +83,7 @@ namespace obtenia
             this.bSend.Cursor = System.Windows.Forms.Cursors.Hand;
             this.bSend.Location = new System.Drawing.Point(325, 430);
             this.bSend.Name = "bSend";
-            this.bSend.Size = new System.Drawing.Size(143, 40);
+            this.bSend.Size = new System.Drawing.Size(143, DORLERIAStyle.buttonHeight);
             this.bSend.Type = DorleriaTextButton.Button_Type.PRIMARY;
             this.bSend.UseVisualStyleBackColor = true;
             this.bSend.Text = "Weiter";

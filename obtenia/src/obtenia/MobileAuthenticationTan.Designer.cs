@@ -93,8 +93,8 @@ namespace obtenia
 
             this.txtTan.AddSymbol = false;
             this.txtTan.AutoSize = true;
-            this.txtTan.BackColor = System.Drawing.Color.FromArgb(255, 255, 255);
-            this.txtTan.BorderColor = System.Drawing.Color.FromArgb(93, 93, 93);
+            this.txtTan.BackColor = DORLERIAStyle.White;
+            this.txtTan.BorderColor = DORLERIAStyle.DarkGrey;
             this.txtTan.EnablePermanentWatermark = false;
             this.txtTan.Location = new System.Drawing.Point(145, 255);
             this.txtTan.MaxLength = 32767;

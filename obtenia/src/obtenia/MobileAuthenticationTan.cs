@@ -44,13 +44,13 @@ namespace obtenia
             lError.Visible = false;
 
             // Create links
-            int beginLinkThere = lNoCodeReceived.Text.IndexOf("Code erneut senden", 0);
+            int linkStart = lNoCodeReceived.Text.IndexOf("Code erneut senden", 0);
             // The link covers only the matching phrase inside the localized text, not the whole
             // label.
-            lNoCodeReceived.Links.Add(beginLinkThere, "Code erneut senden".Length);
+            lNoCodeReceived.Links.Add(linkStart, "Code erneut senden".Length);
 
-            beginLinkThere = lSteps.Text.IndexOf("Weitere Informationen holen", 0);
-            lSteps.Links.Add(beginLinkThere, "Weitere Informationen holen".Length);
+            linkStart = lSteps.Text.IndexOf("Weitere Informationen holen", 0);
+            lSteps.Links.Add(linkStart, "Weitere Informationen holen".Length);
         }
 
         private void bSend_Click(object sender, EventArgs e)

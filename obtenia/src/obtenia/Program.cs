@@ -56,7 +56,7 @@ namespace obtenia
             // stay hidden.
             _silentMode = true;
             pipeClient = new PipeCommands(32773u);
-            protoHelper = new ProtoHelper(pipeClient, (GetAuthToken), (CheckAuthorization), (IncreaseNc));
+            protoHelper = new ProtoHelper(pipeClient, GetAuthToken, CheckAuthorization, IncreaseNc);
             soapclientLog = new CMMyFileLog(Path.Combine(Path.GetTempPath(), "soapclient.log"));
             Lang.Initialize("dorleria");
         }
@@ -90,8 +90,7 @@ namespace obtenia
                 else
                 {
                     Log(exeName + " started.");
-                    string tmp = String.Join(",", parameters);
-                    Log("Params: " + tmp);
+                    Log("Params: " + String.Join(",", parameters));
                     GetParameters(parameters);
 
                     // Overrides any parsing result, so message boxes stay suppressed for the rest
@@ -108,9 +107,9 @@ namespace obtenia
                     else if (!HasLicense())
                     {
                         var connectionSelector = new ConnectionSelector(pipeClient);
-                        DialogResult input = connectionSelector.ShowDialog();
+                        DialogResult dialogResult = connectionSelector.ShowDialog();
 
-                        if (input == DialogResult.Abort)
+                        if (dialogResult == DialogResult.Abort)
                         {
                             return -23;
                         }
@@ -145,9 +144,7 @@ namespace obtenia
                         EventLog.CreateEventSource(sourceName, logName);
                     }
 
-                    string message = exception.ToString();
-
-                    EventLog.WriteEntry(sourceName, message, EventLogEntryType.Error, 999);
+                    EventLog.WriteEntry(sourceName, exception.ToString(), EventLogEntryType.Error, 999);
                 }
                 catch (Exception)
                 {

@@ -37,10 +37,10 @@ namespace obtenia
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
             _soapClientDorleria = new dorleriaLicenseServiceHandlerService();
-            _soapClientDorleria.Url = Globals.SOPACLIENT_URL_DORLERIA;
+            _soapClientDorleria.Url = Globals.SOAPCLIENT_URL_DORLERIA;
 
             _soapClientMSAV = new ClientWebserviceService();
-            _soapClientMSAV.Url = Globals.SOPACLIENT_URL_MSAV;
+            _soapClientMSAV.Url = Globals.SOAPCLIENT_URL_MSAV;
         }
 
         /// <summary>

@@ -58,8 +58,7 @@ namespace GuardxCsLib.Viruslist
                 quarantineAction.InfectionIds.Add(item);
             }
             //Action wird ausgeführt...
-            common.CoreActions coreActions;
-            coreActions = new common.CoreActions();
+            common.CoreActions coreActions = new common.CoreActions();
             coreActions.Quarantine = quarantineAction;
             try
             {
@@ -103,8 +102,7 @@ namespace GuardxCsLib.Viruslist
                 quarantineAction.LabReportSender.EmailAddress = email;
             }
             //Action wird ausgeführt...
-            common.CoreActions coreActions;
-            coreActions = new common.CoreActions();
+            common.CoreActions coreActions = new common.CoreActions();
             coreActions.Quarantine = quarantineAction;
             try
             {

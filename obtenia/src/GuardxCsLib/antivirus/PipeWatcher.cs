@@ -15,7 +15,7 @@ namespace antivirus
         private const int LISTENING = 7;
 
         private IntPtr hwnd;
-        private PipeCommands events;
+        private PipeCommands eventPipe;
         private DelegatePipeWatcherThread callback;
         private volatile bool running;
 
@@ -23,7 +23,7 @@ namespace antivirus
         {
             this.hwnd = hwnd;
             this.callback = callback;
-            events = new PipeCommands(pipe.ApplicationType);
+            eventPipe = new PipeCommands(pipe.ApplicationType);
         }
 
         public void Start()
@@ -45,7 +45,7 @@ namespace antivirus
             {
                 try
                 {
-                    foreach (int id in events.WaitForEvents(hwnd))
+                    foreach (int id in eventPipe.WaitForEvents(hwnd))
                     {
                         Control window = Control.FromHandle(hwnd);
                         if (window == null)

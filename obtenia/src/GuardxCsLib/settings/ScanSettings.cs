@@ -20,18 +20,18 @@ namespace GuardxCsLib.settings
             onAccess = false;
             onAccessPua = false;
 
-            core.Settings tmpSetting1 = new core.Settings();
-            tmpSetting1.Scan = new core.settings.Scan();
+            core.Settings onAccessQuery = new core.Settings();
+            onAccessQuery.Scan = new core.settings.Scan();
             // The value false here only marks which field to read. Setting a oneof member selects
             // it as the case.
-            tmpSetting1.Scan.OnAccess = false;
-            core.Settings tmpSetting2 = new core.Settings();
-            tmpSetting2.Scan = new core.settings.Scan();
-            tmpSetting2.Scan.OnAccessPua = false;
+            onAccessQuery.Scan.OnAccess = false;
+            core.Settings onAccessPuaQuery = new core.Settings();
+            onAccessPuaQuery.Scan = new core.settings.Scan();
+            onAccessPuaQuery.Scan.OnAccessPua = false;
             action.SettingsAction settingsAction = new action.SettingsAction();
             settingsAction.ActionType = common.ActionType.Read;
-            settingsAction.Settings.Add(tmpSetting1);
-            settingsAction.Settings.Add(tmpSetting2);
+            settingsAction.Settings.Add(onAccessQuery);
+            settingsAction.Settings.Add(onAccessPuaQuery);
 
             try
             {
